@@ -1,0 +1,14 @@
+namespace ZALNETRO.Enums
+{
+    /// <summary>
+    ///     App Enum.
+    /// </summary>
+    public enum ApplicationNames
+    {
+        /// <summary>
+        /// Stored values depend on declaration order.
+        /// </summary>
+        IosRecovery, //0
+        Eraser,
+    }
+}

@@ -1,0 +1,18 @@
+namespace ZALNETRO.Enums
+{
+    /// <summary>
+    ///     Content type
+    /// </summary>
+    public enum ContentType
+    {
+        /// <summary>
+        /// Images
+        /// </summary>
+        Images,
+
+        /// <summary>
+        /// Videos
+        /// </summary>
+        Videos
+    }
+}

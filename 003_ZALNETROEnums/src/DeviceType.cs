@@ -1,0 +1,18 @@
+namespace ZALNETRO.Enums
+{
+    /// <summary>
+    /// Device type
+    /// </summary>
+    public enum DeviceType
+    {
+        /// <summary>
+        /// Iphone
+        /// </summary>
+        Iphone,
+
+        /// <summary>
+        /// Other
+        /// </summary>
+        Other,
+    }
+}

@@ -1,0 +1,35 @@
+namespace ZALNETRO.Enums
+{
+    /// <summary>
+    ///     Export formats
+    /// </summary>
+    public enum ExportFormatType
+    {
+        /// <summary>
+        /// CSV
+        /// </summary>
+        Csv,
+
+       
+        /// <summary>
+        /// XML
+        /// </summary>
+        Xml,
+
+        /// <summary>
+        /// VCF
+        /// </summary>
+        Vcf,
+
+        
+        /// <summary>
+        /// PDF
+        /// </summary>
+        Pdf,
+
+        /// <summary>
+        /// XLSX
+        /// </summary>
+        Xlsx,
+    }
+}

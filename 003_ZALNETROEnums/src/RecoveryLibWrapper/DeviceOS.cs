@@ -1,0 +1,13 @@
+namespace ZALNETRO.Enums.RecoveryLibWrapper
+{
+    /// <summary>
+    /// Container for the device native OS
+    /// </summary>
+    public enum DeviceOS
+    {
+        /// <summary>
+        /// iOS
+        /// </summary>
+        iOS,
+    }
+}

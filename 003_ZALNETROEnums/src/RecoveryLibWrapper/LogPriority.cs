@@ -1,0 +1,28 @@
+namespace ZALNETRO.Enums.RecoveryLibWrapper
+{
+    /// <summary>
+    /// Log priority
+    /// </summary>
+    public enum LogPriority
+    {
+        /// <summary>
+        /// Error log
+        /// </summary>
+        Error = 300,
+
+        /// <summary>
+        /// Info log
+        /// </summary>
+        Info = 600,
+
+        /// <summary>
+        /// Debug log
+        /// </summary>
+        Debug = 700,
+
+        /// <summary>
+        /// No log
+        /// </summary>
+        NoLog = 800,
+    }
+}

@@ -1,0 +1,45 @@
+namespace ZALNETRO.Enums.RecoveryLibWrapper
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public static class ScanTypeExt
+    {
+        public static IEnumerable<ScanType> GetScanTypes(this ScanType scanType)
+        {
+            // Enum.GetValues also yields All, whose bits overlap every input, so All is returned
+            // too, last (order 5); expanding Photo | Messages gives Messages, Photo, All.
+            foreach (var curType in Enum.GetValues(typeof(ScanType)).OfType<ScanType>().OrderBy(GetScanTypeOrder))
+            {
+                // Any shared bit counts, so a combined member matches when the input holds even
+                // one of its flags.
+                if ((scanType & curType) != 0)
+                {
+                    yield return curType;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lower numbers come first; 2 is unused, and unlisted kinds share 5 and keep their numeric
+        /// order under the stable OrderBy.
+        /// </summary>
+        private static int GetScanTypeOrder(ScanType type)
+        {
+            switch (type)
+            {
+                case ScanType.Messages:
+                    return 0;
+                case ScanType.Contacts:
+                    return 1;
+                case ScanType.Photo:
+                    return 3;
+                case ScanType.Video:
+                    return 4;
+                default:
+                    return 5;
+            }
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Threading.Tasks;
+using Ninject.Extensions.Logging;
+using Newtonsoft.Json;
+using ZALNETRO.Updater.Models;
+using ZALNETRO.Utils;
+
+namespace ZALNETRO.Updater
+{
+	public class UpdateService : IUpdateService
+	{
+		#region Constructors and singleton
+
+		public UpdateService(ILogger logger)
+		{
+			_logger = logger;
+			IsAboutToUpdate = false;
+		}
+		#endregion
+
+		#region Public
+		#region Event
+		public event EventHandler<AppUpdateAvailableEventArgs> AppUpdateAvailable;
+		#endregion
+
+		#region IUpdateService
+		public bool IsAboutToUpdate { get; set; }
+
+		public void Init(string updateUrl, string emergencyUpdateUrl)
+		{
+			_updateUrl = updateUrl;
+			_emergencyUpdateUrl = emergencyUpdateUrl;
+		}
+
+		/// <summary>
+		/// Only the normal address is checked here. A missing, unreadable or malformed version file
+		/// ends the check quietly; an unparsable version string makes new Version throw.
+		/// </summary>
+		public async Task CheckForUpdates()
+		{
+			var version = await CheckForUpdatedVersion(_updateUrl);
+
+			if (version != null)
+			{
+				bool isOld = AssemblyInfo.IsCurrentAssemblyOlderThan(new Version(version.Version));
+				if (isOld)
+				{
+					await SendAppUpdateEventAsync(version);
+				}
+			}
+		}
+
+		private async Task<bool> SendAppUpdateEventAsync(JsonVersionInfo ver)
+		{
+			// The returned task stays pending until a handler completes TCS; with no subscriber it
+			// never finishes, so CheckForUpdates never completes either.
+			var TCS = new TaskCompletionSource<bool>();
+			AppUpdateAvailable?.Invoke(this, new AppUpdateAvailableEventArgs(new
+				VersionInfo(ver.Version, ver.DownloadLink), TCS));
+			bool result = await TCS.Task;
+			return result;
+		}
+
+		public async Task<JsonVersionInfo> CheckForUpdatedVersionAsync()
+		{
+			var ver = await CheckForUpdatedVersion(_updateUrl);
+			return ver;
+		}
+
+		public async Task<JsonVersionInfo> CheckForEmergencyVersionAsync()
+		{
+			var ver = await CheckForUpdatedVersion(_emergencyUpdateUrl);
+			return ver;
+		}
+		#endregion
+		#endregion
+
+		#region Private
+		private async Task<JsonVersionInfo> CheckForUpdatedVersion(string versionUrl)
+		{
+			// Null or empty address means that channel is not configured; callers get null instead
+			// of an exception.
+			if (string.IsNullOrEmpty(versionUrl))
+			{
+				return null;
+			}
+			var req = (HttpWebRequest)WebRequest.Create(versionUrl);
+			// Two-second limit, in milliseconds, so an unreachable server does not stall startup.
+			req.Timeout = 2000;
+			// Sets TLS 1.2 process-wide, affecting every later request in the application, not
+			// just this one.
+			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+			try
+			{
+				WebResponse resp = await req.GetResponseAsync();
+				var result = new StreamReader(resp.GetResponseStream()).ReadToEnd()?.Trim();
+				// Empty or whitespace-only content deserializes to null, which callers treat like
+				// no update.
+				return JsonConvert.DeserializeObject<JsonVersionInfo>(result);
+			}
+			catch (WebException e)
+			{
+				_logger.ErrorException("CheckForUpdatedVersion failed to load version file.", e);
+			}
+			catch (JsonSerializationException e)
+			{
+				_logger.ErrorException("CheckForUpdatedVersion failed to deserialize version file.", e);
+			}
+			return null;
+		}
+		#endregion
+
+		#region Privates
+		private readonly ILogger _logger;
+		private string _emergencyUpdateUrl;
+		private string _updateUrl;
+		#endregion
+	}
+}

@@ -1,0 +1,10 @@
+namespace ED.Shared.Data
+{
+    /// <summary>
+    /// Adds no members over BasicData.
+    /// </summary>
+    public class WhatsappAttachment : BasicData
+    {
+        public WhatsappAttachment() { }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ED.Shared.Messages
+{
+    /// <summary>
+    /// Asks for totals to be recalculated without rebuilding the tree.
+    /// </summary>
+    public class RecalculateItemsCountMessage
+    {
+        public RecalculateItemsCountMessage()
+        {
+        }
+    }
+}

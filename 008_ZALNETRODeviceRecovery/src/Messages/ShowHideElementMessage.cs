@@ -1,0 +1,34 @@
+namespace ZALNETRO.DeviceRecovery.Messages
+{
+    internal sealed class ShowHideElementMessage
+    {
+        #region Properties
+
+        public ElementType Type { get; private set; }
+        /// <summary>
+        /// Set only by the constructor, from isVisible.
+        /// </summary>
+        public bool IsVisibile { get; private set; }
+
+        #endregion
+
+        /// <summary>
+        /// Picks which screen part a message targets; each message names exactly one.
+        /// </summary>
+        public enum ElementType
+        {
+            Steps,
+            TabItems,
+            BottomBar,
+            StartScanBottomBar,
+            ScanElements,
+            ScanElementsPreview
+        }
+
+        public ShowHideElementMessage(ElementType type, bool isVisible)
+        {
+            Type = type;
+            IsVisibile = isVisible;
+        }
+    }
+}

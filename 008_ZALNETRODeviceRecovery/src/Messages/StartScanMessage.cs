@@ -1,0 +1,15 @@
+namespace ZALNETRO.DeviceRecovery.Messages
+{
+    /// <summary>
+    /// Start tells listeners whether a scan should begin.
+    /// </summary>
+    class StartScanMessage
+    {
+        public bool Start { get; private set; }
+
+        public StartScanMessage(bool start)
+        {
+            Start = start;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace ZALNETRO.Infrastructure.Settings
+{
+    using ZALNETRO.Utils;
+    using Ninject.Extensions.Logging;
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+    using System.IO;
+
+    /// <summary>
+    /// Init must be called before Save or Upgrade, because both depend on the folder and file name
+    /// that Init sets.
+    /// </summary>
+    public interface ISoftwareSettings
+    {
+        string SettingsFileNamePrefix { get; }
+
+        /// <summary>
+        /// Set by Init and ends with the running assembly version.
+        /// </summary>
+        string UserSettingsPreferredName { get; }
+
+        Settings Settings { get; set; }
+
+        void Init(DirectoryInfo userFolder);
+
+        void Save();
+
+        void Upgrade();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace ZALNETRO.Console.Messages
+{
+    internal class ShutdownMessage
+    {
+    }
+}
