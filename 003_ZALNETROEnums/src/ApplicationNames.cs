@@ -10,5 +10,9 @@ namespace ZALNETRO.Enums
         /// </summary>
         IosRecovery, //0
         Eraser,
+        Console,
+        AndroidRecovery,
+        SdCardRecovery,
+        Unknown,
     }
 }

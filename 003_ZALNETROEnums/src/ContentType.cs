@@ -13,6 +13,11 @@ namespace ZALNETRO.Enums
         /// <summary>
         /// Videos
         /// </summary>
-        Videos
+        Videos,
+
+        /// <summary>
+        /// No attachment
+        /// </summary>
+        None
     }
 }

@@ -14,5 +14,13 @@ namespace ZALNETRO.Enums
         /// Other
         /// </summary>
         Other,
+
+        Ipad,
+        Android,
+        SdCard,
+        WindowsPhone,
+        IOSDFU,
+        IOSRecovery,
+        Bnd,
     }
 }

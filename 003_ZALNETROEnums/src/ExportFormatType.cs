@@ -31,5 +31,10 @@ namespace ZALNETRO.Enums
         /// XLSX
         /// </summary>
         Xlsx,
+
+        /// <summary>
+        /// HTML
+        /// </summary>
+        Html,
     }
 }

@@ -20,5 +20,9 @@ namespace ZALNETRO.Enums
         /// </summary>
         PartiallyDownloaded,
 
+        Error,
+
+        DownloadingFailed,
+
     }
 }

@@ -35,16 +35,16 @@ namespace ZALNETRO.Updater
 		}
 
 		/// <summary>
-		/// Only the normal address is checked here. A missing, unreadable or malformed version file
-		/// ends the check quietly; an unparsable version string makes new Version throw.
+		/// Only the normal address is checked here. A missing, unreadable or malformed version file,
+		/// or an unparsable version string, ends the check quietly.
 		/// </summary>
 		public async Task CheckForUpdates()
 		{
 			var version = await CheckForUpdatedVersion(_updateUrl);
 
-			if (version != null)
+			if (version != null && Version.TryParse(version.Version, out var v))
 			{
-				bool isOld = AssemblyInfo.IsCurrentAssemblyOlderThan(new Version(version.Version));
+				bool isOld = AssemblyInfo.IsCurrentAssemblyOlderThan(v);
 				if (isOld)
 				{
 					await SendAppUpdateEventAsync(version);
@@ -54,10 +54,13 @@ namespace ZALNETRO.Updater
 
 		private async Task<bool> SendAppUpdateEventAsync(JsonVersionInfo ver)
 		{
-			// The returned task stays pending until a handler completes TCS; with no subscriber it
-			// never finishes, so CheckForUpdates never completes either.
+			// The returned task stays pending until a handler completes TCS; with no subscriber
+			// nobody answers, so the result is false.
 			var TCS = new TaskCompletionSource<bool>();
-			AppUpdateAvailable?.Invoke(this, new AppUpdateAvailableEventArgs(new
+			var handler = AppUpdateAvailable;
+			if (handler == null)
+				return false;
+			handler(this, new AppUpdateAvailableEventArgs(new
 				VersionInfo(ver.Version, ver.DownloadLink), TCS));
 			bool result = await TCS.Task;
 			return result;
@@ -104,7 +107,7 @@ namespace ZALNETRO.Updater
 			{
 				_logger.ErrorException("CheckForUpdatedVersion failed to load version file.", e);
 			}
-			catch (JsonSerializationException e)
+			catch (JsonException e)
 			{
 				_logger.ErrorException("CheckForUpdatedVersion failed to deserialize version file.", e);
 			}

@@ -108,7 +108,7 @@ namespace ZALNETRO.Intercom
                 catch (ApiException ex)
                 {
                     _logger.ErrorException("Intercom CreateUser failed", ex);
-                    _logger.Info("Intercom API response", ex.ApiResponseBody);
+                    _logger.Info("Intercom API response: {0}", ex.ApiResponseBody);
                 }
                 catch (Exception ex)
                 {
@@ -140,8 +140,8 @@ namespace ZALNETRO.Intercom
                 }
                 catch (ApiException ex)
                 {
-                    _logger.ErrorException("Intercom CreateUser failed", ex);
-                    _logger.Info("Intercom API response", ex.ApiResponseBody);
+                    _logger.ErrorException("Intercom SetIntercomLeadSession failed", ex);
+                    _logger.Info("Intercom API response: {0}", ex.ApiResponseBody);
                 }
                 catch (Exception ex)
                 {
@@ -171,8 +171,8 @@ namespace ZALNETRO.Intercom
                 }
                 catch (ApiException ex)
                 {
-                    _logger.ErrorException("Intercom CreateUser failed", ex);
-                    _logger.Info("Intercom API response", ex.ApiResponseBody);
+                    _logger.ErrorException("Intercom SetIntercomUserSession failed", ex);
+                    _logger.Info("Intercom API response: {0}", ex.ApiResponseBody);
                 }
                 catch (Exception ex)
                 {
@@ -220,7 +220,7 @@ namespace ZALNETRO.Intercom
                 catch (ApiException ex)
                 {
                     _logger.ErrorException("Intercom SendEvent for following event type failed " + eventType, ex);
-                    _logger.Info("Intercom API response", ex.ApiResponseBody);
+                    _logger.Info("Intercom API response: {0}", ex.ApiResponseBody);
                 }
                 catch (Exception ex)
                 {
@@ -265,7 +265,7 @@ namespace ZALNETRO.Intercom
                 catch (ApiException ex)
                 {
                     _logger.ErrorException("Intercom CreateUser failed", ex);
-                    _logger.Info("Intercom API response", ex.ApiResponseBody);
+                    _logger.Info("Intercom API response: {0}", ex.ApiResponseBody);
 
                     // A failure notice goes out only for ApiException; other exceptions are just
                     // logged with no event raised.
@@ -316,14 +316,13 @@ namespace ZALNETRO.Intercom
                         }
                     }
 
-                    // The update goes through the contacts client with the session cast to
-                    // Contact; a non-Contact session passes null to Update.
-                    _contactsClient.Update(_sessionUser as Contact);
+                    // A lead goes through the contacts client, a user through the users client.
+                    if (_sessionUser is Contact lead) _contactsClient.Update(lead); else _usersClient.Update(_sessionUser);
                 }
                 catch (ApiException ex)
                 {
                     _logger.ErrorException("Update user attributes failed", ex);
-                    _logger.Info("Intercom API response", ex.ApiResponseBody);
+                    _logger.Info("Intercom API response: {0}", ex.ApiResponseBody);
                 }
                 catch (Exception ex)
                 {

@@ -5,7 +5,6 @@ using ZALNETRO.Enums;
 using ZALNETRO.Infrastructure.Data;
 using ZALNETRO.Infrastructure.Interfaces;
 using ZALNETRO.Utils;
-using Legacy.IW.Utils;
 using Ninject.Extensions.Logging;
 using Task = System.Threading.Tasks.Task;
 using ZALNETRO.Enums.RecoveryLibWrapper;
@@ -708,7 +707,7 @@ namespace ZALNETRO.Tracking
             }
             catch (Exception e)
             {
-                _logger.WarnException($"Exception in {nameof(RecoveryWrapperRunWorkerCompleted)}", e);
+                _logger.WarnException($"Exception in {nameof(RecoveryWrapperRunFailed)}", e);
             }
             return Task.FromResult(0);
         }
@@ -845,7 +844,7 @@ namespace ZALNETRO.Tracking
             }
             catch (Exception e)
             {
-                _logger.WarnException($"Exception in {nameof(RecoveryWrapperRunWorkerCompleted)}", e);
+                _logger.WarnException($"Exception in {nameof(PublishLanguageChangeEvent)}", e);
             }
             return Task.FromResult(0);
         }

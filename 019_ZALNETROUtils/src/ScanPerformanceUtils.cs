@@ -6,7 +6,7 @@ namespace ZALNETRO.Utils
     /// <summary>
     /// Process-wide scan timer reached through Instance; the lazy creation has no locking.
     /// </summary>
-    public class ScanPerformanceUtils
+    public class ScanPerformanceUtils : IMeasureTimePerformance
     {
         private static ScanPerformanceUtils _instance;
         private Stopwatch _stopWatch;

@@ -116,7 +116,7 @@ namespace ZALNETRO.XMLConfigurator
                     {
                         this.Configuration = (xmlserializer.Deserialize(streamReader) as Configuration);
                         _logger.Info("Config deserialized, Configuration != null : {0}, HomeTab.Links.Length == {1}.",
-                            this.Configuration != null, this.Configuration?.HomeTab.Links.Length);
+                            this.Configuration != null, this.Configuration?.HomeTab?.Links?.Length);
                     }
                     // Each extra file is fetched only when Essentials gives its path. If the
                     // download fails but an earlier copy exists, that copy is used.
@@ -268,34 +268,34 @@ namespace ZALNETRO.XMLConfigurator
 
         public Task<IEnumerable<HomeLink>> GetHomeLinksAsync()
         {
-            // Returns null rather than an empty sequence while no configuration is loaded. The
-            // projection is lazy, so the models are built when enumerated.
-            return Task.Factory.StartNew<IEnumerable<HomeLink>>((() => this.Configuration?.HomeTab.Links.Select(l => new HomeLink(l))));
+            // Returns null rather than an empty sequence while no configuration (or no such tab) is
+            // loaded. The projection is lazy, so the models are built when enumerated.
+            return Task.Factory.StartNew<IEnumerable<HomeLink>>((() => this.Configuration?.HomeTab?.Links?.Select(l => new HomeLink(l))));
         }
 
         public Task<IEnumerable<SupportLink>> GetSupportLinksAsync()
         {
-            return Task.Factory.StartNew<IEnumerable<SupportLink>>((() => this.Configuration?.SupportTab.Links.Select(l => new SupportLink(l))));
+            return Task.Factory.StartNew<IEnumerable<SupportLink>>((() => this.Configuration?.SupportTab?.Links?.Select(l => new SupportLink(l))));
         }
 
         public Task<IEnumerable<SupportFaq>> GetSupportFaqsAsync()
         {
-            return Task.Factory.StartNew<IEnumerable<SupportFaq>>((() => this.Configuration?.SupportTab.Faq.Select(f => new SupportFaq(f))));
+            return Task.Factory.StartNew<IEnumerable<SupportFaq>>((() => this.Configuration?.SupportTab?.Faq?.Select(f => new SupportFaq(f))));
         }
 
         public Task<IEnumerable<StoreLink>> GetStoreLinksAsync()
         {
-            return Task.Factory.StartNew<IEnumerable<StoreLink>>((() => this.Configuration?.StoreTab.Links.Select(l => new StoreLink(l))));
+            return Task.Factory.StartNew<IEnumerable<StoreLink>>((() => this.Configuration?.StoreTab?.Links?.Select(l => new StoreLink(l))));
         }
 
         public Task<IEnumerable<StorePurchaseOption>> GetStorePurchaseOptionsAsync()
         {
-            return Task.Factory.StartNew<IEnumerable<StorePurchaseOption>>((() => this.Configuration?.StoreTab.Purchases.Select(l => new StorePurchaseOption(l))));
+            return Task.Factory.StartNew<IEnumerable<StorePurchaseOption>>((() => this.Configuration?.StoreTab?.Purchases?.Select(l => new StorePurchaseOption(l))));
         }
 
         public Task<IEnumerable<SettingLink>> GetSettingLinksAsync()
         {
-            return Task.Factory.StartNew<IEnumerable<SettingLink>>((() => this.Configuration?.SettingsTab.Links.Select(l => new SettingLink(l))));
+            return Task.Factory.StartNew<IEnumerable<SettingLink>>((() => this.Configuration?.SettingsTab?.Links?.Select(l => new SettingLink(l))));
         }
 
         public Task<EssentialsLinks> GetEssentialsLinksAsync()

@@ -264,9 +264,8 @@ namespace ZALNETRO.XMLConfigurator
 
         private IEnumerable<SupportLink> GetAllSupportLinks()
         {
-            // Returns null when no config is loaded; a config without a support_tab element still
-            // throws here.
-            return this.Configuration?.SupportTab.Links.Select(l => new SupportLink(l));
+            // Returns null when no config (or no support_tab element) is loaded.
+            return this.Configuration?.SupportTab?.Links?.Select(l => new SupportLink(l));
         }
 
         /// <inheritdoc />

@@ -129,5 +129,11 @@ namespace ZALNETRO.XMLConfigurator
         /// </summary>
         [XmlElement(ElementName = "EmergencyReleaseNotesFile")]
         public string EmergencyReleaseNotesFile { get; set; }
+
+        /// <summary>
+        /// Address of the compatibility database version file (JSON), read by the updater.
+        /// </summary>
+        [XmlElement(ElementName = "CompatibilityDbUpdatePath")]
+        public string CompatibilityDbUpdatePath { get; set; }
     }
 }

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using ZALNETRO.XMLConfigurator.Models;
-using Configuration = ZALNETRO.XMLConfigurator.MainConfiguration.Configuration;
 
 namespace ZALNETRO.XMLConfigurator
 {

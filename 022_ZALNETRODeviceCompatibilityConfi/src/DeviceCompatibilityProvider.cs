@@ -123,12 +123,11 @@ namespace ZALNETRO.DeviceCompatibilityConfigurator
 											}
 										}
 
-										// The same ModelNumber object is added once per relation,
-										// so a number with several OS versions appears several
-										// times.
+										// Each ModelNumber is listed once, however many OS versions it has.
 										if (model.ModelNumbers == null)
 											model.ModelNumbers = new List<DeviceCompatibility.ModelNumber>();
-										model.ModelNumbers.Add(modelNumber);
+										if (!model.ModelNumbers.Contains(modelNumber))
+											model.ModelNumbers.Add(modelNumber);
 									}
 									else
 									{
@@ -174,11 +173,13 @@ namespace ZALNETRO.DeviceCompatibilityConfigurator
 
 				foreach (var device in devices)
 				{
-					// On a failed parse the warning is logged and the loop still goes on with the
-					// values left by TryParseHex.
+					// On a failed parse the warning is logged and the row is skipped.
 					uint vendorId, productId = 0;
 					if (!TryParseHex(device.VendorId, out vendorId) || !TryParseHex(device.ProductId, out productId))
+					{
 						_logger.Warn(String.Format("Invalid {0} or {1} values.", device.VendorId, device.ProductId));
+						continue;
+					}
 
 					Dictionary<ushort, DeviceCompatibility.Manufacturer> vendorDevices;
 					// The casts keep only the low 16 bits. For example, 0x105AC becomes 0x05AC.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -45,6 +46,7 @@ namespace ZALNETRO.DiskScanLib
 		private readonly ManualResetEvent _finishedEvent = new ManualResetEvent(false);
 		private int _numberOfWorkingFiles;
 		private int _numberOfFilesRecovered;
+		private readonly ConcurrentDictionary<string, bool> _processedFiles = new ConcurrentDictionary<string, bool>();
 
 		public DiskRecovery(ILogger logger)
 		{
@@ -65,14 +67,14 @@ namespace ZALNETRO.DiskScanLib
 			_logger.Info($"Initing photorec scan {driveToScan} -> {outputDir.FullName}.");
 
 			_driveToScan = driveToScan;
-			// The tool writes into a "scan" subfolder, which is also the folder the watcher
-			// observes.
-			_outputDir = outputDir.CreateSubdirectory("scan");
 			_typesToRecover = typesToRecover;
 
 			try
 			{
 				Directory.CreateDirectory(outputDir.FullName);
+				// The tool writes into a "scan" subfolder, which is also the folder the watcher
+				// observes.
+				_outputDir = outputDir.CreateSubdirectory("scan");
 			}
 			catch
 			{
@@ -89,21 +91,19 @@ namespace ZALNETRO.DiskScanLib
 		{
 			_logger.Info("Starting photorec scan.");
 
+			// The running tool counts as one working item, so the count reaches zero only after it exits.
+			_numberOfWorkingFiles = 1;
+			_numberOfFilesRecovered = 0;
+			_processedFiles.Clear();
+			_finishedEvent.Reset();
+
+			ScanForNewFilesInPhotorecFolderOutput();
+
 			_backgroundWorkerLaunchProcess = new BackgroundWorker();
 			_backgroundWorkerLaunchProcess.DoWork += LaunchPhotorecProcess;
 			_backgroundWorkerLaunchProcess.WorkerSupportsCancellation = true;
 			_backgroundWorkerLaunchProcess.RunWorkerCompleted += OnPhotorecProcessCompleted;
 			_backgroundWorkerLaunchProcess.RunWorkerAsync();
-
-			// These resets run after RunWorkerAsync, so the worker starts before the counters and
-			// event are cleared.
-			_numberOfWorkingFiles = 0;
-			_numberOfFilesRecovered = 0;
-			_finishedEvent.Reset();
-
-			// The watcher is created after the worker starts; files the tool writes before this
-			// point raise no events.
-			ScanForNewFilesInPhotorecFolderOutput();
 		}
 
 		public void StopScan()
@@ -125,11 +125,9 @@ namespace ZALNETRO.DiskScanLib
 				{
 					_watcher.Created -= OnNewFileDiscovered;
 					_watcher.Renamed -= OnNewFileDiscovered;
-					_watcher.Dispose();
+					// Disposed once the worker completes.
+					_watcher.EnableRaisingEvents = false;
 				}
-				// Reset rather than Set, so a worker already past the exit checks can stay blocked
-				// on WaitOne.
-				_finishedEvent.Reset();
 			}
 		}
 
@@ -178,21 +176,18 @@ namespace ZALNETRO.DiskScanLib
 				objPrInfo.RedirectStandardOutput = true;
 				objPrInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
-				// Destination path is wrapped in single quotes with a trailing backslash;
+				// Destination path is wrapped in single quotes with a trailing separator;
 				// everything else is a comma-separated command script for the tool.
-				objPrInfo.Arguments = " /d '" + $"{_outputDir.FullName}\\" + "' " + // Destination folder
+				objPrInfo.Arguments = " /d '" + $"{_outputDir.FullName}{Path.DirectorySeparatorChar}" + "' " + // Destination folder
 					"/cmd " + _driveToScan + " " +                                                                          // typeOfScan + PartitionName
 					"options,paranoid_no," +                                                                                // AdvanceOptions
 					"fileopt,everything";
 				
-				// Enables only the chosen types, each at most once. The Contains check compares
-				// against the whole argument string, so an argument text that already appears
-				// anywhere in it is skipped.
+				// Enables only the chosen types, each at most once.
 				objPrInfo.Arguments += ",disable,";
-				foreach (var ext in _typesToRecover)
+				foreach (var arg in _typesToRecover.Select(x => x.PhotoRecArg).Distinct())
 				{
-					if(!objPrInfo.Arguments.Contains(ext.PhotoRecArg))
-						objPrInfo.Arguments += $"{ext.PhotoRecArg},";
+					objPrInfo.Arguments += $"{arg},enable,";
 				}
 				objPrInfo.Arguments +="wholespace,search";                                                              // FileOptions
 
@@ -203,8 +198,8 @@ namespace ZALNETRO.DiskScanLib
 				var output = _objRecoverProcess.StandardOutput.ReadToEnd();
 				var error = _objRecoverProcess.StandardError.ReadToEnd();
 				_objRecoverProcess?.WaitForExit(); //we wait for scanning 
-				// Success requires empty standard error and a "files found" line in the output.
-				if (!string.IsNullOrEmpty(error) || output.Contains("Unable to open file or device") || !output.Contains("files found"))
+				// Success requires empty standard error and no open failure in the output.
+				if (!string.IsNullOrEmpty(error) || output.Contains("Unable to open file or device"))
 				{
 					e.Result = false;
 					_logger.Error($"Photorec failed: {error} █ {output}.");
@@ -217,9 +212,12 @@ namespace ZALNETRO.DiskScanLib
 					_logger.Info("Photorec cancellation pending accepted.");
 					return;
 				}
-				// Blocks until every queued file is processed. If no file event ever fires, the
-				// event is never set and this waits indefinitely.
-				_finishedEvent.WaitOne();
+				// Files whose watcher events have not arrived yet are taken from the folder itself.
+				foreach (var file in _outputDir.EnumerateFiles("*", SearchOption.AllDirectories))
+					OnNewFileDiscovered(this, new FileSystemEventArgs(WatcherChangeTypes.Created, file.DirectoryName, file.Name));
+				// Blocks until every queued file is processed; no wait when none is pending.
+				if (Interlocked.Decrement(ref _numberOfWorkingFiles) > 0)
+					_finishedEvent.WaitOne();
 				e.Result = true;
 			}
 			catch (Exception ex)
@@ -292,7 +290,7 @@ namespace ZALNETRO.DiskScanLib
 				var extension = Path.GetExtension(filePropArgs.FullPath).ToLower();
 				// Extension is lower-cased here, so Name values in the type list must be
 				// lower-case with the leading dot to match.
-				if (!_typesToRecover.Any(x => x.Name == extension))
+				if (!_typesToRecover.Any(x => x.Name == extension) || !_processedFiles.TryAdd(filePropArgs.FullPath, true))
 					return;
 
 				var discoveredFile = new Data.DiscoveredFile
@@ -302,7 +300,7 @@ namespace ZALNETRO.DiskScanLib
 					FileSize = new FileInfo(filePropArgs.FullPath).Length,
 					DateModification = (ulong)TimeUtils.DateTimeToUnixTime(File.GetLastWriteTime(filePropArgs.FullPath)),
 					DateCreation = (ulong)TimeUtils.DateTimeToUnixTime(File.GetCreationTime(filePropArgs.FullPath)),
-					ContentType = GetContentTypeForExtension(Path.GetExtension(filePropArgs.FullPath))
+					ContentType = GetContentTypeForExtension(extension)
 				};
 
 				_db.InsertIntoDatabase(discoveredFile);

@@ -1,18 +1,19 @@
 using System;
 using System.Collections.Generic;
-using ZALNETRO.UsbDeviceDetector.Data;
+using System.Threading.Tasks;
+using ZALNETRO.AppleDevice.DeviceDetector.Data;
 
-namespace ZALNETRO.UsbDeviceDetector
+namespace ZALNETRO.AppleDevice.DeviceDetector
 {
     /// <summary>
     /// Events arrive on a WMI thread, not the caller's.
     /// </summary>
     public interface IUsbDeviceDetector
     {
-        event EventHandler<UsbDevicePluggedInEventArgs> UsbDevicePluggedIn;
-        event EventHandler<UsbDevicePluggedInEventArgs> UsbDevicePluggedOut;
+        event EventHandler<UsbDevicePluggedInOutEventArgs> UsbDevicePluggedIn;
+        event EventHandler<UsbDevicePluggedInOutEventArgs> UsbDevicePluggedOut;
         void Start();
         void Stop();
-        IEnumerable<Device> EnumerateDevices();
+        Task<IEnumerable<Device>> EnumerateDevices();
     }
 }

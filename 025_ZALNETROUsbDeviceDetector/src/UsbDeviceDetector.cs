@@ -3,17 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Management;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using ZALNETRO.DeviceCompatibilityConfigurator;
-using ZALNETRO.DeviceCompatibilityConfigurator.DeviceCompatibility;
+using static ZALNETRO.DeviceCompatibilityConfigurator.DeviceCompatibility;
 using ZALNETRO.Enums;
-using ZALNETRO.UsbDeviceDetector.Data;
+using ZALNETRO.AppleDevice.DeviceDetector.Data;
 
-namespace ZALNETRO.UsbDeviceDetector
+namespace ZALNETRO.AppleDevice.DeviceDetector
 {
     /// <summary>
     /// Also used for plug-out events.
     /// </summary>
-    public class UsbDevicePluggedInEventArgs : EventArgs
+    public class UsbDevicePluggedInOutEventArgs : EventArgs
     {
         public Device Device { get; set; }
     }
@@ -30,8 +31,8 @@ namespace ZALNETRO.UsbDeviceDetector
         /// </summary>
         private static readonly Regex DevicePnpIdRegex = new Regex(@"^USB\\VID_(?<vid>[0-9A-F]{4})&PID_(?<pid>[0-9A-F]{4})\\(?<serial>.+)$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
-        public event EventHandler<UsbDevicePluggedInEventArgs> UsbDevicePluggedIn;
-        public event EventHandler<UsbDevicePluggedInEventArgs> UsbDevicePluggedOut;
+        public event EventHandler<UsbDevicePluggedInOutEventArgs> UsbDevicePluggedIn;
+        public event EventHandler<UsbDevicePluggedInOutEventArgs> UsbDevicePluggedOut;
 
         public UsbDeviceDetector(IDeviceCompatibilityProvider deviceCompatibilityProvider)
         {
@@ -61,7 +62,7 @@ namespace ZALNETRO.UsbDeviceDetector
                 var device = TryParseDeviceFromManagementObject(e.NewEvent);
                 if (device == null) return;
 
-                var args = new UsbDevicePluggedInEventArgs { Device = device };
+                var args = new UsbDevicePluggedInOutEventArgs { Device = device };
                 if (isPlugIn)
                     OnUsbDevicePluggedIn(args);
                 else
@@ -96,7 +97,7 @@ namespace ZALNETRO.UsbDeviceDetector
                     VendorId = vid,
                     ProductId = pid,
                     Type = DetectDeviceType(vid, pid),
-                    SerialNumber = serial,
+                    DeviceUniqueIdentifier = serial,
                     Name = name,
                     Manufacturer = manufacturer
                 };
@@ -120,12 +121,12 @@ namespace ZALNETRO.UsbDeviceDetector
             var realOs = _deviceCompatibilityProvider.DeviceCompatibility.GetOs(vid, pid);
             if (realOs == null)
             {
-                return DeviceType.Unknown;
+                return DeviceType.Other;
             }
 
             var osType = _deviceCompatibilityProvider.DeviceCompatibility.GetOsType(realOs);
             // Any known OS that is not Android is reported as iOS.
-            return osType == OsType.Android ? DeviceType.Android : DeviceType.IOs;
+            return osType == OsType.Android ? DeviceType.Android : DeviceType.Iphone;
         }
 
         /// <summary>
@@ -144,23 +145,23 @@ namespace ZALNETRO.UsbDeviceDetector
         }
 
         /// <summary>
-        /// Lazy: WMI is queried only when the result is enumerated, and again on each enumeration.
+        /// Queries WMI on a worker thread.
         /// </summary>
-        public IEnumerable<Device> EnumerateDevices()
+        public Task<IEnumerable<Device>> EnumerateDevices()
         {
             // The doubled backslash in the LIKE pattern escapes it for WQL, matching IDs that
             // start with USB\.
             var searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity WHERE PNPDeviceID LIKE 'USB\\\\%'");
-            return searcher.Get().Cast<ManagementObject>()
+            return Task.Run(() => (IEnumerable<Device>)searcher.Get().Cast<ManagementObject>()
                 .Select(TryParseDeviceFromManagementObject)
-                .Where(d => d != null);
+                .Where(d => d != null).ToList());
         }
 
-        protected virtual void OnUsbDevicePluggedIn(UsbDevicePluggedInEventArgs e)
+        protected virtual void OnUsbDevicePluggedIn(UsbDevicePluggedInOutEventArgs e)
         {
             UsbDevicePluggedIn?.Invoke(this, e);
         }
-        protected virtual void OnUsbDevicePluggedOut(UsbDevicePluggedInEventArgs e)
+        protected virtual void OnUsbDevicePluggedOut(UsbDevicePluggedInOutEventArgs e)
         {
             UsbDevicePluggedOut?.Invoke(this, e);
         }

@@ -22,7 +22,7 @@ namespace ZALNETRO.Apple.Crypto.Utils.Crypto {
 		public static byte[] Decrypt(byte[] key, byte[] iv, byte[] data) {
 			try {
 				ParametersWithIV parameters = new ParametersWithIV(new KeyParameter(key), iv);
-				PaddedBufferedBlockCipher cipher = new PaddedBufferedBlockCipher(new CbcBlockCipher(new AesFastEngine()), new Pkcs7Padding());
+				PaddedBufferedBlockCipher cipher = new PaddedBufferedBlockCipher(new CbcBlockCipher(new AesEngine()), new Pkcs7Padding());
 				cipher.Init(false, parameters);
 
 				// This size is only an upper bound, because padding is not removed until DoFinal.

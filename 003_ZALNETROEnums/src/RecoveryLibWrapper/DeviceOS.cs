@@ -9,5 +9,7 @@ namespace ZALNETRO.Enums.RecoveryLibWrapper
         /// iOS
         /// </summary>
         iOS,
+
+        UnknownOS,
     }
 }

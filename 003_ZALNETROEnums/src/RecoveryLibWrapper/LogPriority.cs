@@ -11,6 +11,11 @@ namespace ZALNETRO.Enums.RecoveryLibWrapper
         Error = 300,
 
         /// <summary>
+        /// Warning log
+        /// </summary>
+        Warn = 400,
+
+        /// <summary>
         /// Info log
         /// </summary>
         Info = 600,

@@ -8,12 +8,11 @@ namespace ZALNETRO.Enums.RecoveryLibWrapper
     {
         public static IEnumerable<ScanType> GetScanTypes(this ScanType scanType)
         {
-            // Enum.GetValues also yields All, whose bits overlap every input, so All is returned
-            // too, last (order 5); expanding Photo | Messages gives Messages, Photo, All.
-            foreach (var curType in Enum.GetValues(typeof(ScanType)).OfType<ScanType>().OrderBy(GetScanTypeOrder))
+            // Only single flags are yielded, each once: All and other combined members are
+            // skipped, so expanding Photo | Messages gives Messages, Photo.
+            foreach (var curType in Enum.GetValues(typeof(ScanType)).OfType<ScanType>()
+                         .Where(t => t != 0 && ((int)t & ((int)t - 1)) == 0).Distinct().OrderBy(GetScanTypeOrder))
             {
-                // Any shared bit counts, so a combined member matches when the input holds even
-                // one of its flags.
                 if ((scanType & curType) != 0)
                 {
                     yield return curType;

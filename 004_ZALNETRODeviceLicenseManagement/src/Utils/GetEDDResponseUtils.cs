@@ -30,7 +30,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils
                 }
             }
 
-            return JsonConvert.DeserializeObject<T>(webClient.DownloadString($"{webApiUrl}?{arg}"),
+            return JsonConvert.DeserializeObject<T>(webClient.DownloadString(arg.Length == 0 ? $"{webApiUrl}" : $"{webApiUrl}?{arg}"),
                 new JsonSerializerSettings
                 {
                     Error = (sender, args) =>

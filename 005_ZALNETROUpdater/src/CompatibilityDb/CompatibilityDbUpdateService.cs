@@ -53,14 +53,15 @@ namespace ZALNETRO.Updater.CompatibilityDb
                 {
                     var jsonStream = wc.DownloadString(VersionUrl).Trim();
                     result = JsonConvert.DeserializeObject<CompatibilityDbVersionInfo>(jsonStream);
-                    result.JsonStream = jsonStream;
+                    if (result != null)
+                        result.JsonStream = jsonStream;
                 }
                 catch (WebException e)
                 {
                     _logger.ErrorException("CheckForCompatibilityUpdatedVersion failed to load json file.", e);
                     throw;
                 }
-                catch (JsonSerializationException e)
+                catch (JsonException e)
                 {
                     _logger.ErrorException("CheckForCompatibilityUpdatedVersion failed to deserialize json file.", e);
                 }
@@ -71,7 +72,8 @@ namespace ZALNETRO.Updater.CompatibilityDb
 
         public void DownloadCompatibilityDb(Uri compatibilityDbFileUrl)
         {
-            using (var wc = new WebClient())
+            // Disposed in DownloadFileCompleted, once the asynchronous download has ended.
+            var wc = new WebClient();
             {
                 wc.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
                 wc.Headers.Add("Cache-Control", "no-cache");
@@ -91,6 +93,7 @@ namespace ZALNETRO.Updater.CompatibilityDb
 
         private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 _logger.ErrorException((e.Error.InnerException ?? e.Error).Message, e.Error);

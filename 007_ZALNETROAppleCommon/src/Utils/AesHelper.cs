@@ -101,7 +101,7 @@ namespace ZALNETRO.Apple.Common.Utils
         }
 
         /// <summary>
-        /// Output is cut to the input length, so any padding block the cipher adds is dropped.
+        /// PKCS7-padded, zero IV; the output keeps the padding block.
         /// </summary>
         public static byte[] AesEncryptCbc(byte[] data, byte[] key)
         {
@@ -118,11 +118,9 @@ namespace ZALNETRO.Apple.Common.Utils
 			//
 			byte[] outData = new byte[cipher.GetOutputSize (data.Length)];
 			int len1 = cipher.ProcessBytes(data, 0, data.Length, outData, 0);
-			cipher.DoFinal(outData, len1);
-			//
-			// remove added bytes
-			//
-			byte[] tmp = new byte[data.Length];
+			len1 += cipher.DoFinal(outData, len1);
+
+			byte[] tmp = new byte[len1];
 
 			Array.Copy(outData, 0, tmp, 0, tmp.Length);
 			

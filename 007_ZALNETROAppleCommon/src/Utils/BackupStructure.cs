@@ -2,9 +2,9 @@ using System.IO;
 
 namespace ZALNETRO.Apple.Common.Utils
 {
-    public class BackupStructure
+    public static class BackupStructure
     {
-        public static string ResolveIOSBackupFolderStructure(int iOSversion, string sha1File)
+        public static string ResolveIOSBackupFolderStructure(this int iOSversion, string sha1File)
         {
             // Before iOS 10 files sit flat in the backup folder; from 10 on they sit in a
             // subfolder named by the first two hash characters, e.g. "ab12..." becomes

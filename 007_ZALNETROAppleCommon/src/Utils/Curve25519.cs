@@ -37,21 +37,23 @@ namespace ZALNETRO.Apple.Common.Utils
 
             byte[] baseKey = new byte[32];
             Array.Copy(_basepoint, baseKey, 32);
+            // x25519 ignores the top bit of the u-coordinate.
+            baseKey[31] &= 127;
             Array.Reverse(baseKey);
 
-            // The leading byte here may set the sign bit and give a negative value, so bit tests
-            // would differ from the unsigned number.
-            var n = new BigInteger(curve25519_priv);
-            var q = new BigInteger(baseKey);
+            // Both are read as unsigned magnitudes.
+            var n = new BigInteger(1, curve25519_priv);
+            var q = new BigInteger(1, baseKey);
 
             CurvePointXZ R = Multiply(n, q);
 
             BigInteger res_x = R.X;
             // Projective X/Z converted to affine x as X times Z inverse mod p.
             BigInteger res_z = R.Z.ModInverse(CurveP);
-            // ToByteArray drops leading zeros and may add a sign byte, so the result is not always
-            // 32 bytes after reversal.
-            byte[] derived_agreement = res_x.Multiply(res_z).Mod(CurveP).ToByteArray();
+            // Left-padded to 32 big-endian bytes, then reversed to little-endian.
+            byte[] unsigned = res_x.Multiply(res_z).Mod(CurveP).ToByteArrayUnsigned();
+            byte[] derived_agreement = new byte[32];
+            Array.Copy(unsigned, 0, derived_agreement, 32 - unsigned.Length, unsigned.Length);
             Array.Reverse(derived_agreement);
             return derived_agreement;
         }

@@ -27,4 +27,14 @@ namespace ZALNETRO.Infrastructure.Settings
 
         void Upgrade();
     }
+
+    /// <summary>
+    /// A product's settings of type T, read and saved by the software.
+    /// </summary>
+    public interface ISoftwareSettings<T> where T : Settings
+    {
+        T Settings { get; }
+
+        void Save();
+    }
 }

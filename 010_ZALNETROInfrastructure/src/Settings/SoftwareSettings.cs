@@ -14,11 +14,11 @@ namespace ZALNETRO.Infrastructure.Settings
     /// Keeps preferences in an encrypted JSON file named after the assembly version, so each
     /// release reads and writes its own file.
     /// </summary>
-    public class SoftwareSettings : ISoftwareSettings
+    public class SoftwareSettings<T> : ISoftwareSettings<T> where T : Settings, new()
     {
         private DirectoryInfo _userFolder = null;
 
-        public Settings Settings { get; set; }
+        public T Settings { get; set; }
 
         public string SettingsFileNamePrefix { get { return "EnigmaSettings_"; } }
 
@@ -32,7 +32,6 @@ namespace ZALNETRO.Infrastructure.Settings
 
         public void Init(DirectoryInfo userFolder)
         {
-            Settings s = new Settings();
             _userFolder = userFolder;
             this.UserSettingsPreferredName = SettingsFileNamePrefix + this.GetType().Assembly.GetName().Version.ToString();
             try
@@ -43,7 +42,7 @@ namespace ZALNETRO.Infrastructure.Settings
                 if (!File.Exists(filePath))
                 { 
                     
-                   Settings LastSoftware = s.LoadDefaults();
+                   T LastSoftware = LoadDefaults();
                     string settings = CryptorEngine.Encrypt(JsonConvert.SerializeObject(LastSoftware),true);
                     File.WriteAllText(filePath, settings);
                     this.Settings = LastSoftware;
@@ -55,7 +54,7 @@ namespace ZALNETRO.Infrastructure.Settings
                     try
                     {
                         string settingsContent = CryptorEngine.DecryptToString(File.ReadAllText(filePath),true);
-                        this.Settings = JsonConvert.DeserializeObject<Settings>(settingsContent);
+                        this.Settings = JsonConvert.DeserializeObject<T>(settingsContent);
 
                     }
                     catch(Exception e)
@@ -76,11 +75,11 @@ namespace ZALNETRO.Infrastructure.Settings
                             _logger.Info("An error occured when trying to delete old corrupted settings file");
                             _logger.ErrorException(e.Message, e);
                         }
-                        string settings = CryptorEngine.Encrypt(JsonConvert.SerializeObject(s.LoadDefaults()), true);
+                        string settings = CryptorEngine.Encrypt(JsonConvert.SerializeObject(LoadDefaults()), true);
                         File.WriteAllText(filePath, settings);
                         // This is a second defaults object, separate from the one just written,
                         // with equal values.
-                        this.Settings = s.LoadDefaults();
+                        this.Settings = LoadDefaults();
 
                            
 
@@ -94,6 +93,11 @@ namespace ZALNETRO.Infrastructure.Settings
                 _logger.ErrorException(ex.Message, ex);
             }
         }
+
+        /// <summary>
+        /// Settings defaults as a T: members T adds keep their own defaults.
+        /// </summary>
+        private static T LoadDefaults() => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(new T().LoadDefaults()));
 
         public void Save()
         {
@@ -172,7 +176,7 @@ namespace ZALNETRO.Infrastructure.Settings
                     string sOldSettings = CryptorEngine.DecryptToString(File.ReadAllText(OldFile.FullName),true);
                     JToken oldSettingsObject = JToken.Parse(sOldSettings);
                     string sLastSoftwareInstalled=JsonConvert.SerializeObject(this.Settings);
-                    Settings OldSetting = JsonConvert.DeserializeObject<Settings>(sOldSettings);
+                    T OldSetting = JsonConvert.DeserializeObject<T>(sOldSettings);
                     JToken lastSoftwareInstalled = JToken.Parse(sLastSoftwareInstalled);
                     // Names present now but absent in the old file are options that are new in
                     // this version and keep their current values.

@@ -41,7 +41,7 @@ namespace ZALNETRO.LibImobileDevice.Device
 
         /// <summary>
         /// Reads count pointers from the native list, one pointer width apart, decoding each as
-        /// UTF-8.
+        /// UTF-8. No device attached gives an empty list.
         /// </summary>
         public static List<string> GetDeviceList()
         {
@@ -49,6 +49,11 @@ namespace ZALNETRO.LibImobileDevice.Device
             int count;
 
             var result = Interop.idevice_get_device_list(out devicesPtr, out count);
+
+            if (result == DeviceError.NoDevice)
+            {
+                return new List<string>();
+            }
 
             if (result != DeviceError.Success)
             {

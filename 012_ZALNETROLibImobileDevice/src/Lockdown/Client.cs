@@ -47,14 +47,14 @@ namespace ZALNETRO.LibImobileDevice.Lockdown
             base.FreeHandle();
         }
 
-        /// <summary>
-        /// The native result is ignored, so a failed call yields whatever string the returned
-        /// pointer gives.
-        /// </summary>
         public string GetDeviceName()
         {
             IntPtr ptr;
-            Interop.lockdownd_get_device_name(Handle, out ptr);
+            var result = Interop.lockdownd_get_device_name(Handle, out ptr);
+            if (result != LockdownError.Success)
+            {
+                throw new LockdownErrorException(result);
+            }
 
             return InteropHelper.PtrToStringUtf8(ptr);
         }
@@ -98,11 +98,15 @@ namespace ZALNETRO.LibImobileDevice.Lockdown
         }
 
         /// <summary>
-        /// Returns null when no value node comes back, rather than throwing.
+        /// Returns null when the device has no such value; other failures throw.
         /// </summary>
         public PlistNode GetValue(string domain, string key)
         {
-            Interop.lockdownd_get_value(this.Handle, domain, key, out var plistNodePtr);
+            var result = Interop.lockdownd_get_value(this.Handle, domain, key, out var plistNodePtr);
+            if (result != LockdownError.Success && result != LockdownError.MissingValue)
+            {
+                throw new LockdownErrorException(result);
+            }
 
             if (plistNodePtr == IntPtr.Zero)
             {

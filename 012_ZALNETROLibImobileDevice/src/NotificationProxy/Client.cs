@@ -18,6 +18,9 @@ namespace ZALNETRO.LibImobileDevice.NotificationProxy
 
         private readonly Service _service;
 
+        // Keeps the delegate alive while native code may still call it.
+        private NotificationProxyNotifyCallback _callback;
+
         public Client(Device.Device device, Service service)
         {
             _device = device;
@@ -61,6 +64,7 @@ namespace ZALNETRO.LibImobileDevice.NotificationProxy
 
         public void SetNotifyCallback(NotificationProxyNotifyCallback callback, IntPtr userData)
         {
+            _callback = callback;
             var result = Interop.np_set_notify_callback(this.Handle, callback, userData);
 
             if (result != NotificationProxyError.Success)

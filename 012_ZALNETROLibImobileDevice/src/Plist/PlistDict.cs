@@ -69,12 +69,9 @@ namespace ZALNETRO.LibImobileDevice.Plist
             get { return (int)Interop.plist_dict_get_size(NodePtr);}
         }
 
-        /// <summary>
-        /// Reports read-only even though Add, Remove and the indexer change the dictionary.
-        /// </summary>
         public bool IsReadOnly
         {
-            get { return true; }
+            get { return false; }
         }
 
         public bool ContainsKey(string key)

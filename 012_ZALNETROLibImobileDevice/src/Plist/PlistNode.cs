@@ -89,9 +89,8 @@ namespace ZALNETRO.LibImobileDevice.Plist
         {
             IntPtr ptr;
             Interop.plist_from_bin(buffer, (uint)buffer.Length, out ptr);
-            // Unlike the XML path, this is not marked as root, so disposing the result leaves the
-            // native tree allocated.
-            return ParseFromPtr(ptr);
+            // A fresh tree owned by the caller, as on the XML path.
+            return ParseFromPtr(ptr, true);
         }
 
         /// <summary>

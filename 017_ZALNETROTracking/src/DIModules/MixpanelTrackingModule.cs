@@ -4,9 +4,12 @@ using CommonServiceLocator;
 using ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser;
 using ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery;
 using ZALNETRO.Infrastructure.Interfaces;
+using ZALNETRO.Infrastructure.Settings;
 using ZALNETRO.Infrastructure.Settings.EnigmaEraser;
 using ZALNETRO.Infrastructure.Settings.EnigmaRecovery;
 using ZALNETRO.Infrastructure.Utils;
+using ZALNETRO.Utils;
+using Ninject;
 using Ninject.Modules;
 using Ninject.Syntax;
 
@@ -26,8 +29,11 @@ namespace ZALNETRO.Tracking.DIModules
 
             // Both IActivation bindings are conditional; if ProjectName is neither "Eraser" nor
             // "Recovery", no binding matches and resolving IActivation fails.
-            Bind<IActivation>().To<EddActivationEraserProductUtils>().When(request => projectName != null && projectName == "Eraser").InSingletonScope();
-            Bind<IActivation>().To<EddActivationRecoveryProductUtils>().When(request => projectName != null && projectName == "Recovery").InSingletonScope();
+            // Init sets the licence record's registry key and the machine id it is bound to.
+            Bind<IActivation>().To<EddActivationEraserProductUtils>().When(request => projectName != null && projectName == "Eraser").InSingletonScope()
+                .OnActivation((context, activation) => activation.Init(context.Kernel.Get<IRegistrySettings<EnigmaEraserRegistrySettings>>().Settings.RegistryKey, SoftwareUniqueIDUtils.GetMachineDistinctID()));
+            Bind<IActivation>().To<EddActivationRecoveryProductUtils>().When(request => projectName != null && projectName == "Recovery").InSingletonScope()
+                .OnActivation((context, activation) => activation.Init(context.Kernel.Get<IRegistrySettings<EnigmaRecoveryRegistrySettings>>().Settings.RegistryKey, SoftwareUniqueIDUtils.GetMachineDistinctID()));
 
             Bind<IMixPanelAnalyticsApi>().To<MixPanelAnalyticsApi>().InSingletonScope().OnActivation((context, analyticsApi) =>
             {

@@ -32,10 +32,10 @@ namespace ZALNETRO.DiskScanLib.Utils
 			switch (driveType)
 			{
 				case DriveType.Removable:
-					type = StorageUnitType.Card;
+					type = StorageUnitType.RemovableStorage;
 					break;
 				case DriveType.Fixed:
-					type = StorageUnitType.LocalDrive;
+					type = StorageUnitType.InernalHdd;
 					break;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(driveType), driveType, null);

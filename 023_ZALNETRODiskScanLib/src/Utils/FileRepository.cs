@@ -47,8 +47,7 @@ namespace ZALNETRO.DiskScanLib.Utils
 			using (var command = _dbConnection.CreateCommand())
 			{
 				command.CommandText = query;
-				// Stored as the text "True" in an INTEGER column.
-				command.Parameters.AddWithValue("@0", @"RECOVERED_FLAG").Value = true.ToString();
+				command.Parameters.AddWithValue("@0", @"RECOVERED_FLAG").Value = 1;
 				command.Parameters.AddWithValue("@1", @"NAME").Value = newDiscoveredFile.Filename;
 				command.Parameters.AddWithValue("@2", @"PATH").Value = newDiscoveredFile.FilePath;
 				// The enum is bound as a parameter value and stored in the TEXT column.

@@ -1,7 +1,7 @@
 using System;
 using ZALNETRO.Enums;
 
-namespace ZALNETRO.UsbDeviceDetector.Data
+namespace ZALNETRO.AppleDevice.DeviceDetector.Data
 {
     /// <summary>
     /// Serializable so device snapshots can be copied or stored as values.
@@ -17,6 +17,6 @@ namespace ZALNETRO.UsbDeviceDetector.Data
         /// <summary>
         /// Text after the second backslash of the PnP ID, taken as is.
         /// </summary>
-        public string SerialNumber { get; set; }
+        public string DeviceUniqueIdentifier { get; set; }
     }
 }

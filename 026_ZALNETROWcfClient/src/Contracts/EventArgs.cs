@@ -92,9 +92,9 @@ namespace ZALNETRO.WcfClient.Contracts
         /// <summary>
         /// Null when no scan type is reported for this update.
         /// </summary>
-        public RecoveryLibWrapper.ScanType? CurrentType { get; private set; }
+        public ZALNETRO.Enums.RecoveryLibWrapper.ScanType? CurrentType { get; private set; }
 
-        public ScanStatusChangedEventArgs(System.Guid scanId, RecoveryProgress status, int progress, RecoveryLibWrapper.ScanType? currentType)
+        public ScanStatusChangedEventArgs(System.Guid scanId, RecoveryProgress status, int progress, ZALNETRO.Enums.RecoveryLibWrapper.ScanType? currentType)
         {
             ScanId = scanId;
             Status = status;
@@ -137,9 +137,9 @@ namespace ZALNETRO.WcfClient.Contracts
     public class ComputeScanPerformanceEventArgs : System.EventArgs
     {
         public RecoveryProgress Status { get; private set; }
-        public RecoveryLibWrapper.ScanType? CurrentType { get; private set; }
+        public ZALNETRO.Enums.RecoveryLibWrapper.ScanType? CurrentType { get; private set; }
 
-        public ComputeScanPerformanceEventArgs(RecoveryProgress status, RecoveryLibWrapper.ScanType? currentType)
+        public ComputeScanPerformanceEventArgs(RecoveryProgress status, ZALNETRO.Enums.RecoveryLibWrapper.ScanType? currentType)
         {
             Status = status;
             CurrentType = currentType;

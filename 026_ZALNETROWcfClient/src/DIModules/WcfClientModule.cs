@@ -41,7 +41,7 @@ namespace ZALNETRO.WcfClient.DIModules
                 Unbind<LicensingService>();
                 Unbind<CommonService>();
                 Unbind<RecoveryDataService>();
-                Unbind<RestoreDataClient>();
+                Unbind<RestoreDataService>();
                 Unbind<ExportDataService>();
                 Unbind<RecoverySourcesService>();
                 Unbind<ConsoleUIConfigurationService>();

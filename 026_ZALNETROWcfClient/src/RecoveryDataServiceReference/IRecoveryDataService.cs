@@ -4,11 +4,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using ZALNETRO.Enums;
-using ZALNETRO.Infrastructure.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
-using SharedData.DataContracts.Entities;
-using SharedData.DataContracts.ScanningDescriptors;
-using SharedData.DataContracts.SupportModels;
 
 namespace ZALNETRO.WcfClient.RecoveryDataServiceReference
 {

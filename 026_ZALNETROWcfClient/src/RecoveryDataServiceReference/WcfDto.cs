@@ -3,11 +3,7 @@ using System.ServiceModel;
 using System.Runtime.Serialization;
 using System.ServiceModel.Activation;
 using ZALNETRO.Enums;
-using ZALNETRO.Infrastructure.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
-using SharedData.DataContracts.Entities;
-using SharedData.DataContracts.ScanningDescriptors;
-using SharedData.DataContracts.SupportModels;
 
 namespace ZALNETRO.WcfClient.RecoveryDataServiceReference
 {

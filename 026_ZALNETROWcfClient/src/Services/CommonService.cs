@@ -37,7 +37,7 @@ namespace ZALNETRO.WcfClient.Services
         {
             // The backups folder is resolved and its access control is set before the service
             // call. The service therefore receives a folder that has already been prepared.
-            DirectoryInfo backupFolder = FolderUtils.GetItunesBackupsFolder();
+            DirectoryInfo backupFolder = FolderUtils.GetItunesBackupsFolder()[0];
             FolderUtils.EnsureItunesBackupsFolderAccessControl();
 
             // Argument order follows the contract: the user folder first, then the backups folder.
@@ -53,7 +53,7 @@ namespace ZALNETRO.WcfClient.Services
         {
             // The service returns an array, which is passed back as IEnumerable without copying or
             // filtering.
-            Device[] devices = await _clientProxy.InvokeAsync(channel => channel.BeginGetDevices, channel => channel.EndGetDevices, deviceType);
+            Device[] devices = await _clientProxy.InvokeAsync<DeviceType, Device[]>(channel => channel.BeginGetDevices, channel => channel.EndGetDevices, deviceType);
 
             return devices;
         }
@@ -79,7 +79,7 @@ namespace ZALNETRO.WcfClient.Services
         /// </summary>
         public Task<bool> PingAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginPing, channel => channel.EndPing);
+            return _clientProxy.InvokeAsync<bool>(channel => channel.BeginPing, channel => channel.EndPing);
         }
 
         #endregion

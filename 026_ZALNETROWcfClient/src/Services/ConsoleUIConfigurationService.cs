@@ -47,74 +47,67 @@ namespace ZALNETRO.WcfClient.Services
 
                 _logger.Info("Config loaded.");
             }
-            catch (System.AggregateException ex)
+            catch (FaultException<NoInternet> ex)
             {
-                // Only the first inner exception is checked. If an aggregate holds several
-                // exceptions, the result depends on which one comes first.
-                if (!(ex.InnerException is FaultException<NoInternet>))
-                {
-                    throw;
-                }
-
                 // The no-internet fault is logged as a warning and then swallowed. Callers cannot
                 // tell this case apart from a successful load.
-                _logger.WarnException("No internet connection.", ex.InnerException);
+                _logger.WarnException("No internet connection.", ex);
             }
         }
 
         public Task<RecoverySignaturesVersionInfo> GetDefinitionsUpdateDateAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetDefinitionsUpdateDate, channel => channel.EndGetDefinitionsUpdateDate);
+            return _clientProxy.InvokeAsync<RecoverySignaturesVersionInfo>(channel => channel.BeginGetDefinitionsUpdateDate, channel => channel.EndGetDefinitionsUpdateDate);
         }
 
         public Task<IEnumerable<HomeLink>> GetHomeLinksAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetHomeLinks, channel => channel.EndGetHomeLinks);
+            return _clientProxy.InvokeAsync<IEnumerable<HomeLink>>(channel => channel.BeginGetHomeLinks, channel => channel.EndGetHomeLinks);
         }
 
         public Task<IEnumerable<SupportLink>> GetSupportLinksAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetSupportLinks, channel => channel.EndGetSupportLinks);
+            return _clientProxy.InvokeAsync<IEnumerable<SupportLink>>(channel => channel.BeginGetSupportLinks, channel => channel.EndGetSupportLinks);
         }
 
         public Task<IEnumerable<SupportFaq>> GetSupportFaqsAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetSupportFaqs, channel => channel.EndGetSupportFaqs);
+            return _clientProxy.InvokeAsync<IEnumerable<SupportFaq>>(channel => channel.BeginGetSupportFaqs, channel => channel.EndGetSupportFaqs);
         }
 
         public Task<IEnumerable<StoreLink>> GetStoreLinksAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetStoreLinks, channel => channel.EndGetStoreLinks);
+            return _clientProxy.InvokeAsync<IEnumerable<StoreLink>>(channel => channel.BeginGetStoreLinks, channel => channel.EndGetStoreLinks);
         }
 
         public Task<IEnumerable<StorePurchaseOption>> GetStorePurchaseOptionsAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetStorePurchaseOptions, channel => channel.EndGetStorePurchaseOptions);
+            return _clientProxy.InvokeAsync<IEnumerable<StorePurchaseOption>>(channel => channel.BeginGetStorePurchaseOptions, channel => channel.EndGetStorePurchaseOptions);
         }
 
         public Task<IEnumerable<SettingLink>> GetSettingLinksAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetSettingLinks, channel => channel.EndGetSettingLinks);
+            return _clientProxy.InvokeAsync<IEnumerable<SettingLink>>(channel => channel.BeginGetSettingLinks, channel => channel.EndGetSettingLinks);
         }
 
         public Task<IEnumerable<Os>> GetCompatibleOsesAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetCompatibleOses, channel => channel.EndGetCompatibleOses);
+            return _clientProxy.InvokeAsync<IEnumerable<Os>>(channel => channel.BeginGetCompatibleOses, channel => channel.EndGetCompatibleOses);
         }
 
         public Task<EssentialsLinks> GetEssentialsLinksAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginGetEssentialLinks, channel => channel.EndGetEssentialLinks);
+            return _clientProxy.InvokeAsync<EssentialsLinks>(channel => channel.BeginGetEssentialLinks, channel => channel.EndGetEssentialLinks);
         }
 
         public Task<VersionInfo> CheckForUpdatedVersionAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginCheckForUpdatedVersion, channel => channel.EndCheckForUpdatedVersion);
+            return _clientProxy.InvokeAsync<VersionInfo>(channel => channel.BeginCheckForUpdatedVersion, channel => channel.EndCheckForUpdatedVersion);
         }
 
         public Task<CompatibilityDbVersionInfo> CheckForCompatibilityDbUpdateAsync()
         {
-            return _clientProxy.InvokeAsync(channel => channel.BeginCheckForCompatibilityDbUpdate, channel => channel.EndCheckForCompatibilityDbUpdate);
+            return _clientProxy.InvokeAsync<CompatibilityDbVersionInfo>(channel => channel.BeginCheckForCompatibilityDbUpdate, channel => channel.EndCheckForCompatibilityDbUpdate);
         }
 
         /// <summary>

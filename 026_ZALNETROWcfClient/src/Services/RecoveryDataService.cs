@@ -40,7 +40,7 @@ namespace ZALNETRO.WcfClient.Services
         {
             // Begin/End are passed as selectors taking the channel rather than as bound delegates,
             // so the wrapper can apply them to whichever channel it holds when the call runs.
-            var conversations = await _clientProxy.InvokeAsync((channel) => channel.BeginGetConversations,
+            var conversations = await _clientProxy.InvokeAsync<ScanDescription, Conversation[]>((channel) => channel.BeginGetConversations,
                 (channel) => channel.EndGetConversations, scanDescription);
 
             return conversations;
@@ -52,7 +52,7 @@ namespace ZALNETRO.WcfClient.Services
         /// </summary>
         public async Task<IEnumerable<Message>> GetMessagesAsync(ScanDescription scanDescription, long conversationId)
         {
-            var messages = await _clientProxy.InvokeAsync((channel) => channel.BeginGetMessages,
+            var messages = await _clientProxy.InvokeAsync<ScanDescription, long, Message[]>((channel) => channel.BeginGetMessages,
                 (channel) => channel.EndGetMessages, scanDescription, conversationId);
 
             return messages;
@@ -64,7 +64,7 @@ namespace ZALNETRO.WcfClient.Services
         /// </summary>
         public Task<int> GetMessagesCountAsync(ScanDescription scanDescription, long conversationId)
         {
-            return _clientProxy.InvokeAsync(
+            return _clientProxy.InvokeAsync<ScanDescription, long, int>(
                 (channel) => channel.BeginGetMessagesCount,
                 (channel) => channel.EndGetMessagesCount,
                 scanDescription,
@@ -77,7 +77,7 @@ namespace ZALNETRO.WcfClient.Services
         /// </summary>
         public async Task<IEnumerable<WhatsappConversation>> GetWhatsappConversationsAsync(ScanDescription scanDescription)
         {
-            var chats = await _clientProxy.InvokeAsync(
+            var chats = await _clientProxy.InvokeAsync<ScanDescription, WhatsappConversation[]>(
                 (channel) => channel.BeginGetWhatsappConversations,
                 (channel) => channel.EndGetWhatsappConversations,
                 scanDescription);
@@ -87,7 +87,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<WhatsappMessage>> GetWhatsappMessagesAsync(ScanDescription scanDescription, long conversationId)
         {
-            var messages = await _clientProxy.InvokeAsync(
+            var messages = await _clientProxy.InvokeAsync<ScanDescription, long, WhatsappMessage[]>(
                 (channel) => channel.BeginGetWhatsappMessages,
                 (channel) => channel.EndGetWhatsappMessages,
                 scanDescription,
@@ -98,7 +98,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public Task<int> GetWhatsappMessagesCountAsync(ScanDescription scanDescription, long conversationId)
         {
-            return _clientProxy.InvokeAsync(
+            return _clientProxy.InvokeAsync<ScanDescription, long, int>(
                 (channel) => channel.BeginGetWhatsappMessagesCount,
                 (channel) => channel.EndGetWhatsappMessagesCount,
                 scanDescription,
@@ -107,7 +107,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<Contact>> GetContactsAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, Contact[]>(
                 (channel) => channel.BeginGetContacts,
                 (channel) => channel.EndGetContacts,
                 scanDescription);
@@ -117,7 +117,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<Event>> GetEventsAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, Event[]>(
                 (channel) => channel.BeginGetEvents,
                 (channel) => channel.EndGetEvents,
                 scanDescription);
@@ -127,7 +127,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<Photo>> GetPhotosAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, Photo[]>(
                 (channel) => channel.BeginGetPhotos,
                 (channel) => channel.EndGetPhotos,
                 scanDescription);
@@ -137,7 +137,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<Video>> GetVideosAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, Video[]>(
                 (channel) => channel.BeginGetVideos,
                 (channel) => channel.EndGetVideos,
                 scanDescription);
@@ -147,7 +147,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<Call>> GetCallsAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, Call[]>(
                 (channel) => channel.BeginGetCalls,
                 (channel) => channel.EndGetCalls,
                 scanDescription);
@@ -157,7 +157,7 @@ namespace ZALNETRO.WcfClient.Services
 
         public async Task<IEnumerable<Note>> GetNotesAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, Note[]>(
                 (channel) => channel.BeginGetNotes,
                 (channel) => channel.EndGetNotes,
                 scanDescription);
@@ -170,7 +170,7 @@ namespace ZALNETRO.WcfClient.Services
         /// </summary>
         public async Task<IEnumerable<BrowserHistoryEntry>> GetInternetAsync(ScanDescription scanDescription)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, BrowserHistoryEntry[]>(
                 (channel) => channel.BeginGetInternet,
                 (channel) => channel.EndGetInternet,
                 scanDescription);
@@ -184,7 +184,7 @@ namespace ZALNETRO.WcfClient.Services
         /// </summary>
         public async Task<IEnumerable<File>> GetFilesAsync(ScanDescription scanDescription, ContentType fileType)
         {
-            var items = await _clientProxy.InvokeAsync(
+            var items = await _clientProxy.InvokeAsync<ScanDescription, ContentType, File[]>(
                 (channel) => channel.BeginGetFiles,
                 (channel) => channel.EndGetFiles,
                 scanDescription,

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ZALNETRO.Enums;
-using ZALNETRO.Infrastructure.ServiceClient;
 using ZALNETRO.WcfClient.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
 using ZALNETRO.WcfClient.Utils;

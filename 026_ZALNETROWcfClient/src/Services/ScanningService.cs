@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.ServiceModel;
 using System.Threading.Tasks;
-using ZALNETRO.Infrastructure.ServiceClient;
 using ZALNETRO.WcfClient.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
 using ZALNETRO.WcfClient.Utils;

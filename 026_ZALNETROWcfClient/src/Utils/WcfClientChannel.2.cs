@@ -54,7 +54,8 @@ namespace ZALNETRO.WcfClient.Utils {
         /// Each InvokeAsync overload makes at most RetryCount attempts. A CommunicationException
         /// waits one second and then takes a new channel before the next attempt. With ten
         /// communication failures the caller waits about ten seconds, because the delay also runs
-        /// after the last attempt.
+        /// after the last attempt. A FaultException (the service's typed answer) and a cancelled
+        /// call reach the caller at once.
         /// </summary>
         public async Task InvokeAsync(
             Func<TChannel, Func<AsyncCallback, object, IAsyncResult>> beginMethodGetter,
@@ -70,11 +71,13 @@ namespace ZALNETRO.WcfClient.Utils {
                     return;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     // Any other exception is retried at once here, with no delay and on the same
                     // channel.
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         // The previous channel is not closed or aborted at this point. It is only
                         // replaced in Channel.
                         Channel = _factory.CreateChannel();
@@ -96,9 +99,11 @@ namespace ZALNETRO.WcfClient.Utils {
                     return;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         Channel = _factory.CreateChannel();
                     }
                 }
@@ -129,12 +134,14 @@ namespace ZALNETRO.WcfClient.Utils {
                     return;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException || ex is OperationCanceledException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
                         // If the token is cancelled, this delay throws and ends the loop at once.
                         // That exception is thrown from inside the catch block, so it is not
                         // stored in lastException.
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1), cancellationToken);
+                        await Task.Delay(TimeSpan.FromSeconds(1), cancellationToken);
                         Channel = _factory.CreateChannel();
                     }
                 }
@@ -156,12 +163,14 @@ namespace ZALNETRO.WcfClient.Utils {
                     return;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     // In this overload and the three-parameter ones, a failure that is not a
                     // CommunicationException propagates immediately with its original stack, and
                     // no further attempts are made.
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         Channel = _factory.CreateChannel();
                     }
                     else
@@ -188,9 +197,11 @@ namespace ZALNETRO.WcfClient.Utils {
                     return;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         Channel = _factory.CreateChannel();
                     }
                     else throw;
@@ -215,9 +226,11 @@ namespace ZALNETRO.WcfClient.Utils {
                     return result;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         Channel = _factory.CreateChannel();
                     }
                 }
@@ -240,9 +253,11 @@ namespace ZALNETRO.WcfClient.Utils {
                     return result;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         Channel = _factory.CreateChannel();
                     }
                 }
@@ -268,11 +283,13 @@ namespace ZALNETRO.WcfClient.Utils {
                     return result;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException || ex is OperationCanceledException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
                         // The delay observes cancellation, so a cancelled token raises out of the
                         // catch block instead of starting another attempt.
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1), cancellationToken);
+                        await Task.Delay(TimeSpan.FromSeconds(1), cancellationToken);
                         Channel = _factory.CreateChannel();
                     }
                 }
@@ -294,9 +311,11 @@ namespace ZALNETRO.WcfClient.Utils {
                     return result;
                 }
                 catch (Exception ex) {
+                    if (ex is FaultException)
+                        throw;
                     lastException = ex;
                     if (ex is CommunicationException) {
-                        await TaskEx.Delay(TimeSpan.FromSeconds(1));
+                        await Task.Delay(TimeSpan.FromSeconds(1));
                         Channel = _factory.CreateChannel();
                     }
                     else

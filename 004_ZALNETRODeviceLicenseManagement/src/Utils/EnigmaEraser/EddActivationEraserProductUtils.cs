@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using Ninject.Extensions.Logging;
 using ZALNETRO.DeviceLicenseManagement.Exceptions;
@@ -7,7 +8,6 @@ using ZALNETRO.Infrastructure.Data;
 using ZALNETRO.Infrastructure.Interfaces;
 using ZALNETRO.Utils;
 using Environment = System.Environment;
-using Legacy.IW.Utils;
 
 namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
 {
@@ -34,21 +34,24 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
 
         #region Constants
 
-        private const string EddActivateCodeUrlBase =
-            "https://www.licensing-vendor.example/?edd_action=activate_license&item_name={0}&license={1}&url=https://www.licensing-vendor.example&build={2}&os=Win&version={3}";
+        private const string EddServerUrl = "https://www.licensing-vendor.example/";
+        private static string EddServerBaseUrl => ConfigurationManager.AppSettings["LicenseServerUrl"] ?? EddServerUrl;
 
-        private const string EddCheckIfActivateValidUrlBase =
-            "https://www.licensing-vendor.example/?edd_action=check_license&item_name={0}&license={1}&url=https://www.licensing-vendor.example";
+        private static string EddActivateCodeUrlBase =>
+            EddServerBaseUrl + "?edd_action=activate_license&item_name={0}&license={1}&url=https://www.licensing-vendor.example&build={2}&os=Win&version={3}";
 
-        private const string CheckDeviceRegisterStateUrlBase =
-            "https://www.licensing-vendor.example/?edd_action=device_register&duid={0}&item_name={1}&license={2}&url=http://www.licensing-vendor.example";
+        private static string EddCheckIfActivateValidUrlBase =>
+            EddServerBaseUrl + "?edd_action=check_license&item_name={0}&license={1}&url=https://www.licensing-vendor.example";
+
+        private static string CheckDeviceRegisterStateUrlBase =>
+            EddServerBaseUrl + "?edd_action=device_register&duid={0}&item_name={1}&license={2}&url=http://www.licensing-vendor.example";
 
         /// <summary>
         /// Same query serves the per-device check and the slot count; with a null duid the format
         /// leaves that parameter empty.
         /// </summary>
-        private const string CheckIsDeviceRegisteredStateUrlBase =
-            "https://www.licensing-vendor.example/?edd_action=device_check&duid={0}&item_name={1}&license={2}&url=http://www.licensing-vendor.example";
+        private static string CheckIsDeviceRegisteredStateUrlBase =>
+            EddServerBaseUrl + "?edd_action=device_check&duid={0}&item_name={1}&license={2}&url=http://www.licensing-vendor.example";
         #endregion
 
         #region Product list
@@ -204,7 +207,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
                 // Verify if user name is the same on this windows instance                
                 if (licenceData[2] != _windowsUniqueUserID ||
                     licenceData[3] != _nameConnectedUserOnWindowsInstance)
-                    return new LicenseData(LicenseMode.Invalid, null, 0, 0);
+                    return LicenseData = new LicenseData(LicenseMode.Invalid, null, 0, 0);
 
                 // Verify License against EDD
                 if (InternetHelper.IsInternetAvailable())
@@ -224,7 +227,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
                             // Falls back to local clock if the time server fails, so an altered
                             // system clock can then decide expiry.
                             var time = GetNetworkTime();
-                            if (eddActivationRecoveryValueObject.Expires.CompareTo(time) < 0)
+                            if (eddActivationRecoveryValueObject.Expires < time)
                             {
                                 LicenseData = new LicenseData(LicenseMode.Invalid, null, 0, 0);
                                 return LicenseData;
@@ -273,12 +276,11 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
         /// </summary>
         private string[] ReadLicenceData()
         {
-            var licenceData = RegistryUtils.GetKeyValueHKCU(_licenseLocationInRegistry, "data");
-            if (licenceData == null)
-                return null;
-            
             try
             {
+                var licenceData = RegistryUtils.GetKeyValueHKCU(_licenseLocationInRegistry, "data");
+                if (licenceData == null)
+                    return null;
                 return CryptorEngine.DecryptToString(licenceData.ToString(), true).Split(ProductNameAndActivationCodeSeparator);
             }
             catch
@@ -400,7 +402,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
                             break;
                         case "valid":
                             var time = GetNetworkTime();
-                            return eddActivationRecoveryValueObject.Expires.CompareTo(time) < 0;
+                            return eddActivationRecoveryValueObject.Expires < time;
                         default:
                             // error
                             _logger.Warn("Error: " + eddActivationRecoveryValueObject.Error);
@@ -430,8 +432,6 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
         /// <summary>
         /// Returns true without calling the server again if the device is already registered.
         /// IsDeviceRegistered throws when offline, so this also throws instead of returning false.
-        /// Registration is attempted only when exactly one slot remains; with two or more free
-        /// slots it returns true without registering the device.
         /// </summary>
         public bool RegisterDevice(string serialnumber)
         {
@@ -448,7 +448,6 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaEraser
                     _logger.Warn("Failed to register device, all slots used.");
                     return false;
                 }
-                if (slotAvailableNumber == 1)
                 {
                     EddDeviceRegisterValueObject deviceRegisterValueObject;
                     if (!RegisterDeviceWithCurrentLicence(serialnumber, out deviceRegisterValueObject))

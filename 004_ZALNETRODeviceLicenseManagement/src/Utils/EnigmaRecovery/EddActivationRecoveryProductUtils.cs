@@ -1,8 +1,8 @@
 using System;
+using System.Configuration;
 using System.Net;
 using Ninject.Extensions.Logging;
 using ZALNETRO.Utils;
-using Legacy.IW.Utils;
 using ZALNETRO.DeviceLicenseManagement.Exceptions;
 using ZALNETRO.Infrastructure.Data;
 using ZALNETRO.Infrastructure.Interfaces;
@@ -20,10 +20,12 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery
         #region Constant
 
         private const Char ProductNameAndActivationCodeSeparator = '*';
-        private const string EddActivateCodeUrlBase = @"https://www.licensing-service.example/?edd_action=activate_license&item_name={0}&license={1}&url=https://www.licensing-service.example&build={2}&os=Win&version={3}";
-        private const string EddCheckIfActivateValidUrlBase = @"https://www.licensing-service.example/?edd_action=check_license&item_name={0}&license={1}&url=http://www.licensing-service.example";
-        private const string CheckDeviceRegisterStateUrlBase = @"https://www.licensing-service.example/?edd_action=device_register&duid={0}&item_name={1}&license={2}&url=http://www.licensing-service.example";
-        private const string CheckIsDeviceRegisteredStateUrlBase = @"https://www.licensing-service.example/?edd_action=device_check&duid={0}&item_name={1}&license={2}&url=http://www.licensing-service.example";
+        private const string EddServerUrl = @"https://www.licensing-service.example/";
+        private static string EddServerBaseUrl => ConfigurationManager.AppSettings["LicenseServerUrl"] ?? EddServerUrl;
+        private static string EddActivateCodeUrlBase => EddServerBaseUrl + @"?edd_action=activate_license&item_name={0}&license={1}&url=https://www.licensing-service.example&build={2}&os=Win&version={3}";
+        private static string EddCheckIfActivateValidUrlBase => EddServerBaseUrl + @"?edd_action=check_license&item_name={0}&license={1}&url=http://www.licensing-service.example";
+        private static string CheckDeviceRegisterStateUrlBase => EddServerBaseUrl + @"?edd_action=device_register&duid={0}&item_name={1}&license={2}&url=http://www.licensing-service.example";
+        private static string CheckIsDeviceRegisteredStateUrlBase => EddServerBaseUrl + @"?edd_action=device_check&duid={0}&item_name={1}&license={2}&url=http://www.licensing-service.example";
 
         private const string ProductDeviceRecoverySingle = "Enigma Recovery - Single (1 year)";
         private const string ProductDeviceRecoveryMulti = "Enigma Recovery - Multi (1 year)";
@@ -198,7 +200,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery
                 // Check if device has been properly registered by the same Windows user and same machine
                 if (licenceLineSplit[2] != _windowsUniqueUserID || licenceLineSplit[3] != _nameConnectedUserOnWindowsInstance)
                 {
-                    return new LicenseData(LicenseMode.None, null, 0, 0);
+                    return LicenseData = new LicenseData(LicenseMode.None, null, 0, 0);
                 }
 
                 if (InternetHelper.IsInternetAvailable())
@@ -223,7 +225,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery
                             DateTime uTC = GetNetworkTime();
 
 
-                            if (eddObj.Expires.CompareTo(uTC) < 0)
+                            if (eddObj.Expires < uTC)
                             {
                                 LicenseData = new LicenseData(LicenseMode.None, null, 0, 0);
                                 return LicenseData;
@@ -305,19 +307,19 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery
 
         private string[] ReadLicenceData()
         {
-            var dataFromregistry = RegistryUtils.GetKeyValueHKCU(_licenseLocationInRegistry, "data");
-            if (dataFromregistry != null)
+            try
             {
-                try
+                var dataFromregistry = RegistryUtils.GetKeyValueHKCU(_licenseLocationInRegistry, "data");
+                if (dataFromregistry != null)
                 {
                     var data = dataFromregistry.ToString();
                     var value = CryptorEngine.DecryptToString(data, true);
                     var licenceLineSplit = value.Split(ProductNameAndActivationCodeSeparator); // 0 : product name,  1 : activation code
                     return licenceLineSplit;
                 }
-                catch
-                { // ignored
-                }
+            }
+            catch
+            { // ignored
             }
 
             return null;
@@ -506,7 +508,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery
                         case "valid":
                             DateTime uTC = GetNetworkTime();
 
-                            return eddResponse.Expires.CompareTo(uTC) < 0;
+                            return eddResponse.Expires < uTC;
 
                         default:
                             _logger.Warn("Error: " + eddResponse.Error);

@@ -19,7 +19,7 @@ namespace ZALNETRO.DeviceLicenseManagement.Utils.EnigmaRecovery
 
         public string Site_count { get; set; }
 
-        public DateTime Expires { get; set; }
+        public DateTime? Expires { get; set; }
 
         public Int32 Activations_left { get; set; }
 

@@ -2,7 +2,7 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 
-namespace Legacy.IW.DeviceLicenseManagement.Utils
+namespace ZALNETRO.Utils
 {
     public class CryptorEngine
     {
@@ -13,9 +13,15 @@ namespace Legacy.IW.DeviceLicenseManagement.Utils
         /// </summary>
         public static string Encrypt(string toEncrypt, bool useHashing = true)
         {
-            toEncrypt = toEncrypt == null ? "" : toEncrypt;
+            return Encrypt(Encoding.UTF8.GetBytes(toEncrypt == null ? "" : toEncrypt), useHashing);
+        }
+
+        /// <summary>
+        /// Encrypt some bytes and return them as a Base64 string.
+        /// </summary>
+        public static string Encrypt(byte[] toEncryptArray, bool useHashing = true)
+        {
             var keyArray = new byte[] { };
-            var toEncryptArray = Encoding.UTF8.GetBytes(toEncrypt);
 
             var key = PublicKey;
 
@@ -50,6 +56,19 @@ namespace Legacy.IW.DeviceLicenseManagement.Utils
         /// </summary>
         public static string Decrypt(string cipherString, bool useHashing = true)
         {
+            return Encoding.UTF8.GetString(DecryptToByteArray(cipherString, useHashing));
+        }
+
+        public static string DecryptToString(string cipherString, bool useHashing = true)
+        {
+            return Decrypt(cipherString, useHashing);
+        }
+
+        /// <summary>
+        /// DeCrypt some text and return the plain bytes.
+        /// </summary>
+        public static byte[] DecryptToByteArray(string cipherString, bool useHashing = true)
+        {
             cipherString = cipherString == null ? "" : cipherString;
             var keyArray = new byte[] { };
             var toEncryptArray = Convert.FromBase64String(cipherString);
@@ -78,7 +97,7 @@ namespace Legacy.IW.DeviceLicenseManagement.Utils
             var resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
             tdes.Clear();
 
-            return Encoding.UTF8.GetString(resultArray);
+            return resultArray;
         }
     }
 }

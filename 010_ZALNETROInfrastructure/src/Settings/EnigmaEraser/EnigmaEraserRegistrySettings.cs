@@ -1,0 +1,8 @@
+using ZALNETRO.Infrastructure.Settings.Base;
+
+namespace ZALNETRO.Infrastructure.Settings.EnigmaEraser
+{
+    public class EnigmaEraserRegistrySettings : RegistrySettings<EnigmaEraserRegistrySettings>
+    {
+    }
+}

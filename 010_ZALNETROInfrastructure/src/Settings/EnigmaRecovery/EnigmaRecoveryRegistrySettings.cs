@@ -1,0 +1,8 @@
+using ZALNETRO.Infrastructure.Settings.Base;
+
+namespace ZALNETRO.Infrastructure.Settings.EnigmaRecovery
+{
+    public class EnigmaRecoveryRegistrySettings : RegistrySettings<EnigmaRecoveryRegistrySettings>
+    {
+    }
+}

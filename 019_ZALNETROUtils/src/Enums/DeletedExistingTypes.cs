@@ -1,0 +1,10 @@
+namespace ZALNETRO.Utils.Enums
+{
+    public enum DeletedExistingTypes
+    {
+        DeletedOnly,
+        Both,
+        ExistingOnly,
+        Unselected
+    }
+}

@@ -1,0 +1,10 @@
+CREATE TABLE DevicePlatform (Id INTEGER PRIMARY KEY, Name TEXT);
+CREATE TABLE OSVersion (Id INTEGER PRIMARY KEY, Version_name TEXT, DevicePlatform_id INTEGER);
+CREATE TABLE Manufacturer (Id INTEGER PRIMARY KEY, Name TEXT, DevicePlatform_id INTEGER);
+CREATE TABLE Serie (Id INTEGER PRIMARY KEY, Name TEXT, Manufacturer_id INTEGER);
+CREATE TABLE Model (Id INTEGER PRIMARY KEY, Name TEXT, Serie_id INTEGER);
+CREATE TABLE ModelNumber (Id INTEGER PRIMARY KEY, Name TEXT);
+CREATE TABLE ModelVersion (Id INTEGER PRIMARY KEY, Model_id INTEGER, ModelNumber_id INTEGER NULL, OSVersion_id INTEGER);
+CREATE TABLE App (Id INTEGER PRIMARY KEY, Name TEXT, Functionality_id INTEGER);
+CREATE TABLE Compatibility (ModelVersion_id INTEGER, App_id INTEGER, IsCompatible INTEGER);
+CREATE TABLE HardwareProperty (Id INTEGER PRIMARY KEY, VendorId TEXT, ProductId TEXT, Manufacturer_id INTEGER);

@@ -1,0 +1,19 @@
+using System.Linq;
+using Xunit;
+using ZALNETRO.Enums.RecoveryLibWrapper;
+
+namespace Tests.Foundation
+{
+    public class ScanTypeExtTests
+    {
+        [Fact]
+        public void GetScanTypesYieldsSingleFlagsOnceInOrder()
+        {
+            Assert.Equal(new[] { ScanType.Messages, ScanType.Photo }, (ScanType.Photo | ScanType.Messages).GetScanTypes().ToArray());
+            var all = ScanType.All.GetScanTypes().ToList();
+            Assert.Equal(12, all.Distinct().Count());
+            Assert.Equal(12, all.Count);
+            Assert.DoesNotContain(ScanType.All, all);
+        }
+    }
+}
