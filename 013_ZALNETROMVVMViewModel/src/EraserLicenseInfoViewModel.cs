@@ -157,8 +157,8 @@ namespace ZALNETRO.MVVM.ViewModel {
             try {
                 var licenseData = await _licensing.CheckLicenseAsync();
                 var expired = await _licensing.IsLicenseExpiredAsync();
-                // share to view 
-                Mode = licenseData.Mode;
+                // share to view; every unlicensed state (Trial and after it) counts as Trial
+                Mode = licenseData.Mode >= LicenseMode.Trial ? LicenseMode.Trial : licenseData.Mode;
                 Expires = licenseData.Expires;
                 IsExpired = expired;
                 RaisePropertyChanged(() => IsTrialMode);
@@ -176,7 +176,7 @@ namespace ZALNETRO.MVVM.ViewModel {
         public async System.Threading.Tasks.Task<bool?> TryActivateAsync(string activationCode) {
             try {
                 var licenseData = (await _licensing.ActivateAsync(activationCode));
-                await _mixpanelAnalyticsApi.PublishActivatedEvent(licenseData.MaxActivations - licenseData.Activations == 1, this.Mode, GenerateEncryptedActivationCodeForMixpanel(activationCode));
+                await _mixpanelAnalyticsApi.PublishActivatedEvent(licenseData.MaxActivations - licenseData.Activations == 1, licenseData.Mode, GenerateEncryptedActivationCodeForMixpanel(activationCode));
                 return true;
             }
             catch (System.Net.WebException) {

@@ -1,4 +1,4 @@
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 using System;
 using System.Windows;
 using System.Windows.Input;

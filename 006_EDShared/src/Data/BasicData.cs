@@ -8,8 +8,8 @@ using ZALNETRO.Enums;
 namespace ED.Shared.Data
 {
     /// <summary>
-    /// Base of all recovered records. Tags 500 to 515 identify each subtype in protobuf data. They
-    /// must stay unique and unchanged, and clear of member tags 1 and 2.
+    /// Base of all recovered records. Tags 500 to 512 identify each subtype in protobuf data. They
+    /// must stay unique and unchanged, and clear of member tags 1 to 4.
     /// </summary>
     [Serializable]
     [ProtoContract]
@@ -26,9 +26,6 @@ namespace ED.Shared.Data
     [ProtoInclude(510, typeof(Note))]
     [ProtoInclude(511, typeof(KikMessage))]
     [ProtoInclude(512, typeof(ViberMessage))]
-    [ProtoInclude(513, typeof(MessageAttachementDescriptor))]
-    [ProtoInclude(514, typeof(MediaDescriptor))]
-    [ProtoInclude(515, typeof(MessageContactProfilePictureDescriptor))]
     public abstract class BasicData 
     {
         [ProtoMember(1)]
@@ -36,12 +33,10 @@ namespace ED.Shared.Data
         [ProtoMember(2)]
         public bool IsRemoved { get; set; }
         
-        /// <summary>
-        /// DataSize and FolderName have no ProtoMember, so a protobuf round-trip drops them. A
-        /// BinaryFormatter clone keeps them.
-        /// </summary>
+        [ProtoMember(3)]
         public ulong DataSize { get; set; }
 
+        [ProtoMember(4)]
         public string FolderName { get; set; }
 
         protected BasicData()

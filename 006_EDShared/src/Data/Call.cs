@@ -72,7 +72,7 @@ namespace ED.Shared.Data
                 else
                 {
                     // A non-numeric code on a recovered row defaults to incoming answered.
-                    Type = CallType.IncomingAnswered;
+                    Type = CallType.Incoming;
                 }
             }
             DataSize = GetDataSize();
@@ -88,17 +88,17 @@ namespace ED.Shared.Data
             switch (type)
             {
                 case "Incoming - Answered":
-                    return CallType.IncomingAnswered;
+                    return CallType.Incoming;
                 case "Incoming - Not answered":
-                    return CallType.IncomingNotanswered;
+                    return CallType.IncomingNotAnswered;
                 case "Incoming - Missed call":
-                    return CallType.IncomingMissedCall;
+                    return CallType.Missed;
                 case "Outgoing - Answered":
-                    return CallType.OutgoingAnswered;
+                    return CallType.Outgoing;
                 case "Outgoing - Not answered":
-                    return CallType.OutgoingNotanswered;
+                    return CallType.OutgoingNotAnswered;
                 case "Blocked call":
-                    return CallType.BlockedCall;
+                    return CallType.Blocked;
                 case "FaceTime":
                     return CallType.FaceTime;
                 case "Outgoing - FaceTime":
@@ -106,7 +106,7 @@ namespace ED.Shared.Data
                 case "Incoming - FaceTime":
                     return CallType.IncomingFaceTime;
                 default:
-                    return CallType.IncomingAnswered;
+                    return CallType.Incoming;
             }
         }
 
@@ -157,7 +157,7 @@ namespace ED.Shared.Data
                 return ParseCallType("Incoming - FaceTime");
             }
 
-            return CallType.IncomingAnswered;
+            return CallType.Incoming;
         }
 
         /// <summary>
@@ -168,17 +168,17 @@ namespace ED.Shared.Data
         {
             switch (Type)
             {
-                case CallType.IncomingAnswered:
+                case CallType.Incoming:
                     return "Incoming - Answered";
-                case CallType.IncomingNotanswered:
+                case CallType.IncomingNotAnswered:
                     return "Incoming - Not answered";
-                case CallType.OutgoingAnswered:
+                case CallType.Outgoing:
                     return "Outgoing - Answered";
-                case CallType.OutgoingNotanswered:
+                case CallType.OutgoingNotAnswered:
                     return "Outgoing - Not answered";
-                case CallType.IncomingMissedCall:
+                case CallType.Missed:
                     return "Incoming - Missed call";
-                case CallType.BlockedCall:
+                case CallType.Blocked:
                     return "Blocked call";
                 case CallType.FaceTime:
                     return "FaceTime";

@@ -4,7 +4,7 @@ using ProtoBuf;
 namespace ED.Shared.Data
 {
     /// <summary>
-    /// Tags start at 3, and FolderPathName has no tag, so it is lost on a protobuf round-trip.
+    /// Tags start at 3.
     /// </summary>
     [Serializable]
     [ProtoContract]
@@ -16,6 +16,7 @@ namespace ED.Shared.Data
         public string SHA1FromFilename { get; set; }
         [ProtoMember(5)]
         public string ThumbnailSHA1FromFilename { get; set; }
+        [ProtoMember(7)]
         public string FolderPathName { get; set; }
 
         [ProtoMember(6)]

@@ -187,7 +187,7 @@ namespace ED.Shared.Data
                     null,
                     attachmentLength,
                     "sms",
-                    ContentType.Unknown);
+                    ContentType.None);
                 // The attachment is its own thumbnail; Photo sets Path to null for an empty path,
                 // so this copies that too.
                 photo.ThumbnailPath = photo.Path;
@@ -203,9 +203,8 @@ namespace ED.Shared.Data
             }
 
             ProfileImage = PROFILE_IMAGE;
-            // The attachment length is counted twice here: once through FirstAttachment.FileSize
-            // in GetDataSize and once added again. A 1000 byte file adds 2000.
-            DataSize = GetDataSize() + (ulong)attachmentLength;
+            // The attachment length is counted through FirstAttachment.FileSize in GetDataSize.
+            DataSize = GetDataSize();
         }
 
         protected override ulong GetDataSize()

@@ -1,9 +1,3 @@
-using ED.Shared.Controls;
-using ZALNETRO.MVVM.Base;
-using ZALNETRO.MVVM.Infrastructure;
-using ZALNETRO.Utils.Virtualization;
-using ED.Shared.Languages.Interfaces;
-
 namespace ED.Shared.Data
 {
     /// <summary>

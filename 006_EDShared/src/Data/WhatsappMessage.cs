@@ -136,7 +136,7 @@ namespace ED.Shared.Data
                     null,
                     attachmentLength,
                     "whatsApp",
-                    ContentType.Unknown);
+                    ContentType.None);
                 // The attachment path doubles as its thumbnail.
                 photo.ThumbnailPath = photo.Path;
 
@@ -148,9 +148,8 @@ namespace ED.Shared.Data
             // Database format
             Phone = PHONE;
 
-            // The attachment size is already in GetDataSize through FileSize, so it is counted
-            // twice.
-            DataSize = GetDataSize() + (ulong)attachmentLength;
+            // The attachment size is counted in GetDataSize through FileSize.
+            DataSize = GetDataSize();
         }
 
         protected override ulong GetDataSize()

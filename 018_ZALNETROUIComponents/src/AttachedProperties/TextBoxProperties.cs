@@ -90,13 +90,9 @@ namespace ZALNETRO.UIComponents.AttachedProperties
             element.SetValue(TextBoxIconProperty, value);
         }
 
-        /// <summary>
-        /// The stored value is a ControlTemplate, so this string cast throws once an icon is set;
-        /// with no icon it returns null.
-        /// </summary>
-        public static string GetTextBoxIcon(DependencyObject element)
+        public static ControlTemplate GetTextBoxIcon(DependencyObject element)
         {
-            return (string)element.GetValue(TextBoxIconProperty);
+            return (ControlTemplate)element.GetValue(TextBoxIconProperty);
         }
         #endregion
     }

@@ -25,11 +25,7 @@ namespace ZALNETRO.UIComponents.Controls
         private Path _tipLeft;
         private Path _tipRight;
         private Border _content;
-        /// <summary>
-        /// Filled via an as-cast to Grid although the part is declared as Border; a Border part
-        /// therefore yields null here.
-        /// </summary>
-        private Grid _root;
+        private Border _root;
 
         /// <summary>
         /// Tip geometry in device-independent units; the tip is 20 wide, and it needs 14 of overlap
@@ -65,7 +61,7 @@ namespace ZALNETRO.UIComponents.Controls
             _tipLeft = Template.FindName("PART_TipLeft", this) as Path;
             _tipRight = Template.FindName("PART_TipRight", this) as Path;
             _content = Template.FindName("PART_Content", this) as Border;
-            _root = Template.FindName("PART_TipRoot", this) as Grid;
+            _root = Template.FindName("PART_TipRoot", this) as Border;
 
             // Target is captured once per template application; a later PlacementTarget change is
             // not picked up here.

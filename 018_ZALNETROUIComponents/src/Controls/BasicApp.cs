@@ -15,6 +15,7 @@ using log4net.Config;
 using Ninject;
 using Ninject.Extensions.Logging;
 using Rollbar;
+using ILogger = Ninject.Extensions.Logging.ILogger;
 
 namespace ZALNETRO.UIComponents.Controls
 {
@@ -141,10 +142,9 @@ namespace ZALNETRO.UIComponents.Controls
                     {"Distinct_id", distinctId}
                 };
 
-            var config = new RollbarConfig("YOUR_ROLLBAR_ACCESS_TOKEN")
-                {
-                    Environment = "production",
-                    Transform = payload =>
+            var config = new RollbarInfrastructureConfig("YOUR_ROLLBAR_ACCESS_TOKEN", "production");
+            config.RollbarLoggerConfig.RollbarPayloadManipulationOptions.Reconfigure(new RollbarPayloadManipulationOptions(
+                    payload =>
                         {
                             // Fixed fields win over a report's own Custom entries with the same
                             // key. Other entries are added to the shared dictionary, so they also
@@ -161,12 +161,18 @@ namespace ZALNETRO.UIComponents.Controls
                                 }
                             }
                             payload.Data.Custom = payloadData;
-                        }
-                };
-            RollbarLocator.RollbarInstance.Configure(config);
+                        }, null, null));
+            RollbarInfrastructure.Instance.Init(config);
 
             Logger.Info($"Init completed. BUILD - {AssemblyInfo.Version} ({AssemblyInfo.BuildDate})");
         }
+
+        /// <summary>
+        /// The mutex guid of an app that checks it with CheckForRunningApp().
+        /// </summary>
+        protected virtual string AppGuid => null;
+
+        protected bool CheckForRunningApp() => CheckForRunningApp(AppGuid);
 
         /// <summary>
         /// Returns true when another instance is running. Only when it returns false is the mutex
@@ -227,7 +233,7 @@ namespace ZALNETRO.UIComponents.Controls
                     ex.Message,
                     ex.Source,
                     ex.StackTrace,
-                    AssemblyInfo.Version.ToString(3));
+                    ex.InnerException?.StackTrace);
             }
             catch (Exception)
             {

@@ -119,7 +119,7 @@ namespace ZALNETRO.UIComponents.Controls
 
             var hyperlink = new Hyperlink(new Run(email))
             {
-                NavigateUri = new Uri(string.Format("mailto:{0}?subject=&amp;body=", email)),
+                NavigateUri = new Uri(string.Format("mailto:{0}?subject=&body=", email)),
             };
 
             // The handler opens the link itself with Process.Start.

@@ -1,5 +1,4 @@
 using ZALNETRO.UIComponents.Controls;
-using ZALNETRO.UIComponents.Core;
 using System.Windows;
 
 namespace ZALNETRO.UIComponents.Popups

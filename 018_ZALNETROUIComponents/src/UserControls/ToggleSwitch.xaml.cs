@@ -35,12 +35,11 @@ namespace ZALNETRO.UIComponents.UserControls
         }
 
         /// <summary>
-        /// The property is registered as bool? with a null default, so reading it before any value
-        /// is set fails the cast to bool.
+        /// The property is registered as bool? with a null default, which reads as off.
         /// </summary>
         public bool Toggled
         {
-            get { return (bool)GetValue(ToggledProperty); }
+            get { return (bool?)GetValue(ToggledProperty) ?? false; }
             set { SetValue(ToggledProperty, value); }
         }
 

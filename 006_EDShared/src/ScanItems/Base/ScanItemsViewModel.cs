@@ -15,7 +15,6 @@ using ZALNETRO.Utils.Enums;
 using ZALNETRO.Utils.Virtualization;
 using ED.Shared.Data;
 using ED.Shared.Data.Interfaces;
-using ED.Shared.Modal.ViewModels.DeviceDetailsPageViewModel.Base;
 using Ninject.Extensions.Logging;
 using ScanType = ZALNETRO.Enums.RecoveryLibWrapper.ScanType;
 
@@ -308,14 +307,14 @@ namespace ED.Shared.ScanItems.Base
         /// </summary>
         private ScanType GetScanTypeFromGenericType(Type type)
         {
-            if (Type == typeof (Call)) return ScanType.Calls;
-            if (Type == typeof (Event)) return ScanType.Events;
+            if (Type == typeof (Call)) return ScanType.CallHistory;
+            if (Type == typeof (Event)) return ScanType.Calendar;
             if (Type == typeof (Contact)) return ScanType.Contacts;
             if (Type == typeof (Note)) return ScanType.Notes;
-            if (Type == typeof (BrowserHistoryEntry)) return ScanType.BrowserHistory;
-            if (Type == typeof (Photo)) return ScanType.Photos;
-            if (Type == typeof (Video)) return ScanType.Videos;
-            if (Type == typeof (Conversation)) return ScanType.Conversations;
+            if (Type == typeof (BrowserHistoryEntry)) return ScanType.InternetHistory;
+            if (Type == typeof (Photo)) return ScanType.Photo;
+            if (Type == typeof (Video)) return ScanType.Video;
+            if (Type == typeof (Conversation)) return ScanType.Messages;
             if (Type == typeof (KikConversation)) return ScanType.Kik;
             if (Type == typeof (ViberConversation)) return ScanType.Viber;
             if (Type == typeof (WhatsappConversation)) return ScanType.WhatsApp;
@@ -685,7 +684,7 @@ namespace ED.Shared.ScanItems.Base
         /// </summary>
         protected override void Sort(CustomSorter customSorter)
         {
-            var _scanItemsSorted = new List<ScanItemWithChildrenViewModelBase<BasicData>>();
+            List<ScanItemWithChildrenViewModelBase<BasicData>> _scanItemsSorted = null;
             var propertyToSort = customSorter.SortMemberPath.Split('.').LastOrDefault();
             if (propertyToSort == null) return;
             try
@@ -769,6 +768,8 @@ namespace ED.Shared.ScanItems.Base
                     _scanItemsSorted = customSorter.SortDirection == ListSortDirection.Ascending ? AllScanItems.OrderBy(x => ((IConversationDataType)x.Item).Name).ToList() : AllScanItems.OrderByDescending(x => ((IConversationDataType)x.Item).Name).ToList();
                 else return;
             }
+            // A type or column without a sort leaves the list as it is.
+            if (_scanItemsSorted == null) return;
             // The list is reordered, so the trial flags and default ticks are applied again in the
             // new order before publishing. The steps then follow the same order as in Filter.
             if (HasTrialBehavior)

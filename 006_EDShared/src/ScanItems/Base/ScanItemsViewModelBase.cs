@@ -1,13 +1,11 @@
 using ED.Shared.Data;
 using ED.Shared.Infrastructure;
 using ED.Shared.Messages;
-using ED.Shared.Models;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.Enums;
-using ZALNETRO.MVVM.CommonEnums;
 using ZALNETRO.MVVM.Infrastructure;
 using ZALNETRO.MVVM.ViewModel;
-using ZALNETRO.Tracking.States;
+using ZALNETRO.Utils.Enums;
 using ZALNETRO.Utils.Virtualization;
 using ZALNETRO.Utils.Virtualization.EntityFilter;
 using Ninject.Extensions.Logging;
@@ -388,7 +386,7 @@ namespace ED.Shared.ScanItems.Base
             {
                 if ((_dateTimeFilter == null && dateTimeFilter == null) || (_dateTimeFilter != null && _dateTimeFilter.Equals(dateTimeFilter)))
                 {
-                    if ((_sizeFilter == null && _sizeFilter == null) || (_sizeFilter != null && _sizeFilter.Equals(sizeFilter)))
+                    if ((_sizeFilter == null && sizeFilter == null) || (_sizeFilter != null && _sizeFilter.Equals(sizeFilter)))
                         return;
                 }
             }
@@ -620,7 +618,7 @@ namespace ED.Shared.ScanItems.Base
         }
 
         /// <summary>
-        /// Snapshot of counts for the grid. ItemState only moves from NoData to DataExist, and a
+        /// Snapshot of counts for the grid. ItemState only moves from Disabled (no data) to Enabled, and a
         /// later zero count never resets it.
         /// </summary>
         public class ScanItemsRefreshDatagridHelper
@@ -633,10 +631,10 @@ namespace ED.Shared.ScanItems.Base
                 set
                 {
                     _availableExistingCount = value;
-                    if (ItemState == ItemStateEnum.NoData)
+                    if (ItemState == ItemStateEnum.Disabled)
                     {
                         if (_availableExistingCount > 0)
-                            ItemState = ItemStateEnum.DataExist;
+                            ItemState = ItemStateEnum.Enabled;
                     }
                 }
             }
@@ -646,21 +644,21 @@ namespace ED.Shared.ScanItems.Base
                 set
                 {
                     _availableDeletedCount = value;
-                    if (ItemState == ItemStateEnum.NoData)
+                    if (ItemState == ItemStateEnum.Disabled)
                     {
                         if (_availableDeletedCount > 0)
-                            ItemState = ItemStateEnum.DataExist;
+                            ItemState = ItemStateEnum.Enabled;
                     }
                 }
             }
 
-            public RecoveryLibWrapper.ScanType Type { get; set; }
+            public ZALNETRO.Enums.RecoveryLibWrapper.ScanType Type { get; set; }
             public string Header { get; set; }
             public ItemStateEnum ItemState { get; set; }
 
             public ScanItemsRefreshDatagridHelper()
             {
-                ItemState = ItemStateEnum.NoData;
+                ItemState = ItemStateEnum.Disabled;
             }
         }
     }

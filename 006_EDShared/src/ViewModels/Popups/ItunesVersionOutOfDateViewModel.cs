@@ -51,7 +51,7 @@ namespace ED.Shared.ViewModels.Popups
                                                        // strings must match the Key values in the
                                                        // configuration links.
                                                        if (SysUtil.ProgramBits ==
-                                                           SysUtil.SoftwareArchitecture._64bit)
+                                                           SysUtil.SoftwareArchitecture.x64)
                                                        {
                                                            arch = "x64";
                                                        }

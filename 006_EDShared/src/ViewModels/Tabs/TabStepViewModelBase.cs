@@ -107,10 +107,9 @@ namespace ED.Shared.ViewModels.Tabs
         }
 
         /// <summary>
-        /// Renumbers the visible steps 1..n in list order. Hidden steps keep their previous Order.
-        /// This step's StepNumberAfterModifiedDynamically ends up as the visible count. For
-        /// example, visible, hidden, visible gives orders 1, unchanged, 2, and sets this step's
-        /// number to 2. With no visible steps nothing changes.
+        /// Renumbers the visible steps 1..n in list order (Order and StepNumberAfterModifiedDynamically).
+        /// Hidden steps keep their previous numbers. For example, visible, hidden, visible gives
+        /// 1, unchanged, 2. With no visible steps nothing changes.
         /// </summary>
         public void ModifyOrderDynamically()
         {
@@ -122,7 +121,7 @@ namespace ED.Shared.ViewModels.Tabs
                     if (step.IsStepVisible)
                     {
                         ++i;
-                        StepNumberAfterModifiedDynamically = i;
+                        step.StepNumberAfterModifiedDynamically = i;
                         step.Order = i;
                     }
                 }

@@ -1,0 +1,9 @@
+namespace ZALNETRO.MVVM.Messages
+{
+    /// <summary>
+    /// Asks the application to shut down.
+    /// </summary>
+    public class ShutdownMessage
+    {
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using ED.Shared.Data;
+using ED.Shared.ScanItems.Base;
+using ED.Shared.ViewModels.Tabs;
+using Xunit;
+using ZALNETRO.DeviceLicenseManagement.Utils;
+using ZALNETRO.Infrastructure.Data;
+using ZALNETRO.MVVM.ViewModel;
+using ZALNETRO.Utils.Virtualization;
+
+namespace Tests.Mvvm
+{
+    public class ScanItemsTests
+    {
+        sealed class Licence : ILicenseInfoViewModel
+        {
+            public Licence(bool trial) { IsTrialMode = trial; }
+            public event EventHandler<LicenseDataEventArgs> LicenseUpdated { add { } remove { } }
+            public LicenseMode Mode { get; set; }
+            public bool IsTrialMode { get; }
+            public int? AvailableSlots { get; set; }
+            public bool CanUpgrade => false;
+            public void Init(LicenseMode mode, string productName) { }
+            public Task<bool?> CheckStatusAsync() => null;
+            public Task<bool?> TryActivateAsync(string activationCode) => null;
+            public string GetUtmLink() => null;
+        }
+
+        sealed class Items : ScanItemsViewModel
+        {
+            public Items(bool trial, Type type) : base(null, new Licence(trial), type, false, "Items", null) { }
+        }
+
+        sealed class Step : TabStepViewModelBase
+        {
+            public Step(bool visible, int order) : base(null) { IsStepVisible = visible; Order = order; }
+            public override string StepName => "Step";
+        }
+
+        sealed class Tab : TabWithStepsViewModelBase
+        {
+            public Tab() : base(null) { }
+            public override string TabViewModelTitle { get; set; }
+            public override void RefreshTabViewModelTitle() { }
+        }
+
+        static ScanItemWithChildrenViewModelBase<BasicData> Item(bool removed) =>
+            new ScanItemWithChildrenViewModelBase<BasicData>(new Note { IsRemoved = removed }, null);
+
+        [Fact]
+        public void ParentCheckCascadesToChildrenAndChildrenSetTheParentsTriState()
+        {
+            var parent = Item(false);
+            parent.AllChildren.AddRange(new[] { Item(false), Item(false) });
+            parent.IsChecked = true;
+            Assert.All(parent.AllChildren, child => Assert.True(child.IsChecked));
+
+            parent.AllChildren[0].IsChecked = false;
+            parent.ItemCheckCommand.Execute(null);
+            Assert.Null(parent.IsChecked);
+            parent.AllChildren[1].IsChecked = false;
+            parent.ItemCheckCommand.Execute(null);
+            Assert.False(parent.IsChecked);
+        }
+
+        [Theory]
+        [InlineData(true, 3, 2)]
+        [InlineData(false, 0, 0)]
+        public void TrialMarksItemsBeyondFiveDeletedAndTwentyExisting(bool trial, int deletedMarked, int existingMarked)
+        {
+            var items = Enumerable.Range(0, 8).Select(_ => Item(true)).Concat(Enumerable.Range(0, 22).Select(_ => Item(false))).ToList();
+            new Items(trial, typeof(Note)).EnsureTrialFlag(items);
+            Assert.Equal(deletedMarked, items.Count(x => x.Item.IsRemoved && x.IsTrial));
+            Assert.Equal(existingMarked, items.Count(x => !x.Item.IsRemoved && x.IsTrial));
+        }
+
+        [Fact]
+        public void SortingAColumnThatHasNoSortKeepsTheItems()
+        {
+            var items = new Items(false, typeof(Photo));
+            items.AllScanItems.Add(Item(false));
+            items.Sorting = new CustomSorter(ListSortDirection.Ascending, "Item.Name");
+            Assert.Single(items.AllScanItems);
+        }
+
+        [Fact]
+        public void VisibleStepsAreRenumberedInListOrder()
+        {
+            var tab = new Tab();
+            var steps = new[] { new Step(true, 5), new Step(false, 7), new Step(true, 9) };
+            foreach (var step in steps) { step.ParentTab = tab; tab.Steps.Add(step); }
+            steps[0].ModifyOrderDynamically();
+            Assert.Equal(new[] { 1, 7, 2 }, steps.Select(s => s.Order));
+            Assert.Equal(new[] { 1, 0, 2 }, steps.Select(s => s.StepNumberAfterModifiedDynamically));
+        }
+    }
+}
