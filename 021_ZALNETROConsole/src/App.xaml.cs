@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
@@ -16,8 +17,9 @@ using ZALNETRO.UIComponents.Controls;
 using ZALNETRO.Utils;
 using ZALNETRO.WcfClient.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
+using File = System.IO.File;
 
 namespace ZALNETRO.Console
 {
@@ -98,7 +100,11 @@ namespace ZALNETRO.Console
                 // Init must finish before registering for callbacks; both block the UI thread
                 // until the service answers.
                 TaskHelper.RunTaskSynchronously(() => commonService.InitAsync(FolderUtils.GetCommonFilesFolder()));
-                TaskHelper.RunTaskSynchronously(() => commonService.RegisterForCallbackAsync(CallbackType.Console));
+                TaskHelper.RunTaskSynchronously(() => commonService.RegisterForCallbackAsync(CallbackType.ConsoleVisibility));
+                // Device notices (scan popups) and the compatibility database download reach the
+                // Console only through these callbacks.
+                TaskHelper.RunTaskSynchronously(() => commonService.RegisterForCallbackAsync(CallbackType.UsbConnect));
+                TaskHelper.RunTaskSynchronously(() => commonService.RegisterForCallbackAsync(CallbackType.DbCompatiblityUpdate));
 
                 // The thread is a background thread so it never keeps the process alive after
                 // shutdown.
@@ -536,7 +542,7 @@ namespace ZALNETRO.Console
                 }
 
                 // At most one ping every 300 ms plus the call's own latency.
-                await TaskEx.Delay(TimeSpan.FromMilliseconds(300));
+                await Task.Delay(TimeSpan.FromMilliseconds(300));
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using ZALNETRO.Console.DIModules;
+using ZALNETRO.Infrastructure.DIModules;
 using ZALNETRO.WcfClient.DIModules;
 using Ninject;
 using Ninject.Extensions.Logging.Log4net;
@@ -66,6 +67,8 @@ namespace ZALNETRO.Console
             // Logging is loaded first so the modules after it can take loggers; the WCF client
             // bindings precede the services that consume them.
             Kernel.Load<Log4NetModule>();
+            // BasicApp takes the software UID generator from here.
+            Kernel.Load<AppInfrastructureModule>();
             Kernel.Load<WcfClientModule>();
             Kernel.Load<ServicesModule>();
             Kernel.Load<ViewsModule>();

@@ -13,6 +13,9 @@ namespace ZALNETRO.MVVM.ViewModel
 
         public virtual int Order { get; set; }
 
+        /// <summary>The view model showing this tab (its shell), owner of the tab's dialogs.</summary>
+        public CommonViewModel ParentTab { get; set; }
+
         public virtual void OnTabEntered()
         {
         }

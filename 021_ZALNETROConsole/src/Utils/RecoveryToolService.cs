@@ -8,6 +8,7 @@ using ZALNETRO.Console;
 using ZALNETRO.Enums;
 using ZALNETRO.WcfClient.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
+using File = System.IO.File;
 
 namespace ZALNETRO.Console.Utils
 {

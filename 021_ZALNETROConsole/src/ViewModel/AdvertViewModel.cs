@@ -161,7 +161,7 @@ namespace ZALNETRO.Console.ViewModel
                 
                 // Only iOS file-system backup scans are looked at. The newest processed one is
                 // picked, and nothing is shown when there are none.
-                var scans = await _recoverySourcesService.ListSavedScansAsync(DeviceType.IOS, BackupSource.FsBackup);
+                var scans = await _recoverySourcesService.ListSavedScansAsync(DeviceType.Iphone, BackupSource.FromApp);
                 var ds = scans.Where(scanDescription => scanDescription.IsProcessed)
                     .OrderByDescending(x => x.ScanTime)
                     .FirstOrDefault();

@@ -6,7 +6,6 @@ using ZALNETRO.Enums;
 using ZALNETRO.MVVM.Messages;
 using ZALNETRO.MVVM.ViewModel;
 using ZALNETRO.Console.Utils;
-using ZALNETRO.Console.Resources.Localization;
 using Ninject.Extensions.Logging;
 
 namespace ZALNETRO.Console.ViewModel
@@ -102,7 +101,7 @@ namespace ZALNETRO.Console.ViewModel
             {
                 return _scanIosCommand ??
                        (_scanIosCommand = new RelayCommand(
-                                             () => MessengerInstance.Send(new StartDeviceScanMessage(DeviceType.IOS))));
+                                             () => MessengerInstance.Send(new StartDeviceScanMessage(DeviceType.Iphone))));
             }
         }
 

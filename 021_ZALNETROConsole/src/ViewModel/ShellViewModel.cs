@@ -19,7 +19,6 @@ using ZALNETRO.WcfClient.RecoveryDataServiceReference;
 using Ninject.Extensions.Logging;
 using ZALNETRO.Console.Messages;
 using ZALNETRO.Console.Utils;
-using ZALNETRO.Console.View.Controls;
 using ZALNETRO.Console.ViewModel.Tabs;
 
 namespace ZALNETRO.Console.ViewModel
@@ -94,7 +93,7 @@ namespace ZALNETRO.Console.ViewModel
                 return _showActivationPopupCommand ??
                        (_showActivationPopupCommand = new RelayCommand(() =>
                        {
-                           _trackingService.PublishGUIEvent(ApplicationNames.Hide, "Shell", "Activate", "clicked");
+                           _trackingService.PublishGUIEvent(ApplicationNames.Console, "Shell", "Activate", "clicked");
                            MessengerInstance.Send(new GlobalOpenPopupMessage(GlobalOpenPopupMessage.PopupType.Activation));
                        }));
             }
@@ -166,9 +165,6 @@ namespace ZALNETRO.Console.ViewModel
             _recoveryService = recoveryService;
 
             LicenseInfoViewModel = licenseInfoViewModel;
-            // Tips callbacks are requested from the constructor without awaiting the task; the
-            // remaining registrations happen in ExecuteOnLoad.
-            _commonService.RegisterForCallbackAsync(CallbackType.Tips);
 
             // The shell starts as visible so device and advert notices use in-window popups until
             // visibility changes.
@@ -352,12 +348,12 @@ namespace ZALNETRO.Console.ViewModel
             var itunesVersion = await _recoveryService.QueryInstalledItunesVersion();
 
             await _configurationViewModel.Init();
-            await _commonService.RegisterForCallbackAsync(CallbackType.AppVersions);
+            await _commonService.RegisterForCallbackAsync(CallbackType.AppUpdate);
 
             // Update-download callbacks are requested only when auto-update is on at load time;
             // turning it on later does not register them here.
             if (Properties.Settings.Default.IsAutoUpdate)
-                await _commonService.RegisterForCallbackAsync(CallbackType.UpdateDownloadCompleted);
+                await _commonService.RegisterForCallbackAsync(CallbackType.AppUpdate);
 
             // This connectivity check runs on its own, so the no-connection popup can be requested
             // twice in one load.

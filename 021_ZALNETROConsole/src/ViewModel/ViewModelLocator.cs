@@ -1,6 +1,8 @@
+using System.Linq;
 using ZALNETRO.Console.ViewModel.Popups;
 using ZALNETRO.Console.ViewModel.Tabs;
-using Microsoft.Practices.ServiceLocation;
+using ZALNETRO.MVVM.ViewModel;
+using CommonServiceLocator;
 
 namespace ZALNETRO.Console.ViewModel
 {
@@ -24,9 +26,11 @@ namespace ZALNETRO.Console.ViewModel
         /// </summary>
         public ShellViewModel Shell => ServiceLocator.Current.GetInstance<ShellViewModel>();
 
-        public HomeTabViewModel HomeTab => ServiceLocator.Current.GetInstance<HomeTabViewModel>();
+        public HomeTabViewModel HomeTab => Tab<HomeTabViewModel>();
 
-        public StoreTabViewModel StoreTab => ServiceLocator.Current.GetInstance<StoreTabViewModel>();
+        public StoreTabViewModel StoreTab => Tab<StoreTabViewModel>();
+
+        public ConfigurationViewModel Configuration => ServiceLocator.Current.GetInstance<ConfigurationViewModel>();
 
         public NotifyIconViewModel NotifyIcon => ServiceLocator.Current.GetInstance<NotifyIconViewModel>();
 
@@ -47,6 +51,11 @@ namespace ZALNETRO.Console.ViewModel
         public AdvertInTrayViewModel AdvertInTray => ServiceLocator.Current.GetInstance<AdvertInTrayViewModel>();
 
         public ScanCompletedInTrayViewModel ScanCompletedInTray => ServiceLocator.Current.GetInstance<ScanCompletedInTrayViewModel>();
+
+        /// <summary>
+        /// The tabs are bound only as TabViewModelBase (singletons): the one of type T among them.
+        /// </summary>
+        private static T Tab<T>() => ServiceLocator.Current.GetAllInstances<TabViewModelBase>().OfType<T>().Single();
 
         /// <summary>
         /// Static so it can be called without an instance; it currently releases nothing.

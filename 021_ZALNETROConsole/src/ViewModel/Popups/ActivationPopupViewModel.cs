@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.MVVM.ViewModel;
 using Ninject.Extensions.Logging;
@@ -61,7 +62,7 @@ namespace ZALNETRO.Console.ViewModel.Popups
                     if (activated == true)
                     {
                         IsActivationSuccessful = true;
-                        await TaskEx.Delay(TimeSpan.FromSeconds(2));
+                        await Task.Delay(TimeSpan.FromSeconds(2));
                         if (DialogResult == null)
                         {
                             DialogResult = true;

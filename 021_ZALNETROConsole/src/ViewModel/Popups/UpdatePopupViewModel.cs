@@ -16,6 +16,8 @@ using ZALNETRO.Utils;
 using ZALNETRO.WcfClient.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
 using Ninject.Extensions.Logging;
+using ShutdownMessage = ZALNETRO.Console.Messages.ShutdownMessage;
+using Version = System.Version;
 
 namespace ZALNETRO.Console.ViewModel.Popups
 {
@@ -56,9 +58,9 @@ namespace ZALNETRO.Console.ViewModel.Popups
             _client = new WebClient { CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore) };
             _client.Headers.Add("Cache-Control", "no-cache");
             _client.Encoding = Encoding.UTF8;
-            _client.DownloadFileAsync(_ver.DownloadLink, _tempPath);
             _client.DownloadFileCompleted += ClientOnDownloadFileCompleted;
             _client.DownloadProgressChanged += ClientOnDownloadProgressChanged;
+            _client.DownloadFileAsync(_ver.DownloadLink, _tempPath);
         }));
 
         private WebClient _client;
@@ -104,16 +106,17 @@ namespace ZALNETRO.Console.ViewModel.Popups
             IsBusy = true;
 
             _ver = (await _service.CheckForUpdatedVersionAsync());
-
-            IsNewVersionAvailable = AssemblyInfo.IsCurrentAssemblyOlderThan(_ver.Version);
-            Version = _ver.Version;
             IsBusy = false;
 
             if (_ver.Version == null)
             {
                 MessengerInstance.Send(new GlobalOpenPopupMessage(GlobalOpenPopupMessage.PopupType.CheckUpdatesRequireInternet));
                 DialogResult = false;
+                return;
             }
+
+            IsNewVersionAvailable = AssemblyInfo.IsCurrentAssemblyOlderThan(_ver.Version);
+            Version = _ver.Version;
         }
 
         private void ClientOnDownloadProgressChanged(object s, DownloadProgressChangedEventArgs e)

@@ -101,9 +101,8 @@ namespace ZALNETRO.Console.ViewModel.Tabs
             set
             {
                 _selectedOs = value;
-                // Only tracks the event; a changed OS alone does not recompute until a version,
-                // model, model number or rooting choice is set.
                 _trackingService.PublishGUIEvent(ApplicationNames.Console, "Compatibility", "Selected OS", "selected");
+                CheckInfo();
             }
         }
 
@@ -162,7 +161,7 @@ namespace ZALNETRO.Console.ViewModel.Tabs
             IsInfoProvided = false;
         }
 
-        public override int Order => 4;
+        public override int Order => 5;
 
         public override void OnTabEntered()
         {
@@ -175,12 +174,13 @@ namespace ZALNETRO.Console.ViewModel.Tabs
         /// </summary>
         private void CheckInfo()
         {
-            // Missing version, missing model, a model with numbers but none chosen, or a
+            // Missing OS, version or model, a model with numbers but none chosen, or a
             // root-requiring OS without a rooting answer all leave the result hidden.
             if (_selectedOsVersion == null
                 || _selectedModel == null
                 || (_selectedModel.HasModelNumbers && _selectedModelNumber == null)
-                || (_selectedOs != null && _selectedOs.RequiresRoot && !_isSelectedRooted.HasValue))
+                || _selectedOs == null
+                || (_selectedOs.RequiresRoot && !_isSelectedRooted.HasValue))
             {
                 IsInfoProvided = false;
                 return;
@@ -205,9 +205,8 @@ namespace ZALNETRO.Console.ViewModel.Tabs
             // is treated as not compatible below.
             compatibleItem.CompatibilityItems.TryGetValue(_selectedOsVersion.Id, out compatibilityItem);
 
-            // _selectedOs is dereferenced here though the guard above allows it to be null, so an
-            // OS must be selected before the other fields complete. The rooting Value is safe
-            // because the guard already required an answer when root is needed.
+            // The rooting Value is safe because the guard already required an answer when root
+            // is needed.
             if ((_selectedOs.RequiresRoot && !_isSelectedRooted.Value) ||
                 (compatibilityItem == null) || compatibilityItem.IsIncompatible)
             {

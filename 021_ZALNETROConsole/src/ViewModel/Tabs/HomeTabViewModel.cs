@@ -48,12 +48,12 @@ namespace ZALNETRO.Console.ViewModel.Tabs
 		/// </summary>
 		protected override string GetLink(HomeLinkType linkType)
         {
-            _trackingService.PublishGUIEvent(ApplicationNames.IDR, "Home", linkType.ToString(), "clicked");
+            _trackingService.PublishGUIEvent(ApplicationNames.Console, "Home", linkType.ToString(), "clicked");
             var homeLink = _configurationViewModel.HomeLinks.FirstOrDefault(l => l.Type == linkType);
             return homeLink == null ? string.Empty : homeLink.Link;
         }
 
-        public override void OnTabEntered() => _trackingService.PublishGUIEvent(ApplicationNames.IDR, "Shell", "Home", "clicked");
+        public override void OnTabEntered() => _trackingService.PublishGUIEvent(ApplicationNames.Console, "Shell", "Home", "clicked");
 
         public ICommand LaunchIosRecovery => _launchIosRecovery ?? (_launchIosRecovery = new RelayCommand(async () =>
         {
@@ -61,11 +61,11 @@ namespace ZALNETRO.Console.ViewModel.Tabs
             // first; clearing the flag keeps later launches from overwriting it.
             if (Settings.Default.IsFirstLaunch) 
 			{
-				await _trackingService.PublishFirstRunPreference(ApplicationNames.IOSR);
+				await _trackingService.PublishFirstRunPreference(ApplicationNames.IosRecovery);
                 Settings.Default.IsFirstLaunch = false;
 			}
 
-			await _trackingService.PublishGUIEventAsync(ApplicationNames.IDR, "Home", "iOS", "clicked");
+			await _trackingService.PublishGUIEventAsync(ApplicationNames.Console, "Home", "iOS", "clicked");
 			await StartRecoveryToolAsync(DeviceType.Iphone);
         }));
 
@@ -73,29 +73,29 @@ namespace ZALNETRO.Console.ViewModel.Tabs
         {
             if (Settings.Default.IsFirstLaunch) 
 			{
-				await _trackingService.PublishFirstRunPreference(ApplicationNames.ANDROIDR);
+				await _trackingService.PublishFirstRunPreference(ApplicationNames.AndroidRecovery);
                 Settings.Default.IsFirstLaunch = false;
 			}
                 
-            await _trackingService.PublishGUIEventAsync(ApplicationNames.IDR, "Home", "Android", "clicked");
+            await _trackingService.PublishGUIEventAsync(ApplicationNames.Console, "Home", "Android", "clicked");
             await StartRecoveryToolAsync(DeviceType.Android);
         }));
 
         /// <summary>
         /// Only records the click; no recovery tool is started for this device type.
         /// </summary>
-        public ICommand LaunchWindowsPhoneRecovery => _launchWindowsPhoneRecovery ?? (_launchWindowsPhoneRecovery = new RelayCommand(() => _trackingService.PublishGUIEvent(ApplicationNames.IDR, "Home", "Windows phone", "clicked")));
+        public ICommand LaunchWindowsPhoneRecovery => _launchWindowsPhoneRecovery ?? (_launchWindowsPhoneRecovery = new RelayCommand(() => _trackingService.PublishGUIEvent(ApplicationNames.Console, "Home", "Windows phone", "clicked")));
 
         public ICommand LaunchSdCardRecovery => _launchSdCardRecovery ?? (_launchSdCardRecovery = new RelayCommand(async () => 
 		{
 			if (Settings.Default.IsFirstLaunch) 
 			{
-				await _trackingService.PublishFirstRunPreference(ApplicationNames.SDCARD);
+				await _trackingService.PublishFirstRunPreference(ApplicationNames.SdCardRecovery);
                 Settings.Default.IsFirstLaunch = false;
 			}
 
-			await _trackingService.PublishGUIEventAsync(ApplicationNames.IDR, "Home", "SD Card", "clicked");
-			await StartRecoveryToolAsync(DeviceType.Card);
+			await _trackingService.PublishGUIEventAsync(ApplicationNames.Console, "Home", "SD Card", "clicked");
+			await StartRecoveryToolAsync(DeviceType.SdCard);
 		}));
 
 		/// <summary>

@@ -17,6 +17,7 @@ using ZALNETRO.WcfClient.RecoveryDataServiceReference;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
 using SettingLinkType = ZALNETRO.WcfClient.RecoveryDataServiceReference.SettingLinkType;
+using Version = System.Version;
 
 namespace ZALNETRO.Console.ViewModel.Tabs
 {
@@ -42,7 +43,7 @@ namespace ZALNETRO.Console.ViewModel.Tabs
                 {
                     // The click is tracked before the connectivity check, so offline clicks are
                     // recorded too.
-                    _trackingService.PublishGUIEvent(ApplicationNames.IwConsole, "Settings", "Check Software Updates", "clicked");
+                    _trackingService.PublishGUIEvent(ApplicationNames.Console, "Settings", "Check Software Updates", "clicked");
                     // Online, the app update check is handed to the popup through a message.
                     // Offline, only the global connect prompt is shown.
                     if (InternetHelper.IsInternetAvailable())
@@ -71,25 +72,17 @@ namespace ZALNETRO.Console.ViewModel.Tabs
 
                                                                    await
                                                                        _trackingService.PublishGUIEventAsync(
-                                                                           ApplicationNames.IwConsole, "Settings",
+                                                                           ApplicationNames.Console, "Settings",
                                                                            "Check Recovery Updates",
                                                                            "clicked");
                                                                    if (InternetHelper.IsInternetAvailable())
                                                                    {
-                                                                       // check updates
-                                                                       var updateInfo = await
-                                                                           _configurationService
-                                                                               .GetDefinitionsUpdateDateAsync();
-                                                                       RecoveryVersion = updateInfo.Version;
                                                                        // The configuration is reloaded for the app's
                                                                        // current language so that localized strings and
                                                                        // links match the new definitions.
                                                                        await _configurationService.LoadConfigurationAsync(((App)Application.Current).Language);
-                                                                       // Returns true when the version read here matches
-                                                                       // the one already shown. The previous value is the
-                                                                       // one assigned a few lines above, so the comparison
-                                                                       // is made against that fetched version, not the
-                                                                       // version from before the click.
+                                                                       // Returns true when the version read after the
+                                                                       // reload matches the one shown before the click.
                                                                        var noUpdates = await CheckDefinitions();
                                                                        // The flag is cleared before the notification box is
                                                                        // awaited, so the progress state ends before the
@@ -147,11 +140,11 @@ namespace ZALNETRO.Console.ViewModel.Tabs
                     async (boolValue) =>
                     {
                         // The parameter comes from the checkbox state. Checking it asks the
-                        // service for the AppUpdateReady callback, and unchecking it unsubscribes
+                        // service for the AppUpdate callback, and unchecking it unsubscribes
                         // from app updates.
                         if (boolValue == true)   // Auto install updates checked
                         {
-                            await _commonService.RegisterForCallbackAsync(CallbackType.AppUpdateReady);
+                            await _commonService.RegisterForCallbackAsync(CallbackType.AppUpdate);
                         }
                         else                    // Unchecked
                         {
@@ -262,7 +255,7 @@ namespace ZALNETRO.Console.ViewModel.Tabs
             {
                 switch (m.Type)
                 {
-                    case UpdateAppMessage.UpdateType.Software:
+                    case UpdateAppMessage.UpdateType.Application:
                         break;
                     case UpdateAppMessage.UpdateType.Definitions:
                         // Execute is not awaited; the async lambda runs on its own, and its errors
@@ -286,7 +279,7 @@ namespace ZALNETRO.Console.ViewModel.Tabs
         /// </summary>
         protected override string GetLink(SettingLinkType linkType)
         {
-            _trackingService.PublishGUIEvent(ApplicationNames.IwConsole, "Settings", linkType.ToString(), "clicked");
+            _trackingService.PublishGUIEvent(ApplicationNames.Console, "Settings", linkType.ToString(), "clicked");
             var link = _configurationViewModel.SettingLinks.FirstOrDefault(l => l.Type == linkType);
             return link == null ? string.Empty : link.Link;
         }
@@ -306,7 +299,7 @@ namespace ZALNETRO.Console.ViewModel.Tabs
         /// </summary>
         public override void OnTabEntered()
         {
-            _trackingService.PublishGUIEvent(ApplicationNames.IwConsole, "Shell", "Settings", "clicked");
+            _trackingService.PublishGUIEvent(ApplicationNames.Console, "Shell", "Settings", "clicked");
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.Console.Messages;
 using ZALNETRO.Enums;
 using ZALNETRO.Infrastructure.Data;
