@@ -43,7 +43,7 @@ namespace QuateZo
 			Kernel.Load<UtilsModule>();
 			Kernel.Load<AppInfrastructureModule>();
 			
-			Kernel.Load<MixpanelTrackingModuleInstaller>();
+			Kernel.Load<MixpanelTrackingModule>();
 			Kernel.Load<XMLConfiguratorModule>();
 
 			Kernel.Load<ServicesModule>();

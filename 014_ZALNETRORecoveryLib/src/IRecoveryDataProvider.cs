@@ -4,7 +4,7 @@ using ZALNETRO.RecoveryLib.Data;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
-using static ZALNETRO.Enums.RecoveryLibWrapper;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 
 namespace ZALNETRO.RecoveryLib
 {
@@ -152,7 +152,7 @@ namespace ZALNETRO.RecoveryLib
         /// Maps a scan type to its serialized file name; GetScanTypeByFileName is the reverse
         /// lookup.
         /// </summary>
-        string GetFileNameForScanType(ScanType scanType);
+        string GetFileNameForScanType(RecoveryLibWrapper.ScanType scanType);
 
         RecoveryLibWrapper.ScanType GetScanTypeByFileName(string filename);
     }

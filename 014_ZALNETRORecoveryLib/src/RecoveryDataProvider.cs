@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using ED.Shared.Data;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.RecoveryLib.Data;
 using ZALNETRO.Utils;
 using Ninject.Extensions.Logging;
@@ -53,23 +53,23 @@ namespace ZALNETRO.RecoveryLib
         {
             switch (scanType)
             {
-                case RecoveryLibWrapper.ScanType.Call:
+                case RecoveryLibWrapper.ScanType.CallHistory:
                     return CallsFilename;
-                case RecoveryLibWrapper.ScanType.Contact:
+                case RecoveryLibWrapper.ScanType.Contacts:
                     return ContactsFilename;
                 case RecoveryLibWrapper.ScanType.Calendar:
                     return CalendarsFilename;
-                case RecoveryLibWrapper.ScanType.Internet:
+                case RecoveryLibWrapper.ScanType.InternetHistory:
                     return BrowserHistoryFilename;
-                case RecoveryLibWrapper.ScanType.Message:
+                case RecoveryLibWrapper.ScanType.Messages:
                     return MesssageFilename;
                 case RecoveryLibWrapper.ScanType.Video:
                     return VideosFilename;
                 case RecoveryLibWrapper.ScanType.Photo:
                     return PhotosFilename;
-                case RecoveryLibWrapper.ScanType.Whatsapp:
+                case RecoveryLibWrapper.ScanType.WhatsApp:
                     return WhatsAppFilename;
-                case RecoveryLibWrapper.ScanType.Note:
+                case RecoveryLibWrapper.ScanType.Notes:
                     return NotesFilename;
                 case RecoveryLibWrapper.ScanType.Kik:
                     return KikFilename;
@@ -88,19 +88,19 @@ namespace ZALNETRO.RecoveryLib
             switch (filename)
             {
                 case CallsFilename:
-                    return RecoveryLibWrapper.ScanType.Call;
+                    return RecoveryLibWrapper.ScanType.CallHistory;
 
                 case ContactsFilename:
-                    return RecoveryLibWrapper.ScanType.Contact;
+                    return RecoveryLibWrapper.ScanType.Contacts;
 
                 case CalendarsFilename:
                     return RecoveryLibWrapper.ScanType.Calendar;
 
                 case BrowserHistoryFilename:
-                    return RecoveryLibWrapper.ScanType.Internet;
+                    return RecoveryLibWrapper.ScanType.InternetHistory;
 
                 case MesssageFilename:
-                    return RecoveryLibWrapper.ScanType.Message;
+                    return RecoveryLibWrapper.ScanType.Messages;
 
                 case VideosFilename:
                     return RecoveryLibWrapper.ScanType.Video;
@@ -109,10 +109,10 @@ namespace ZALNETRO.RecoveryLib
                     return RecoveryLibWrapper.ScanType.Photo;
 
                 case WhatsAppFilename:
-                    return RecoveryLibWrapper.ScanType.Whatsapp;
+                    return RecoveryLibWrapper.ScanType.WhatsApp;
 
                 case NotesFilename:
-                    return RecoveryLibWrapper.ScanType.Note;
+                    return RecoveryLibWrapper.ScanType.Notes;
 
                 case KikFilename:
                     return RecoveryLibWrapper.ScanType.Kik;
@@ -244,7 +244,7 @@ namespace ZALNETRO.RecoveryLib
         /// </summary>
         public async Task<List<Message>> GetMessagesAsync(ScanDescription scanDescription, IList<long> messageIds = null)
         {
-            var messages = await DecryptAndReadSerializedFile<Message>(scanDescription, RecoveryLibWrapper.ScanType.Message);
+            var messages = await DecryptAndReadSerializedFile<Message>(scanDescription, RecoveryLibWrapper.ScanType.Messages);
             if (messageIds == null)
             {
                 return messages;
@@ -272,7 +272,7 @@ namespace ZALNETRO.RecoveryLib
         /// </summary>
         public async Task<List<WhatsappMessage>> GetWhatsappMessagesAsync(ScanDescription scanDescription, IList<long> whatsappMessageIds = null)
         {
-            var whatsappMessages = await DecryptAndReadSerializedFile<WhatsappMessage>(scanDescription, RecoveryLibWrapper.ScanType.Whatsapp);
+            var whatsappMessages = await DecryptAndReadSerializedFile<WhatsappMessage>(scanDescription, RecoveryLibWrapper.ScanType.WhatsApp);
             if (whatsappMessageIds == null)
             {
                 return whatsappMessages;
@@ -337,77 +337,77 @@ namespace ZALNETRO.RecoveryLib
         }
 
         /// <summary>
-        /// Unlike the message getters, a null id list returns an empty list, not every contact. The
-        /// result keeps the stored order, and each contact appears at most once.
+        /// As in the message getters, a null id list returns every contact. The result keeps the
+        /// stored order, and each contact appears at most once.
         /// </summary>
         public async Task<List<Contact>> GetContactsAsync(ScanDescription scanDescription, IList<long> contactIds = null)
         {
-            var contacts = await DecryptAndReadSerializedFile<Contact>(scanDescription, RecoveryLibWrapper.ScanType.Contact);
+            var contacts = await DecryptAndReadSerializedFile<Contact>(scanDescription, RecoveryLibWrapper.ScanType.Contacts);
 
 
             // Each contact scans the whole id list, so the cost is contacts × ids. For example,
             // 1,000 × 1,000 gives one million comparisons.
-            return contacts.Where(x => contactIds != null && contactIds.Any(s => s.Equals(x.Id))).ToList();
+            return contacts.Where(x => contactIds == null || contactIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>
-        /// A null eventIds returns an empty list. The result keeps the stored order.
+        /// A null eventIds returns every item. The result keeps the stored order.
         /// </summary>
         public async Task<List<Event>> GetEventsAsync(ScanDescription scanDescription, IList<long> eventIds = null)
         {
             var events = await DecryptAndReadSerializedFile<Event>(scanDescription, RecoveryLibWrapper.ScanType.Calendar);
 
-            return events.Where(x => eventIds != null && eventIds.Any(s => s.Equals(x.Id))).ToList();
+            return events.Where(x => eventIds == null || eventIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>
-        /// A null photoIds returns an empty list. The result keeps the stored order.
+        /// A null photoIds returns every item. The result keeps the stored order.
         /// </summary>
         public async Task<List<Photo>> GetPhotosAsync(ScanDescription scanDescription, IList<long> photoIds = null)
         {
             var photos = await DecryptAndReadSerializedFile<Photo>(scanDescription, RecoveryLibWrapper.ScanType.Photo);
 
-            return photos.Where(x => photoIds != null && photoIds.Any(s => s.Equals(x.Id))).ToList();
+            return photos.Where(x => photoIds == null || photoIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>
-        /// A null videoIds returns an empty list. The result keeps the stored order.
+        /// A null videoIds returns every item. The result keeps the stored order.
         /// </summary>
         public async Task<List<Video>> GetVideosAsync(ScanDescription scanDescription, IList<long> videoIds = null)
         {
             var videos = await DecryptAndReadSerializedFile<Video>(scanDescription, RecoveryLibWrapper.ScanType.Video);
 
-            return videos.Where(x => videoIds != null && videoIds.Any(s => s.Equals(x.Id))).ToList();
+            return videos.Where(x => videoIds == null || videoIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>
-        /// A null callIds returns an empty list. The result keeps the stored order.
+        /// A null callIds returns every item. The result keeps the stored order.
         /// </summary>
         public async Task<List<Call>> GetCallsAsync(ScanDescription scanDescription, IList<long> callIds = null)
         {
-            var calls = await DecryptAndReadSerializedFile<Call>(scanDescription, RecoveryLibWrapper.ScanType.Call);
+            var calls = await DecryptAndReadSerializedFile<Call>(scanDescription, RecoveryLibWrapper.ScanType.CallHistory);
 
-            return calls.Where(x => callIds != null && callIds.Any(s => s.Equals(x.Id))).ToList();
+            return calls.Where(x => callIds == null || callIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>
-        /// A null noteIds returns an empty list. The result keeps the stored order.
+        /// A null noteIds returns every item. The result keeps the stored order.
         /// </summary>
         public async Task<List<Note>> GetNotesAsync(ScanDescription scanDescription, IList<long> noteIds = null)
         {
-            var calls = await DecryptAndReadSerializedFile<Note>(scanDescription, RecoveryLibWrapper.ScanType.Note);
+            var calls = await DecryptAndReadSerializedFile<Note>(scanDescription, RecoveryLibWrapper.ScanType.Notes);
 
-            return calls.Where(x => noteIds != null && noteIds.Any(s => s.Equals(x.Id))).ToList();
+            return calls.Where(x => noteIds == null || noteIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>
-        /// A null historyEntryIds returns an empty list. The result keeps the stored order.
+        /// A null historyEntryIds returns every item. The result keeps the stored order.
         /// </summary>
         public async Task<List<BrowserHistoryEntry>> GetInternetAsync(ScanDescription scanDescription, IList<long> historyEntryIds = null)
         {
-            var calls = await DecryptAndReadSerializedFile<BrowserHistoryEntry>(scanDescription, RecoveryLibWrapper.ScanType.Internet);
+            var calls = await DecryptAndReadSerializedFile<BrowserHistoryEntry>(scanDescription, RecoveryLibWrapper.ScanType.InternetHistory);
 
-            return calls.Where(x => historyEntryIds != null && historyEntryIds.Any(s => s.Equals(x.Id))).ToList();
+            return calls.Where(x => historyEntryIds == null || historyEntryIds.Any(s => s.Equals(x.Id))).ToList();
         }
 
         /// <summary>

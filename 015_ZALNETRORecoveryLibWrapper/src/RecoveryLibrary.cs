@@ -27,16 +27,14 @@ using ZALNETRO.RecoveryLibWrapper.Utils;
 using ZALNETRO.Utils;
 using ZALNETRO.Utils.HEIC;
 using Ninject.Extensions.Logging;
-using Call = ZALNETRO.RecoveryLib.Data.Call;
-using Contact = ZALNETRO.RecoveryLib.Data.Contact;
+using ED.Shared.Data;
 using Exception = System.Exception;
-using Message = ZALNETRO.RecoveryLib.Data.Message;
 
 namespace ZALNETRO.RecoveryLibWrapper
 {
     #region class declaration
 
-    public class RecoveryLibrary : IRecoveryLibrary
+    public partial class RecoveryLibrary : Recovery.IRecoveryLibrary, Retrieval.IRetrievalLibrary
     {
         #region events
 
@@ -153,7 +151,8 @@ namespace ZALNETRO.RecoveryLibWrapper
             DirectoryInfo backupDir,
             DirectoryInfo outputDir,
             string iOSVersion,
-            ScanType scanType)
+            ScanType scanType,
+            List<ManifestDbData> manifestData)
         {
             var lstMedias = new List<BasicData>();
             long id = 0;
@@ -195,11 +194,12 @@ namespace ZALNETRO.RecoveryLibWrapper
                                     : 0;
 
 
-                            string outputfilepath, thumbnailfilepath;
-                            var success = DCIMHelper.HandleFile(backupDir.FullName, outputDir.FullName, iOSVersion,
-                                filename, direcotry,
-                                scanType == ScanType.Video, out outputfilepath, out thumbnailfilepath);
-                            if (!success)
+                            // The file is only located in the backup here; the scan copies it later
+                            // from MediaDescription.
+                            string outputfilepath = null, thumbnailfilepath = null;
+                            var descriptor = DCIMHelper.ResolveSHA1AttachmentFile(backupDir.FullName, scanType,
+                                manifestData, iOSVersion, filename, direcotry);
+                            if (descriptor == null)
                             {
                                 _logger.Warn($"Photo or Video with filename {filename} and path {direcotry} has not been processed");
                                 continue;
@@ -208,13 +208,13 @@ namespace ZALNETRO.RecoveryLibWrapper
                             if (scanType == ScanType.Video)
                             {
                                 var video = new Video(curId, trashedState == 1, filename, creationDate, false,
-                                    outputfilepath, null, fileSize, thumbnailfilepath, ContentType.Video);
+                                    outputfilepath, null, fileSize, thumbnailfilepath, ContentType.Videos) { MediaDescription = descriptor };
                                 lstMedias.Add(video);
                             }
                             else
                             {
                                 var photo = new Photo(curId, trashedState == 1, filename, creationDate, false,
-                                    outputfilepath, null, fileSize, thumbnailfilepath, ContentType.Image);
+                                    outputfilepath, null, fileSize, thumbnailfilepath, ContentType.Images) { MediaDescription = descriptor };
                                 lstMedias.Add(photo);
                             }
                             id++;
@@ -473,7 +473,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                                         if (i > 3)
                                             break;
                                     }
-                                    contact.Addresses.Add(new Address(zip, city, country, type, null));
+                                    contact.Addresses.Add(new Address(null, zip, city, country, null));
                                 }
                                 else
                                 {
@@ -578,7 +578,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                     if (i > 3)
                         break;
                 }
-                lst.Add(new Address(city, country, zip, type, null));
+                lst.Add(new Address(null, zip, city, country, null));
             }
             else
             {
@@ -660,7 +660,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                                 : null;
                             var description = dataReader["description"]?.ToString();
                             var summary = dataReader["summary"]?.ToString();
-                            var calendar = new ZALNETRO.RecoveryLib.Data.Event(curId, 0, place, date, endDate, description,
+                            var calendar = new Event(curId, 0, place, date, endDate, description,
                                 summary);
                             lstCalendars.Add(calendar);
                             id++;
@@ -862,21 +862,24 @@ namespace ZALNETRO.RecoveryLibWrapper
                             // are null when no contact matches.
                             var tuple = GetContactInformation(phone, lstContacts);
 
+                            // The attachment is only located in the backup here; the scan copies it
+                            // later from FirstAttachmentDescription.
                             string attachmentfullpath = null;
+                            MessageAttachementDescriptor attachment = null;
                             if (!string.IsNullOrEmpty(filename))
                             {
-                                var result = MessageAttachementHelper.HandleFile(backupDir.FullName, outputDir.FullName,
-                                    ScanType.Message, iOSVersion,
-                                    filename, out attachmentfullpath);
-                                if (!result)
+                                attachment = MessageAttachementHelper.ResolveSHA1AttachmentFile(backupDir.FullName,
+                                    ScanType.Messages, filename);
+                                if (attachment == null)
                                 {
                                     _logger.Warn("attachment failed to be handled: " + filename);
                                 }
                             }
 
-                            var message = new ZALNETRO.RecoveryLib.Data.Message(curId, 0, guid, text, phone,
+                            var message = new Message(curId, 0, guid, text, phone,
                                 service != null && service == "iMessage",
-                                date, type, conversationId, attachmentfullpath, tuple.Item1, tuple.Item2, tuple.Item3);
+                                date, type, conversationId, conversationId, attachmentfullpath, tuple.Item1, tuple.Item2, tuple.Item3)
+                                { FirstAttachmentDescription = attachment };
                             // Thumbnails are made here only for non-HEIC attachments. HEIC files
                             // get theirs from the background conversion after the messages are
                             // published.
@@ -989,35 +992,34 @@ namespace ZALNETRO.RecoveryLibWrapper
                                 }
                             }
 
+                            // Attachment and profile picture are only located in the backup here; the
+                            // scan copies them later from the descriptors. As for SMS, a message
+                            // whose attachment is not found is kept without it.
                             string attachmentfullpath = null;
+                            MessageAttachementDescriptor attachment = null;
                             if (!string.IsNullOrEmpty(filename))
                             {
-                                var result = MessageAttachementHelper.HandleFile(backupDir.FullName, outputDir.FullName,
-                                    ScanType.WhatsAppMessage, iOSVersion,
-                                    filename, out attachmentfullpath);
-                                if (!result)
+                                attachment = MessageAttachementHelper.ResolveSHA1AttachmentFile(backupDir.FullName,
+                                    ScanType.WhatsApp, filename);
+                                if (attachment == null)
                                 {
                                     _logger.Warn("whatsapp attachment failed to be handled: " + filename);
-                                    // A WhatsApp message whose attachment cannot be handled is
-                                    // dropped and takes no Id. SMS messages in the same situation
-                                    // are kept without the attachment.
-                                    continue;
                                 }
                             }
 
-                            string contactprofilepicpath = null;
+                            MessageContactProfilePictureDescriptor profilePicture = null;
                             if (!string.IsNullOrEmpty(filepicture))
                             {
-                                var result = ContactProfilePictureHelper.HandleWhatsappContactBookFile(
-                                    backupDir.FullName, outputDir.FullName, iOSVersion, filepicture,
-                                    out contactprofilepicpath);
-                                if (!result)
+                                profilePicture = ContactProfilePictureHelper.ResolveSHA1AttachmentFile(
+                                    backupDir.FullName, ScanType.WhatsApp, filepicture);
+                                if (profilePicture == null)
                                 {
                                     _logger.Warn("whatsapp profile picture failed to be handled: " + filepicture);
                                 }
                             }
                             var message = new WhatsappMessage(curId, 0, type, date, text, convoId,
-                                attachmentfullpath, name, phone, contactprofilepicpath);
+                                attachmentfullpath, name, phone)
+                                { FirstAttachmentDescription = attachment, ProfileImageAttachmentDescription = profilePicture };
                             lstMessages.Add(message);
                             id++;
                         }
@@ -1130,10 +1132,6 @@ namespace ZALNETRO.RecoveryLibWrapper
                             .Select(y => y.Phone).Distinct().Aggregate((current, next) => current + separator + next);
                         var names = queryresultobjects.Where(x => x.ConversationId == conversation.Key)
                             .Select(y => y.Name).Distinct().Aggregate((current, next) => current + separator + next);
-                        // These lines change only the first separator in each string; the rest are
-                        // left as they are.
-                        phones = phones.Remove(phones.IndexOf(separator, StringComparison.Ordinal), 1);
-                        names = names.Remove(names.IndexOf(separator, StringComparison.Ordinal), 1);
 
                         conversation.ToList().ForEach(x =>
                         {
@@ -1305,7 +1303,7 @@ namespace ZALNETRO.RecoveryLibWrapper
 
         private List<BasicData> GetDataFromQuery(ScanType scanType, string databaseFilePath, string query,
             DirectoryInfo backupDir = null, DirectoryInfo outputDir = null, string iOSVersion = null,
-            List<BasicData> contactsData = null, string query_name = null)
+            List<BasicData> contactsData = null, string query_name = null, List<ManifestDbData> manifestData = null)
         {
             SQLiteConnection dbConnection = null;
             List<BasicData> retrievedItems = null;
@@ -1331,15 +1329,15 @@ namespace ZALNETRO.RecoveryLibWrapper
                             lock (_lockObject)
                             {
                                 retrievedItems = GetMediasInFileTable(dbConnection, query, backupDir, outputDir, iOSVersion,
-                                scanType);
+                                scanType, manifestData);
                             }
 
                         }
                         break;
-                    case ScanType.HistoryCalls:
+                    case ScanType.CallHistory:
                         retrievedItems = GetCallsInDb(dbConnection, query, contactsData);
                         break;
-                    case ScanType.Contact:
+                    case ScanType.Contacts:
                         retrievedItems = GetContactsInDb(dbConnection, query);
                         break;
                     case ScanType.Calendar:
@@ -1350,7 +1348,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                             // iCloud sources always use the iCloud notes parser. Other sources
                             // choose the parser by query subname, and an unknown subname leaves
                             // the result null.
-                            if (_backupSource == BackupSource.ICLOUD)
+                            if (_backupSource == BackupSource.FromCloud)
                             {
                                 retrievedItems = GetNotesICloudInDb(dbConnection, query);
                             }
@@ -1364,20 +1362,20 @@ namespace ZALNETRO.RecoveryLibWrapper
                             }
                         }
                         break;
-                    case ScanType.Message:
+                    case ScanType.Messages:
                         retrievedItems = GetSMSInDb(dbConnection, query, backupDir, outputDir,
                             iOSVersion, contactsData);
                         break;
-                    case ScanType.SafariHistory:
+                    case ScanType.InternetHistory:
                         retrievedItems = GetInternetHistoryInDb(dbConnection, query);
                         break;
-                    case ScanType.WhatsAppMessage:
+                    case ScanType.WhatsApp:
                         retrievedItems = GetWhatsAppMessagesInDb(dbConnection, query, backupDir, outputDir, iOSVersion);
                         break;
-                    case ScanType.KikMessage:
+                    case ScanType.Kik:
                         retrievedItems = GetKikMessagesInDb(dbConnection, query);
                         break;
-                    case ScanType.ViberMessage:
+                    case ScanType.Viber:
                         retrievedItems = GetViberMessagesInDb(dbConnection, query);
                         break;
 
@@ -1421,6 +1419,101 @@ namespace ZALNETRO.RecoveryLibWrapper
             return new List<BasicData>();
         }
 
+        /// <summary>
+        /// Parses the native GetData JSON of one scan type; recovered ids continue after the
+        /// highest id in items.
+        /// </summary>
+        private List<BasicData> ParseRecoveredData(ScanType _scanType, string data, List<BasicData> items, List<BasicData> contactsData)
+        {
+            List<BasicData> lstRecovered = new List<BasicData>();
+            //Json extraction
+            switch (_scanType)
+            {
+                case ScanType.Calendar:
+                    // Each parser receives the highest existing Id, or 0
+                    // when there are none, so recovered Ids can start
+                    // after the existing ones.
+                    lstRecovered = GetCalendarItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+                case ScanType.CallHistory:
+                    lstRecovered = GetCallHistoryItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    // Recovered calls are named from contacts the same way
+                    // as existing calls: the contact name first, then the
+                    // email.
+                    var ccds = contactsData.ToList().Cast<Contact>().ToList();
+                    foreach (var callItem in
+                        lstRecovered.ToList().Cast<Call>().ToList())
+                    {
+                        var result =
+                            GetContactInformation(callItem.Phone, ccds);
+
+                        if (!string.IsNullOrEmpty(result.Item1))
+                        {
+                            callItem.Name = result.Item1;
+                        }
+                        else if (!string.IsNullOrEmpty(result.Item2))
+                        {
+                            callItem.Name = result.Item2;
+                        }
+                    }
+                    break;
+                case ScanType.Contacts:
+                    lstRecovered = GetContactItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+                case ScanType.Notes:
+                    lstRecovered = GetNotesItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+                case ScanType.Messages:
+                    {
+                        lstRecovered = GetMessageItems.FromJson(data,
+                            items.Count == 0 ? 0 : items.Max(x => x.Id));
+
+                        // A recovered message takes its phone and name from
+                        // the first existing message in the same
+                        // conversation, when one exists.
+                        var cd = items.Cast<Message>().ToList();
+                        foreach (var recoveredMessage in
+                            lstRecovered.ToList().Cast<Message>().ToList())
+                        {
+                            if (cd.Count > 0)
+                            {
+                                var existingById =
+                                    cd.FirstOrDefault(x =>
+                                        x.ConversationId == recoveredMessage.ConversationId);
+                                if (existingById != null)
+                                {
+                                    recoveredMessage.Phone = existingById.Phone;
+                                    recoveredMessage.Name = existingById.Name;
+                                }
+                            }
+                        }
+                    }
+                    break;
+                case ScanType.WhatsApp:
+                    lstRecovered = GetWhatsAppMessageItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+                case ScanType.Viber:
+                    lstRecovered = GetViberMessageItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+                case ScanType.Kik:
+                    lstRecovered = GetKikMessageItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+                case ScanType.InternetHistory:
+                    lstRecovered = GetSafariHistoryItems.FromJson(data,
+                        items.Count == 0 ? 0 : items.Max(x => x.Id));
+                    break;
+
+            }
+            return lstRecovered;
+        }
+
         private List<BasicData> DoFiltering(ScanType scantype, List<BasicData> lstRecovered,
             List<BasicData> lstRetrieved)
         {
@@ -1449,9 +1542,11 @@ namespace ZALNETRO.RecoveryLibWrapper
         {
             SerialThread sThread = new SerialThread();
             _lockObject = new object();
+            _processInitFailed = false;
             _processRecoverFailed = false;
             _processGetDataFailed = false;
             _cancelScan = false;
+            _stopScan = false;
             _paused = false;
             _backupSource = backupSource;
             var heicConversionProcess = 0;
@@ -1460,7 +1555,7 @@ namespace ZALNETRO.RecoveryLibWrapper
 
             _logger.Info($"Scantype to recover :");
             scanTypes.GetScanTypes()
-                .Where(t => t != ScanType.AllDataType && t != ScanType.FileSystemDataType)
+                .Where(t => t != ScanType.All)
                 .ToList()
                 .ForEach(x => { _logger.Info($"{x.ToString()}"); });
 
@@ -1472,8 +1567,8 @@ namespace ZALNETRO.RecoveryLibWrapper
                     queryFile.FullName.Replace('\\', '/'),
                     Path.Combine(outputDir.FullName, "recovery.log").Replace('\\', '/'),
                     deviceOs, deviceOsVersion, modelName, deviceId,
-                    LogPriority.LOG_LIB_ERROR | LogPriority.LOG_LIB_INFO |
-                    LogPriority.LOG_LIB_VERBOSE | LogPriority.LOG_LIB_WARN,
+                    LogPriority.Error | LogPriority.Info |
+                    LogPriority.Debug | LogPriority.Warn,
                     isRecoveryFromDevice,
                     defaultPath != null ? defaultPath.FullName.Replace('\\', '/') : null,
                     _insertionRowCount);
@@ -1525,15 +1620,14 @@ namespace ZALNETRO.RecoveryLibWrapper
                 }
 
 
-                var scanType = scanTypes.GetScanTypes().Where(t => t != ScanType.AllDataType && t != ScanType.FileSystemDataType)
+                var scanType = scanTypes.GetScanTypes().Where(t => t != ScanType.All)
                     .ToArray();
 
                 // Contacts are left out of the per-type threads because the contact thread above
                 // handles them. They still stay in scanType, so deleted contacts are recovered in
                 // the final loop.
-                var allDeletedData = scanTypes.GetScanTypes().Where(p => p != ScanType.AllDataType
-                                                                         && p != ScanType.FileSystemDataType
-                                                                         && p != ScanType.Contact).ToArray();
+                var allDeletedData = scanTypes.GetScanTypes().Where(p => p != ScanType.All
+                                                                         && p != ScanType.Contacts).ToArray();
 
                 // If Manifest.db lists no files, ManifestDecrypted.db is tried next.
                 var manifestdbdata = ManifestDBUtils.GetManifestDbFiles(Path.Combine(backupDir.FullName, "Manifest.db"));
@@ -1541,15 +1635,15 @@ namespace ZALNETRO.RecoveryLibWrapper
                 {
                     manifestdbdata = ManifestDBUtils.GetManifestDbFiles(Path.Combine(backupDir.FullName, "ManifestDecrypted.db"));
                 }
-                MessageAttachementHelper.Init(manifestdbdata);
+                MessageAttachementHelper.Init(backupDir.FullName, manifestdbdata);
 
                 //On fait le cas particulier pour les contacts en premier
-                var isContactItemSelected = scanType.Any(x => x == ScanType.Contact);
+                var isContactItemSelected = scanType.Any(x => x == ScanType.Contacts);
                 var contactsData = new List<BasicData>();
                 _threadContact = new Thread(() =>
                 {
                     //Process All contact pictures
-                    if (scanType.Any(x => isContactItemSelected || x == ScanType.HistoryCalls || x == ScanType.Message))
+                    if (scanType.Any(x => isContactItemSelected || x == ScanType.CallHistory || x == ScanType.Messages))
                     {
                         // If the contact pictures folder cannot be created, contacts are not
                         // loaded at all. Calls and messages then get no names.
@@ -1561,7 +1655,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                             e.Cancel = true;
                             return;
                         }
-                        var queryObjs = QueryData.Deserialize(GetQueryForScanType(ScanType.Contact, deviceOsVersion));
+                        var queryObjs = QueryData.Deserialize(GetQueryForScanType(ScanType.Contacts, deviceOsVersion));
                         if (queryObjs.Count > 0)
                         {
                             foreach (var queryObj in queryObjs)
@@ -1584,7 +1678,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                                             queryObj.hashname));
                                     if (string.IsNullOrEmpty(queryObj.query) || string.IsNullOrEmpty(dbPath))
                                         return;
-                                    contactsData = this.GetDataFromQuery(ScanType.Contact, dbPath, queryObj.query);
+                                    contactsData = this.GetDataFromQuery(ScanType.Contacts, dbPath, queryObj.query);
                                 }
                                 else if(queryObj.subname == "contacts_images")
                                 {
@@ -1600,10 +1694,10 @@ namespace ZALNETRO.RecoveryLibWrapper
                             if (isContactItemSelected)
                             {
                                 RecoveryLibraryItemsFound?.Invoke(this,
-                                    new ItemsExtractedEventArgs(scanId, false, ScanType.Contact,
+                                    new ItemsExtractedEventArgs(scanId, false, ScanType.Contacts,
                                         contactsData));
                                 lstAllRetrievedDataByScanType.Add(new Tuple<ScanType, List<BasicData>>(
-                                    ScanType.Contact, contactsData));
+                                    ScanType.Contacts, contactsData));
                             }
                         }
                     }
@@ -1634,9 +1728,9 @@ namespace ZALNETRO.RecoveryLibWrapper
                           // that type ends at once.
                           if (!DCIMHelper.CreatePhotoVideoFolder(outputDir.FullName, type)) return;
                       }
-                      else if (type == ScanType.Message || type == ScanType.WhatsAppMessage)
+                      else if (type == ScanType.Messages || type == ScanType.WhatsApp)
                       {
-                          if (type == ScanType.WhatsAppMessage)
+                          if (type == ScanType.WhatsApp)
                           {
                               ContactProfilePictureHelper.CreateWhatsAppContactProfilePicturesFolder(outputDir.FullName);
                           }
@@ -1655,10 +1749,10 @@ namespace ZALNETRO.RecoveryLibWrapper
                       // Viber queries are chosen by the Viber app version read from the backup.
                       // "9.4" is used for iCloud sources, for other types, or when no version is
                       // found.
-                      var currentviberappversion = type == ScanType.ViberMessage && backupSource != BackupSource.ICLOUD ? (_appleApplicationUtils.GetViberApplicationVersion(backupDir).Result ?? "9.4") : "9.4";
+                      var currentviberappversion = type == ScanType.Viber && backupSource != BackupSource.FromCloud ? (_appleApplicationUtils.GetViberApplicationVersion(backupDir).Result ?? "9.4") : "9.4";
                       var queryObjs = QueryData.Deserialize(
                           GetQueryForScanType(type,
-                              type == ScanType.ViberMessage ? currentviberappversion : deviceOsVersion));
+                              type == ScanType.Viber ? currentviberappversion : deviceOsVersion));
                       foreach (var queryObj in queryObjs)
                       {
                           // A query with no hashname ends the whole thread, not just this query,
@@ -1708,7 +1802,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                           }
 
                           List<BasicData> lstQueryData = GetDataFromQuery(type, dbPath, queryObj.query, backupDir, outputDir,
-                              deviceOsVersion, contactsData.ToList(), query_name);
+                              deviceOsVersion, contactsData.ToList(), query_name, manifestdbdata);
                           if (_cancelScan)
                           {
                               _logger.Info($"Scan {scanId} ({CurrentType}) going to be cancelled.");
@@ -1737,7 +1831,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                               // a time. The counter starts at the list size, and each finished
                               // item decrements it. The success path of the completion handler
                               // waits for it to reach zero before writing results.
-                              if (type == ScanType.Message && lstQueryData.Count > 0)
+                              if (type == ScanType.Messages && lstQueryData.Count > 0)
                               {
                                   //Process HEIC attachement and update
                                   List<Message> heicConvertProcessList = lstQueryData.Cast<Message>().Where(x => x.FirstAttachment != null && HEicConverter.IsHEIC(x.FirstAttachment.Path)).ToList();
@@ -1885,7 +1979,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                             _logger.Info($"No Recovery executed for this datatype : {_scanType}");
 
                             RecoveryLibraryScanStatusChanged?.Invoke(this,
-                                new ScanStatusChangedEventArgs(scanId, RecoveryProgress.COMPLETED, 100, _scanType,
+                                new ScanStatusChangedEventArgs(scanId, RecoveryProgress.Completed, 100, _scanType,
                                     DeviceOS.UnknownOS, false));
 
                             // The list order decides the order in which results are written at
@@ -1945,91 +2039,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                                 List<BasicData> lstRecovered = new List<BasicData>();
                                 try
                                 {
-                                    //Json extraction
-                                    switch (_scanType)
-                                    {
-                                        case ScanType.Calendar:
-                                            // Each parser receives the highest existing Id, or 0
-                                            // when there are none, so recovered Ids can start
-                                            // after the existing ones.
-                                            lstRecovered = GetCalendarItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-                                        case ScanType.HistoryCalls:
-                                            lstRecovered = GetCallHistoryItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            // Recovered calls are named from contacts the same way
-                                            // as existing calls: the contact name first, then the
-                                            // email.
-                                            var ccds = contactsData.ToList().Cast<Contact>().ToList();
-                                            foreach (var callItem in
-                                                lstRecovered.ToList().Cast<Call>().ToList())
-                                            {
-                                                var result =
-                                                    GetContactInformation(callItem.Phone, ccds);
-
-                                                if (!string.IsNullOrEmpty(result.Item1))
-                                                {
-                                                    callItem.Name = result.Item1;
-                                                }
-                                                else if (!string.IsNullOrEmpty(result.Item2))
-                                                {
-                                                    callItem.Name = result.Item2;
-                                                }
-                                            }
-                                            break;
-                                        case ScanType.Contact:
-                                            lstRecovered = GetContactItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-                                        case ScanType.Notes:
-                                            lstRecovered = GetNotesItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-                                        case ScanType.Message:
-                                            {
-                                                lstRecovered = GetMessageItems.FromJson(data,
-                                                    items.Count == 0 ? 0 : items.Max(x => x.Id));
-
-                                                // A recovered message takes its phone and name from
-                                                // the first existing message in the same
-                                                // conversation, when one exists.
-                                                var cd = items.Cast<Message>().ToList();
-                                                foreach (var recoveredMessage in
-                                                    lstRecovered.ToList().Cast<Message>().ToList())
-                                                {
-                                                    if (cd.Count > 0)
-                                                    {
-                                                        var existingById =
-                                                            cd.FirstOrDefault(x =>
-                                                                x.ConversationId == recoveredMessage.ConversationId);
-                                                        if (existingById != null)
-                                                        {
-                                                            recoveredMessage.Phone = existingById.Phone;
-                                                            recoveredMessage.Name = existingById.Name;
-                                                        }
-                                                    }
-                                                }
-                                            }
-                                            break;
-                                        case ScanType.WhatsAppMessage:
-                                            lstRecovered = GetWhatsAppMessageItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-                                        case ScanType.ViberMessage:
-                                            lstRecovered = GetViberMessageItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-                                        case ScanType.KikMessage:
-                                            lstRecovered = GetKikMessageItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-                                        case ScanType.SafariHistory:
-                                            lstRecovered = GetSafariHistoryItems.FromJson(data,
-                                                items.Count == 0 ? 0 : items.Max(x => x.Id));
-                                            break;
-
-                                    }
+                                    lstRecovered = ParseRecoveredData(_scanType, data, items, contactsData);
                                 }
                                 catch (Exception exFromRecovery)
                                 {
@@ -2079,7 +2089,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                                 lstAllRetrievedDataByScanType.Add(new Tuple<ScanType, List<BasicData>>(_scanType, items)); // Move to end.
                                 _logger.Info($"Sending Completed signal to UI for scantype : {_scanType}");
                                 RecoveryLibraryScanStatusChanged?.Invoke(this,
-                                    new ScanStatusChangedEventArgs(scanId, RecoveryProgress.COMPLETED, 100, _scanType,
+                                    new ScanStatusChangedEventArgs(scanId, RecoveryProgress.Completed, 100, _scanType,
                                         DeviceOS.UnknownOS, false));
                                 _logger.Info($"We are all done for scantype : {_scanType} :)");
                             }
@@ -2092,7 +2102,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                     else
                     {
                         RecoveryLibraryScanStatusChanged?.Invoke(this,
-                            new ScanStatusChangedEventArgs(scanId, RecoveryProgress.COMPLETED, 100, _scanType,
+                            new ScanStatusChangedEventArgs(scanId, RecoveryProgress.Completed, 100, _scanType,
                                 DeviceOS.UnknownOS, false));
                     }
                 }
@@ -2144,7 +2154,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                     // CANCELED.
                     RecoveryLibraryScanStatusChanged?.Invoke(this,
                         new ScanStatusChangedEventArgs(scanId,
-                            _cancelScan ? RecoveryProgress.CANCELED : RecoveryProgress.FAILED, 0,
+                            _cancelScan ? RecoveryProgress.Canceled : RecoveryProgress.Failed, 0,
                             null, DeviceOS.UnknownOS, false));
                 }
                 else
@@ -2175,7 +2185,7 @@ namespace ZALNETRO.RecoveryLibWrapper
 
                     _logger.Info($"Scan {scanId} finished successfuly.");
                     RecoveryLibraryScanStatusChanged?.Invoke(this,
-                        new ScanStatusChangedEventArgs(scanId, RecoveryProgress.FINISHED, 100, null,
+                        new ScanStatusChangedEventArgs(scanId, RecoveryProgress.Finished, 100, null,
                             DeviceOS.UnknownOS, false));
 
                 }

@@ -12,7 +12,6 @@ using ED.Shared.Data.Interfaces;
 using ZALNETRO.Apple.Common.Data;
 using ZALNETRO.Apple.Common.Utils;
 using ZALNETRO.Enums;
-using ZALNETRO.Enums.Extensions;
 using ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.LibImobileDevice.Plist;
 using ZALNETRO.RecoveryLib;
@@ -75,8 +74,8 @@ namespace ZALNETRO.Scanning
 			// Items arrive from the retrieval library for a given backup scan id. They are
 			// appended to the matching BackupScanProcess result for that scan type. They are
 			// forwarded to the UI only when that result was marked SendToUI. A pause holds the
-			// handler before the deferral is taken. A cancellation throws into the empty catch,
-			// which still reaches deferral.Complete.
+			// handler before the deferral is taken. Every exit after it, a cancellation (thrown into
+			// the empty catch) included, completes the deferral.
 			_retrievalLibrary.ItemsFound += async (s, e) =>
 			{
 				_logger.Info($"ItemsFound {e.Items.Count} items for {e.ScanType}, recovered {e.IsRecovered}");
@@ -126,8 +125,10 @@ namespace ZALNETRO.Scanning
 					}
 				}
 				catch { }
-
-				deferral.Complete();
+				finally
+				{
+					deferral.Complete();
+				}
 			};
 		}
 
@@ -169,6 +170,7 @@ namespace ZALNETRO.Scanning
 		    BackupScanProcesses = new List<BackupScanProcess>();
 
 		    var backupNumber = 1;
+		    _scanCancellationTokenSource = new CancellationTokenSource();
 
 		    try {
 			    // The lambda's task is not awaited, so StartScan returns the scan id right away.
@@ -176,9 +178,8 @@ namespace ZALNETRO.Scanning
 			    // not reach the catch at the end of this method.
 			    Task.Factory.StartNew(async () =>
 			    {
-				    // A fresh token source is created for every scan. CancelScan polls until this
-				    // field is non-null, so a cancel issued before this line waits for it.
-				    _scanCancellationTokenSource = new CancellationTokenSource();
+				    // A fresh token source is made by StartScan for every scan, so a cancel issued
+				    // before the task starts is seen here.
 				    if (_scanCancellationTokenSource.IsCancellationRequested)
 				    {
 					    _logger.Info("Startscan can not be started as the scan has been canceled or stopped");
@@ -191,8 +192,7 @@ namespace ZALNETRO.Scanning
 
 					_logger.Info("StartScan is about to start.");
 				    _logger.Info("Scantype to retrieve & recover :");
-				    scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.AllSounds 
-				                                                        && t != ScanType.ApplicationsSettings)
+				    scanDescription.ScanTypes.GetScanTypes()
 					    .ToList()
 					    .ForEach(at => _logger.Info(at.ToString()));
 
@@ -202,11 +202,11 @@ namespace ZALNETRO.Scanning
                     // backups. The root is then used as the recovery library's log and output
                     // directory.
                     var enigmaTunesBackupFolder = new DirectoryInfo(scanDescription.BackupLocation);
-                    if (scanDescription.BackupSource == BackupSource.AppBackupDefaultDirectory) {
+                    if (scanDescription.BackupSource == BackupSource.FromDevice) {
                         var backupScanProcess = new BackupScanProcess(scanDescription.ScanId, scanDescription.DeviceOsVersion, new DirectoryInfo(scanDescription.BackupLocation), scanFolder, scanDescription.ScanTypes, true, backupNumber);
                         backupScanProcess.ScanResults.ForEach(x => x.ScanTypeDatabaseInBackupPathDirectory = true);
                         BackupScanProcesses.Add(backupScanProcess);
-                    } else if (scanDescription.BackupSource == BackupSource.LocalBackupDirectory) {
+                    } else if (scanDescription.BackupSource == BackupSource.FromApp) {
 
                         if (!isIncrementalBackupActivated) {
                             var backupScanProcess = new BackupScanProcess(scanDescription.ScanId, scanDescription.DeviceOsVersion, backupLocation, scanFolder, scanDescription.ScanTypes, true, backupNumber);
@@ -278,7 +278,7 @@ namespace ZALNETRO.Scanning
                                     return scanDescription.ScanId;
                                 }
 
-                                foreach (var sc in scanDescription.ScanTypes.GetScanTypes().Where(x => x != ScanType.AllSounds && x != ScanType.ApplicationsSettings)) {
+                                foreach (var sc in scanDescription.ScanTypes.GetScanTypes()) {
                                     var scType = sc;
                                     var isScanTypeDatabaseInBackupPathDirectory = false;
 
@@ -375,7 +375,7 @@ namespace ZALNETRO.Scanning
 				    var tasks = new List<Task>();
 				    // Photos and Videos are left out of this pass and of the deleted-item search.
 				    // They are resolved later through ProcessMedia.
-				    var scanTypes = scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.AllSounds && t != ScanType.ApplicationsSettings && t != ScanType.Photos && t != ScanType.Videos);
+				    var scanTypes = scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.Photo && t != ScanType.Video);
 
 				    foreach (var scType in scanTypes)
 				    {
@@ -535,7 +535,7 @@ namespace ZALNETRO.Scanning
 
 								    _logger.Info("Retrieval done");
 								}
-						    ));
+						    ).Unwrap());
 					    }
 				    }
 
@@ -616,7 +616,7 @@ namespace ZALNETRO.Scanning
 				    //scan incrementals backups only if search for deleted items is activated
 				    if (searchForDeletedItems && isIncrementalBackupActivated && BackupScanProcesses.Count >= 2)
 				    {
-					    foreach (var scType in scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.AllSounds && t != ScanType.ApplicationsSettings))
+					    foreach (var scType in scanDescription.ScanTypes.GetScanTypes())
 					    {
 						    while (_pause)
 						    {
@@ -691,7 +691,7 @@ namespace ZALNETRO.Scanning
 
 						    // Photos and Videos still get merged, but their UI refresh happens
 						    // after media extraction.
-						    if (!isExtractionDone || scType == ScanType.Photos || scType == ScanType.Videos)
+						    if (!isExtractionDone || scType == ScanType.Photo || scType == ScanType.Video)
 						    {
 							    continue;
 						    }
@@ -721,68 +721,67 @@ namespace ZALNETRO.Scanning
 				    // These types need no file extraction afterwards, so they are reported
 				    // complete here. Messages, WhatsApp, Photos and Videos report after their own
 				    // post-processing.
-				    foreach (var scType in scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.AllSounds && t != ScanType.ApplicationsSettings
-				                                                                                && t != ScanType.Messages && t != ScanType.WhatsApp
-				                                                                                && t != ScanType.Photos && t != ScanType.Videos))
+				    foreach (var scType in scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.Messages && t != ScanType.WhatsApp
+				                                                                                && t != ScanType.Photo && t != ScanType.Video))
 				    {
-					    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.AllCompleted,
-						    100, scType, DeviceOS.Ios, false));
+					    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.Completed,
+						    100, scType, DeviceOS.iOS, false));
 				    }
 
-				    if (scanDescription.ScanTypes.GetScanTypes().Any(x => x == ScanType.Photos))
+				    if (scanDescription.ScanTypes.GetScanTypes().Any(x => x == ScanType.Photo))
 				    {
-                        DCIMHelper.CreatePhotoVideoFolder(scanFolder.FullName, ScanType.Photos);
+                        DCIMHelper.CreatePhotoVideoFolder(scanFolder.FullName, ScanType.Photo);
 
-                        var srcPhotosBackup =  BackupScanProcesses.OrderBy(x => x.BackupPositionOrderedByDateDesc).FirstOrDefault(y => y.ScanResults.Any(z => z.ScanType == ScanType.Photos && z.Items.Any()));
+                        var srcPhotosBackup =  BackupScanProcesses.OrderBy(x => x.BackupPositionOrderedByDateDesc).FirstOrDefault(y => y.ScanResults.Any(z => z.ScanType == ScanType.Photo && z.Items.Any()));
 
 					    if (srcPhotosBackup != null)
 					    {
 						    // Fallback backups are searched in descending position order, the
 						    // reverse of the order used to pick the source.
-						    var olderPhotosBackups = BackupScanProcesses.OrderByDescending(x => x.BackupPositionOrderedByDateDesc).Where(s => s.ScanId != srcPhotosBackup.ScanId && s.ScanResults.Any(z => z.ScanType == ScanType.Photos && z.Items.Any()));
+						    var olderPhotosBackups = BackupScanProcesses.OrderByDescending(x => x.BackupPositionOrderedByDateDesc).Where(s => s.ScanId != srcPhotosBackup.ScanId && s.ScanResults.Any(z => z.ScanType == ScanType.Photo && z.Items.Any()));
 
-						    ProcessMedia(srcPhotosBackup, olderPhotosBackups, ScanType.Photos, scanFolder);
+						    ProcessMedia(srcPhotosBackup, olderPhotosBackups, ScanType.Photo, scanFolder);
 
 						    var newListOfBasicData = new List<BasicData>();
 
 							//force refresh for UI as older DCIM pictures could have been added since the first database file detection
-							srcPhotosBackup.ScanResults.First(x => x.ScanType == ScanType.Photos).Items.Cast<Photo>().Where(x => x.MediaDescription != null && x.MediaDescription.MediaHasBeenSuccessfulyExtractedFromBackup).ToList().ForEach(x => newListOfBasicData.Add(x.DeepClone(x)));
+							srcPhotosBackup.ScanResults.First(x => x.ScanType == ScanType.Photo).Items.Cast<Photo>().Where(x => x.MediaDescription != null && x.MediaDescription.MediaHasBeenSuccessfulyExtractedFromBackup).ToList().ForEach(x => newListOfBasicData.Add(x.DeepClone(x)));
 
 							if (ItemsExtracted != null)
 							{
-								await ItemsExtracted.InvokeAsync(this, new ItemsExtractedEventArgs(srcPhotosBackup.ScanId, false, ScanType.Photos, newListOfBasicData));
+								await ItemsExtracted.InvokeAsync(this, new ItemsExtractedEventArgs(srcPhotosBackup.ScanId, false, ScanType.Photo, newListOfBasicData));
 							}
-
-							ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.AllCompleted,
-								100, ScanType.Photos, DeviceOS.Ios, false));
 					    }
+
+					    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.Completed,
+						    100, ScanType.Photo, DeviceOS.iOS, false));
 					}
 
-					if (scanDescription.ScanTypes.GetScanTypes().Any(x => x == ScanType.Videos))
+					if (scanDescription.ScanTypes.GetScanTypes().Any(x => x == ScanType.Video))
 					{
-                        DCIMHelper.CreatePhotoVideoFolder(scanFolder.FullName, ScanType.Videos);
+                        DCIMHelper.CreatePhotoVideoFolder(scanFolder.FullName, ScanType.Video);
 
-                        var srcVideosBackup = BackupScanProcesses.OrderBy(x => x.BackupPositionOrderedByDateDesc).FirstOrDefault(y => y.ScanResults.Any(z => z.ScanType == ScanType.Videos && z.Items.Any()));
+                        var srcVideosBackup = BackupScanProcesses.OrderBy(x => x.BackupPositionOrderedByDateDesc).FirstOrDefault(y => y.ScanResults.Any(z => z.ScanType == ScanType.Video && z.Items.Any()));
 
 						if (srcVideosBackup != null)
 						{
-							var olderVideosBackups = BackupScanProcesses.OrderByDescending(x => x.BackupPositionOrderedByDateDesc).Where(s => s.ScanId != srcVideosBackup.ScanId && s.ScanResults.Any(z => z.ScanType == ScanType.Videos && z.Items.Any()));
+							var olderVideosBackups = BackupScanProcesses.OrderByDescending(x => x.BackupPositionOrderedByDateDesc).Where(s => s.ScanId != srcVideosBackup.ScanId && s.ScanResults.Any(z => z.ScanType == ScanType.Video && z.Items.Any()));
 
-							ProcessMedia(srcVideosBackup, olderVideosBackups, ScanType.Videos, scanFolder);
+							ProcessMedia(srcVideosBackup, olderVideosBackups, ScanType.Video, scanFolder);
 
 						    var newListOfBasicData = new List<BasicData>();
 
 							//force refresh for UI as older DCIM pictures could have been added since the first database file detection
-							srcVideosBackup.ScanResults.First(x => x.ScanType == ScanType.Videos).Items.Cast<Video>().Where(x => x.MediaDescription != null && x.MediaDescription.MediaHasBeenSuccessfulyExtractedFromBackup).ToList().ForEach(x => newListOfBasicData.Add(x.DeepClone(x)));
+							srcVideosBackup.ScanResults.First(x => x.ScanType == ScanType.Video).Items.Cast<Video>().Where(x => x.MediaDescription != null && x.MediaDescription.MediaHasBeenSuccessfulyExtractedFromBackup).ToList().ForEach(x => newListOfBasicData.Add(x.DeepClone(x)));
 
 							if (ItemsExtracted != null)
 							{
-								await ItemsExtracted.InvokeAsync(this, new ItemsExtractedEventArgs(srcVideosBackup.ScanId, false, ScanType.Videos, newListOfBasicData));
+								await ItemsExtracted.InvokeAsync(this, new ItemsExtractedEventArgs(srcVideosBackup.ScanId, false, ScanType.Video, newListOfBasicData));
 							}
-
-							ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.AllCompleted,
-								100, ScanType.Videos, DeviceOS.Ios, false));
 						}
+
+					    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.Completed,
+						    100, ScanType.Video, DeviceOS.iOS, false));
 					}
 
 					// Contact profile pictures are resolved before attachments. Both steps use the
@@ -829,7 +828,7 @@ namespace ZALNETRO.Scanning
 
 						    MessageAttachmentUpdated?.Invoke(this,
 						        new AttachmentRefreshedEventArgs(ScanType.WhatsApp,
-						            AttachmentRefreshedEventArgs.ActionAttachmentEnum.Add,
+						            AttachmentRefreshedEventArgs.ActionAttachmentEnum.Show,
 						            srcWhatsAppAttchBAckup.ScanResults.First(x => x.ScanType == ScanType.WhatsApp)
 						                .Items.Cast<WhatsappMessage>().Where(msg => msg.FirstAttachmentDescription != null 
 																					&& msg.FirstAttachmentDescription.MediaHasBeenSuccessfulyExtractedFromBackup)
@@ -838,8 +837,8 @@ namespace ZALNETRO.Scanning
 						}
 
                         ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId,
-                                RecoveryProgress.AllCompleted,
-                                100, ScanType.WhatsApp, DeviceOS.Ios, false));
+                                RecoveryProgress.Completed,
+                                100, ScanType.WhatsApp, DeviceOS.iOS, false));
 
                     }
 
@@ -859,7 +858,7 @@ namespace ZALNETRO.Scanning
 
 				            MessageAttachmentUpdated?.Invoke(this,
 				                new AttachmentRefreshedEventArgs(ScanType.Messages,
-				                    AttachmentRefreshedEventArgs.ActionAttachmentEnum.Add,
+				                    AttachmentRefreshedEventArgs.ActionAttachmentEnum.Show,
 				                    srcMsgAttchBAckup.ScanResults.First(x => x.ScanType == ScanType.Messages)
 				                        .Items.Cast<Message>().Where(msg => msg.FirstAttachmentDescription != null
 				                                                   && msg.FirstAttachmentDescription.MediaHasBeenSuccessfulyExtractedFromBackup)
@@ -910,7 +909,7 @@ namespace ZALNETRO.Scanning
 
                                         MessageAttachmentUpdated?.Invoke(this,
                                             new AttachmentRefreshedEventArgs(ScanType.Messages,
-                                                AttachmentRefreshedEventArgs.ActionAttachmentEnum.Update,
+                                                AttachmentRefreshedEventArgs.ActionAttachmentEnum.Refresh,
                                                 new List<BasicData> { msgToProcess }));
                                     }
                                     else
@@ -924,11 +923,11 @@ namespace ZALNETRO.Scanning
                                 }    
                             });
                         }
-                    }
 
-				    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId,
-				        RecoveryProgress.AllCompleted,
-				        100, ScanType.Messages, DeviceOS.Ios, false));
+				        ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId,
+				            RecoveryProgress.Completed,
+				            100, ScanType.Messages, DeviceOS.iOS, false));
+                    }
 
 					// The SerialThread is destroyed only after every library call of this scan.
 					lib.Destroy();
@@ -1086,7 +1085,7 @@ namespace ZALNETRO.Scanning
 					return null;
 		    }
 			var expectedFileName = (string)null;
-		    if (!ContactProfilePictureHelper.HandleWhatsappContactBookFile(backupLocationPath, outputFolderPath, iOSversion, picHashName, extension, ref expectedFileName))
+		    if (!ContactProfilePictureHelper.HandleWhatsappContactBookFile(backupLocationPath, outputFolderPath, iOSversion, picHashName, extension, out expectedFileName))
 			{
 				_logger.Warn($"Profile picture with hashname {picHashName} has not been processed");
 
@@ -1110,8 +1109,8 @@ namespace ZALNETRO.Scanning
 
 		    switch (scanType)
 		    {
-				case ScanType.Photos:
-				case ScanType.Videos:
+				case ScanType.Photo:
+				case ScanType.Video:
 				    break;
 				default:
 					return;
@@ -1126,13 +1125,13 @@ namespace ZALNETRO.Scanning
 		    IEnumerable<IMediaDataType> mediaData = null;
 		    switch (scanType)
 		    {
-			    case ScanType.Photos:
-				    mediaData = sourceBackup.ScanResults.First(x => x.ScanType == ScanType.Photos)
+			    case ScanType.Photo:
+				    mediaData = sourceBackup.ScanResults.First(x => x.ScanType == ScanType.Photo)
 					    .Items
 					    .Cast<IMediaDataType>();
 				    break;
-			    case ScanType.Videos:
-				    mediaData = sourceBackup.ScanResults.First(x => x.ScanType == ScanType.Videos)
+			    case ScanType.Video:
+				    mediaData = sourceBackup.ScanResults.First(x => x.ScanType == ScanType.Video)
 					    .Items
 					    .Cast<IMediaDataType>();
 				    break;
@@ -1222,8 +1221,8 @@ namespace ZALNETRO.Scanning
 		{
 			switch (scanType)
 			{
-				case ScanType.Photos:
-				case ScanType.Videos:
+				case ScanType.Photo:
+				case ScanType.Video:
 					break;
 				default:
 					return null;
@@ -1231,7 +1230,7 @@ namespace ZALNETRO.Scanning
 
 		    var paths = (string) null;
 		    var folderName = (string) null;
-			if (!DCIMHelper.HandleFile(backupLocationPath, outputFolderPath, iOSversion, scanType, mediaDescriptor, ref paths, ref folderName))
+			if (!DCIMHelper.HandleFile(backupLocationPath, outputFolderPath, iOSversion, scanType, mediaDescriptor, out paths, out folderName))
 			{
 				_logger.Warn($"Photo or Video with filename {mediaDescriptor.Filename} and path {mediaDescriptor.FolderPathName} has not been processed");
 
@@ -1343,7 +1342,7 @@ namespace ZALNETRO.Scanning
 						    // the copied file.
 						    var firstAttach = new Photo(dbEntryWithAttachmentDescription.Id, dbEntryWithAttachmentDescription.IsRemoved, Path.GetFileNameWithoutExtension(extractedAttach),
 										    DateTime.Now.ToString("dd/MM/yyyy hh:mm"), false,
-										    extractedAttach, null, new FileInfo(extractedAttach).Length, scanType == ScanType.WhatsApp ? "whatsApp" : "messages");
+										    extractedAttach, null, new FileInfo(extractedAttach).Length, scanType == ScanType.WhatsApp ? "whatsApp" : "messages", ContentType.None);
 
 						    // The copied file serves as its own thumbnail until a HEIC conversion
 						    // replaces it.
@@ -1394,7 +1393,7 @@ namespace ZALNETRO.Scanning
 	    {
 		    var paths = (string) null;
 		    if (MessageAttachementHelper.HandleFile(backupLocationPath, outputFolderPath, scanType,
-			    iOSversion, messageAttachementDescriptor, ref paths))
+			    iOSversion, messageAttachementDescriptor, out paths))
 		    {
 			    return paths;
 		    }
@@ -1422,7 +1421,7 @@ namespace ZALNETRO.Scanning
 		    UpdateAppBackupFileIsProcessed(scanDescription);
 
 		    // Each type is saved in its own try so one failure does not stop the others.
-		    foreach (var scType in scanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.AllSounds && t != ScanType.ApplicationsSettings))
+		    foreach (var scType in scanDescription.ScanTypes.GetScanTypes())
 		    {
 			    try
 			    {
@@ -1445,7 +1444,7 @@ namespace ZALNETRO.Scanning
 						}
 					}
 
-					if (scanDescription.BackupSource == BackupSource.LocalBackupDirectory)
+					if (scanDescription.BackupSource == BackupSource.FromApp)
 					{
 						await SaveRetrievedResult(sourceBackup?.BackupPathLocation, scType, items);
 					}
@@ -1461,8 +1460,8 @@ namespace ZALNETRO.Scanning
 
 		    _logger.Info($"Scan {scanDescription.ScanId} finished successfuly.");
 		    // Whole-scan completion is reported with every selected type.
-		    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.CompleteProgress,
-			    100, scanDescription.ScanTypes, DeviceOS.Ios, false));
+		    ScanStatusChanged?.Invoke(this, new ScanStatusChangedEventArgs(scanDescription.ScanId, RecoveryProgress.Finished,
+			    100, scanDescription.ScanTypes, DeviceOS.iOS, false));
 	    }
 
         /// <summary>
@@ -1474,6 +1473,7 @@ namespace ZALNETRO.Scanning
         /// </summary>
         private void InitRecoveryLib(string backupDir, string mainRootBackupDirectory, ScanDescription scanDescription, SerialThread serialThread)
 	    {
+		    _processInitFailed = false;
 		    var parameters = new RecoveryParameters(
 			    backupDir.Replace('\\', '/'),
 			    _configurationProvider.IosSignatures.FullName.Replace('\\', '/'),
@@ -1526,15 +1526,15 @@ namespace ZALNETRO.Scanning
 		}
 
 		/// <summary>
-		/// Polls every 500 ms until a scan has created its token source. After cancelling, it
-		/// writes the end-of-scan state itself, because the scan task stops at its next cancel
-		/// check.
+		/// Does nothing when no scan was started (or after ResetCancellationToken). After
+		/// cancelling, it writes the end-of-scan state itself, because the scan task stops at its
+		/// next cancel check.
 		/// </summary>
 		public async Task CancelScan()
 		{
-			while (_scanCancellationTokenSource == null)
+			if (_scanCancellationTokenSource == null)
 			{
-				await Task.Delay(500);
+				return;
 			}
 			_scanCancellationTokenSource.Cancel();
 			await InitEndScan(_scanDescription);
@@ -1603,20 +1603,20 @@ namespace ZALNETRO.Scanning
 					case ScanType.Messages:
 						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Messages, result.Cast<Message>().ToList());
 						break;
-					case ScanType.Calls:
-						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Calls, result.Cast<Call>().ToList());
+					case ScanType.CallHistory:
+						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.CallHistory, result.Cast<Call>().ToList());
 						break;
 					case ScanType.Calendar:
 						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Calendar, result.Cast<Event>().ToList());
 						break;
-					case ScanType.Photos:
-						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Photos, result.Cast<Photo>().ToList());
+					case ScanType.Photo:
+						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Photo, result.Cast<Photo>().ToList());
 						break;
-					case ScanType.Videos:
-						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Videos, result.Cast<Video>().ToList());
+					case ScanType.Video:
+						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Video, result.Cast<Video>().ToList());
 						break;
-					case ScanType.Bookmarks:
-						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.Bookmarks, result.Cast<BrowserHistoryEntry>().ToList());
+					case ScanType.InternetHistory:
+						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.InternetHistory, result.Cast<BrowserHistoryEntry>().ToList());
 						break;
 					case ScanType.WhatsApp:
 						await _recoveryProvider.EncryptAndWriteSerializedFile(backupDir, ScanType.WhatsApp, result.Cast<WhatsappMessage>().ToList());
@@ -1658,7 +1658,7 @@ namespace ZALNETRO.Scanning
 					        .DecryptAndReadSerializedFile<Message>(file, scanType)
 					        .Result.Cast<BasicData>()
 					        .ToList();
-					case ScanType.Calls:
+					case ScanType.CallHistory:
 					    return _recoveryProvider
 					        .DecryptAndReadSerializedFile<Call>(file, scanType)
 					        .Result.Cast<BasicData>()
@@ -1668,17 +1668,17 @@ namespace ZALNETRO.Scanning
 					        .DecryptAndReadSerializedFile<Event>(file, scanType)
 					        .Result.Cast<BasicData>()
 					        .ToList();
-					case ScanType.Bookmarks:
+					case ScanType.InternetHistory:
 					    return _recoveryProvider
 					        .DecryptAndReadSerializedFile<BrowserHistoryEntry>(file, scanType)
 					        .Result.Cast<BasicData>()
 					        .ToList();
-					case ScanType.Videos:
+					case ScanType.Video:
 					    return _recoveryProvider
 					        .DecryptAndReadSerializedFile<Video>(file, scanType)
 					        .Result.Cast<BasicData>()
 					        .ToList();
-					case ScanType.Photos:
+					case ScanType.Photo:
 					    return _recoveryProvider
 					        .DecryptAndReadSerializedFile<Photo>(file, scanType)
 					        .Result.Cast<BasicData>()
@@ -1720,14 +1720,14 @@ namespace ZALNETRO.Scanning
         /// </summary>
         private void UpdateAppBackupFileIsProcessed(ScanDescription scanDescription)
         {
-            if (scanDescription.BackupSource != BackupSource.AppBackupDefaultDirectory)
+            if (scanDescription.BackupSource != BackupSource.FromDevice)
             {
                 return;
             }
 
             try
             {
-                var appbackUpScanDescription = _manifestProvider.GetAppBackupManifestByDeviceID(DeviceType.IosDevice, scanDescription.DeviceId);
+                var appbackUpScanDescription = _manifestProvider.GetAppBackupManifestByDeviceID(DeviceType.Iphone, scanDescription.DeviceId);
 
                 if (appbackUpScanDescription == null)
                 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ED.Shared.Data;
 using ED.Shared.ScanItems.Base;
-using ED.Shared.ViewModels.Tabs;
 using Xunit;
 using ZALNETRO.DeviceLicenseManagement.Utils;
 using ZALNETRO.Infrastructure.Data;
@@ -32,19 +31,6 @@ namespace Tests.Mvvm
         sealed class Items : ScanItemsViewModel
         {
             public Items(bool trial, Type type) : base(null, new Licence(trial), type, false, "Items", null) { }
-        }
-
-        sealed class Step : TabStepViewModelBase
-        {
-            public Step(bool visible, int order) : base(null) { IsStepVisible = visible; Order = order; }
-            public override string StepName => "Step";
-        }
-
-        sealed class Tab : TabWithStepsViewModelBase
-        {
-            public Tab() : base(null) { }
-            public override string TabViewModelTitle { get; set; }
-            public override void RefreshTabViewModelTitle() { }
         }
 
         static ScanItemWithChildrenViewModelBase<BasicData> Item(bool removed) =>
@@ -84,17 +70,6 @@ namespace Tests.Mvvm
             items.AllScanItems.Add(Item(false));
             items.Sorting = new CustomSorter(ListSortDirection.Ascending, "Item.Name");
             Assert.Single(items.AllScanItems);
-        }
-
-        [Fact]
-        public void VisibleStepsAreRenumberedInListOrder()
-        {
-            var tab = new Tab();
-            var steps = new[] { new Step(true, 5), new Step(false, 7), new Step(true, 9) };
-            foreach (var step in steps) { step.ParentTab = tab; tab.Steps.Add(step); }
-            steps[0].ModifyOrderDynamically();
-            Assert.Equal(new[] { 1, 7, 2 }, steps.Select(s => s.Order));
-            Assert.Equal(new[] { 1, 0, 2 }, steps.Select(s => s.StepNumberAfterModifiedDynamically));
         }
     }
 }

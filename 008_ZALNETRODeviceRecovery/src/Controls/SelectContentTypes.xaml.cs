@@ -24,7 +24,7 @@ namespace ZALNETRO.DeviceRecovery.Controls
 
         public static readonly DependencyProperty BackupSourceProperty =
             DependencyProperty.Register("BackupSource", typeof(BackupSource), typeof(SelectContentTypes),
-                new PropertyMetadata(BackupSource.iTunes));
+                new PropertyMetadata(BackupSource.FromApp));
 
         public BackupSource BackupSource
         {

@@ -128,8 +128,8 @@ namespace ZALNETRO.DeviceRecovery.Controls
 
         public object BubbleContent
         {
-            get { return GetValue(ContentProperty); }
-            set { SetValue(ContentProperty, value); }
+            get { return GetValue(BubbleContentProperty); }
+            set { SetValue(BubbleContentProperty, value); }
         }
 
         #endregion

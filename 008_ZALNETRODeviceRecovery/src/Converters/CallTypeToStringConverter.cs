@@ -41,11 +41,9 @@ namespace ZALNETRO.DeviceRecovery.Converters
             switch (callType.Value)
             {
                 case ZALNETRO.Enums.CallType.Outgoing:
-                    return Incoming;
+                    return Outgoing;
                 case ZALNETRO.Enums.CallType.Incoming:                   
                     return Incoming;
-                case ZALNETRO.Enums.CallType.Outgoing2:
-                    return Outgoing;
                 case ZALNETRO.Enums.CallType.OutgoingNotAnswered:
                     return OutgoingNotAnswered;
                 case ZALNETRO.Enums.CallType.Missed:

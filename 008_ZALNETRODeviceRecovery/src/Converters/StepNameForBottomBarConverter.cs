@@ -72,13 +72,13 @@ namespace ZALNETRO.DeviceRecovery.Converters
             	case ED.Shared.Utils.StepNamesEnum.RestoreToDevice:
                     resource = "BottomBarRestoreToDevice";
                     break;    
-            	case ED.Shared.Utils.StepNamesEnum.PrintToPDF:
+            	case ED.Shared.Utils.StepNamesEnum.PrintToPdf:
                     resource = "BottomBarPrintToPdf";
                     break;    
                	case ED.Shared.Utils.StepNamesEnum.DecryptBackup:
                     resource = "BottomBarDecryptBackup";
                     break;  
-            	case ED.Shared.Utils.StepNamesEnum.OpenExportFolder:
+            	case ED.Shared.Utils.StepNamesEnum.OpenFolder:
                     resource = "BottomBarOpenExportFolder";
                     break;              
                 // Any other step throws rather than returning null, so each new StepNamesEnum

@@ -3,6 +3,7 @@ using Ninject.Modules;
 using Ninject.Syntax;
 using ZALNETRO.DeviceRecovery.View;
 using ZALNETRO.DeviceRecovery.View.Popups;
+using ZALNETRO.DeviceRecovery.View.ExportRestore;
 using ZALNETRO.UIComponents.Popups;
 
 namespace ZALNETRO.DeviceRecovery.DIModules

@@ -1,7 +1,5 @@
 using System;
-using AppleDevice.Enums;
 using ED.Shared.Infrastructure;
-using ZALNETRO.DeviceRecovery.UI.Messaging;
 using ZALNETRO.Enums;
 using ZALNETRO.MVVM.Infrastructure;
 using ZALNETRO.MVVM.ViewModel;

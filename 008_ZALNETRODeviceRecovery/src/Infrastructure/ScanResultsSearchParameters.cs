@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ED.Shared.Infrastructure;
 using ED.Shared.ScanItems.Base;
 using ZALNETRO.MVVM.Infrastructure;
+using ZALNETRO.Utils.Virtualization.EntityFilter;
 
 namespace ZALNETRO.DeviceRecovery.Infrastructure
 {

@@ -1,5 +1,3 @@
-using ZALNETRO.DeviceRecovery.ViewModel.ScanResults.ScanItems;
-using ZALNETRO.RecoveryLib.Data;
 
 namespace ZALNETRO.DeviceRecovery.Messages
 {

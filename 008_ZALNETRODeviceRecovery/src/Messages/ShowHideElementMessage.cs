@@ -22,7 +22,16 @@ namespace ZALNETRO.DeviceRecovery.Messages
             BottomBar,
             StartScanBottomBar,
             ScanElements,
-            ScanElementsPreview
+            ScanElementsPreview,
+            BackButton,
+            DeviceButtonsPanel,
+            DeviceButtonsPanel_RecoverFromDeviceFileSystem,
+            MainMenu,
+            Navigation,
+            OpenSavedScanTab,
+            RecoveryClickHyperLinkButton,
+            StateBar,
+            Toolbar
         }
 
         public ShowHideElementMessage(ElementType type, bool isVisible)

@@ -7,9 +7,12 @@ namespace ZALNETRO.DeviceRecovery.Messages
     {
         public bool Start { get; private set; }
 
-        public StartScanMessage(bool start)
+        public bool SearchForDeleted { get; private set; }
+
+        public StartScanMessage(bool start, bool searchForDeleted = true)
         {
             Start = start;
+            SearchForDeleted = searchForDeleted;
         }
     }
 }

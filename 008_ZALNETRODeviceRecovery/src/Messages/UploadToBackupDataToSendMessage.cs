@@ -1,7 +1,7 @@
 using ZALNETRO.DeviceRecovery.ViewModel;
-using ZALNETRO.DeviceRecovery.ViewModel.ScanResults.ScanItems;
+using ED.Shared.Data;
+using ED.Shared.ScanItems.Base;
 using ZALNETRO.Enums;
-using ZALNETRO.RecoveryLib.Data;
 using System.Collections.Generic;
 
 namespace ZALNETRO.DeviceRecovery.Messages
@@ -12,10 +12,10 @@ namespace ZALNETRO.DeviceRecovery.Messages
     /// </summary>
     class UploadToBackupDataToSendMessage
     {
-        public KeyValuePair<RecoveryLibWrapper.ScanType, List<ScanItemWithChildrenViewModelBase<BasicData>>> Data { get; private set; }
+        public KeyValuePair<Enums.RecoveryLibWrapper.ScanType, List<ScanItemWithChildrenViewModelBase<BasicData>>> Data { get; private set; }
         public RecoveryStateViewModel RecoveryStateViewModel { get; private set; }
 
-        public UploadToBackupDataToSendMessage(KeyValuePair<RecoveryLibWrapper.ScanType, List<ScanItemWithChildrenViewModelBase<BasicData>>> data, RecoveryStateViewModel recoveryStateViewModel)
+        public UploadToBackupDataToSendMessage(KeyValuePair<Enums.RecoveryLibWrapper.ScanType, List<ScanItemWithChildrenViewModelBase<BasicData>>> data, RecoveryStateViewModel recoveryStateViewModel)
         {
             Data = data;
             RecoveryStateViewModel = recoveryStateViewModel;

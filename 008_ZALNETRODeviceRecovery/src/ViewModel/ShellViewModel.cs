@@ -40,9 +40,7 @@ using System.Diagnostics;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups;
 using MVVMCommonViewModel = ZALNETRO.MVVM.ViewModel.CommonViewModel;
 using ZALNETRO.DeviceRecovery;
-using ED.Shared.ViewModels.Tabs;
-using ED.Shared.ViewModels.Popups;
-using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using ZALNETRO.DeviceRecovery.ViewModel.ScanResults;
 using OpenSavedScan = ZALNETRO.DeviceRecovery.ViewModel.Tabs.OpenSavedScan;
 using RecoverFromIos = ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos;
@@ -297,7 +295,12 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
 
         public ObservableCollection<TabWithStepsViewModelBase> Tabs { get; } = new ObservableCollection<TabWithStepsViewModelBase>();
 
-        public IScanResultsViewModel ScanResults { get; set; }
+        private IScanResultsViewModel _scanResults;
+        public IScanResultsViewModel ScanResults
+        {
+            get => _scanResults;
+            set => Set(() => ScanResults, ref _scanResults, value);
+        }
 
         public ICommand TitleBuyCommand { get; set; }
 
@@ -341,18 +344,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                         return;
                     }
 
-                    // ScanType.All is excluded before counting. For example, {All, iTunesBackup}
-                    // counts as one type and is treated as an iTunes-backup-only scan, which
-                    // suppresses the no-data popup.
-                    var filteredScanType = _recoveryStateViewModel.ScanDescription.ScanTypes.GetScanTypes().Where(t => t != ScanType.All).ToList();
-                    if (filteredScanType.Count == 1)
-                    {
-                        if (filteredScanType.Any(x => x == ScanType.iTunesBackup))
-                        {
-                            return;
-                        }
-                    }
-
                     IsNoDataFoundPopupShown = true;
                 }
                 else
@@ -369,6 +360,12 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                     }
                 }
             }
+        }
+
+        public bool AreTabItemsEnabled
+        {
+            get => _areTabItemsEnabled;
+            set => Set(() => AreTabItemsEnabled, ref _areTabItemsEnabled, value);
         }
 
         public bool IsStartingPopulatingScanResult
@@ -501,7 +498,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                     }
 
                     // The handler registered for this message clears IsDeviceBackupInProgress.
-                    MessengerInstance.Send(new DeviceBackupProgressMessage(false));
+                    MessengerInstance.Send(new DownloadOrDeviceBackupProgressMessage(false));
                 }
                 else
                 if (ScanResults.IsScanRunning)
@@ -660,15 +657,16 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
             _enigmaRecoverySoftwareSettings.Settings.IsRecoveryQualityExplainationDisplayedInSession = false;
             _enigmaRecoverySoftwareSettings.Save();
             IsBottomBarVisible = false;
+            AreTabItemsEnabled = true;
 
             // bind commands
             TitleHelpCommand = new RelayCommand(() =>
             {
                 // The help link opens only for iPhone, and only if a HelpCenter link is
                 // configured.
-                if (DeviceType == DeviceType.iPhone)
+                if (DeviceType == DeviceType.Iphone)
                 {
-                    var supportLink = ConfigurationViewModel.SupportLinks.FirstOrDefault(l => l.Type == SupportLinkType.HelpCenter);
+                    var supportLink = ConfigurationViewModel.SupportLinks.FirstOrDefault(l => l.Type == SupportLinkType.IosSupport);
                     if (supportLink == null) return;
                     MessengerInstance.Send(new OpenInternetLinkMessage(supportLink.Link));
                 }
@@ -676,7 +674,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
 
             CogCommand = new RelayCommand(() =>
             {
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.SettingsPopup));
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.Settings));
             });
 
             GoHomeCommand = new RelayCommand(async () => 
@@ -688,7 +686,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                 if (result.HasValue && result.Value)
                 {
                     CurrentTab = null;
-                    MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.StepsControl, false));
+                    MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.Steps, false));
                     MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.BottomBar, false));
                     IsOpenSaveScanAvailable = ScanUtils.IsASavedScanAvailable();
                     IsMainMenuDisplayed = true;
@@ -703,19 +701,19 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
             {
                 switch (m.Type)
                 {
-                    case OpenPopupMessage.PopupType.SettingsPopup:
+                    case OpenPopupMessage.PopupType.Settings:
                         IsSettingsPopupShown = true;
                         break;
-                    case OpenPopupMessage.PopupType.UpdatePopup:
+                    case OpenPopupMessage.PopupType.CheckAppUpdates:
                         IsUpdatePopupShown = true;
                         break;
-                    case OpenPopupMessage.PopupType.ActivationPopup:
+                    case OpenPopupMessage.PopupType.ActivationDialog:
                         IsActivationPopupShown = true;
                         break;
-                    case OpenPopupMessage.PopupType.CodeRestrictionActivationPopup:
+                    case OpenPopupMessage.PopupType.ActivationDialogForRestrictionCode:
                         IsActivationPopupForRestricationCodeShown = true;
                         break;
-                    case OpenPopupMessage.PopupType.DeviceGeneralExceptionHandlingPopup:
+                    case OpenPopupMessage.PopupType.GeneralExceptionDialog:
                         var vm = new DeviceGeneralExceptionHandlingPopupViewModel(_logger);
                         vm.GeneralExceptionHandlingPopupExceptionTitle = m.Title;
                         vm.GeneralExceptionHandlingPopupExceptionMessage = m.Message;
@@ -724,8 +722,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                     // A connection error is rerouted as a general exception popup with localized
                     // text. A GlobalOpenPopupMessage.NoConnectionPopup therefore ends up here
                     // after two hops.
-                    case OpenPopupMessage.PopupType.DeviceInternetConnectionError:
-                        MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.DeviceGeneralExceptionHandlingPopup,
+                    case OpenPopupMessage.PopupType.NoInternetConnection:
+                        MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog,
                                                                     GetLocalizedString("NoConnectionPopupTitleText"),
                                                                     GetLocalizedString("NoConnectionPopupText")));
                         break;
@@ -738,23 +736,30 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
             {
                 switch (m.Type)
                 {
-                    case ShowHideElementMessage.ElementType.StepsControl:
+                    case ShowHideElementMessage.ElementType.Steps:
                         IsStepBarVisible = m.IsVisibile;
                         break;
                     case ShowHideElementMessage.ElementType.BottomBar:
                         IsBottomBarVisible = m.IsVisibile;
                         break;
+                    case ShowHideElementMessage.ElementType.TabItems:
+                        AreTabItemsEnabled = m.IsVisibile;
+                        break;
+                    case ShowHideElementMessage.ElementType.MainMenu:
+                        IsMainMenuDisplayed = m.IsVisibile;
+                        break;
                     default:
-                        throw new ArgumentOutOfRangeException();
+                        // The other elements belong to no shell view: nothing to show or hide.
+                        break;
                 }
             });
 
-            // Only saved scans listed for BackupSource.OpenBackup are searched. An unknown ScanId
+            // Only saved scans listed for BackupSource.FromApp are searched. An unknown ScanId
             // leaves the current ScanDescription unchanged.
             MessengerInstance.Register<OpenScanResultsMessage>(this, async m =>
             {
                 var service = ServiceLocator.Current.GetInstance<IManifestProvider>();
-                var scanList = await service.ListSavedScansAsync(DeviceType.iPhone, BackupSource.OpenBackup);
+                var scanList = await service.ListSavedScansAsync(DeviceType.Iphone, BackupSource.FromApp);
                 var scanResult = scanList.FirstOrDefault(scanDescription => scanDescription.ScanId == m.ScanId);
                 if (scanResult != null)
                 {
@@ -762,7 +767,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                 }
             });
 
-            MessengerInstance.Register<GlobalOpenPopupMessage>(this, m =>
+            MessengerInstance.Register<GlobalOpenPopupMessage>(this, async m =>
             {
                 switch (m.Type)
                 {
@@ -770,7 +775,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                         IsActivationPopupShown = true;
                         break;
                     case GlobalOpenPopupMessage.PopupType.NoConnectionPopup:
-                        MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.DeviceInternetConnectionError));
+                        MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.NoInternetConnection));
                         break;
                     case GlobalOpenPopupMessage.PopupType.DeleteSavedScanPopup:
                         IsDeleteScanResultPopupShown = true;
@@ -780,6 +785,12 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                         break;
                     case GlobalOpenPopupMessage.PopupType.ForceUpdatePopup:
                         IsForceUpdatePopupShown = true;
+                        break;
+                    case GlobalOpenPopupMessage.PopupType.HelpPopup:
+                        TitleHelpCommand.Execute(null);
+                        break;
+                    case GlobalOpenPopupMessage.PopupType.SameVersion:
+                        await _dialogService.ShowDialogAsync(this, ServiceLocator.Current.GetInstance<NoUpdateAvailablePopupViewModel>());
                         break;
                     default:
                         // New global popup types need a case here, or the handler throws.
@@ -855,7 +866,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
             usbDeviceDetector.Start();
             usbDeviceDetector.UsbDevicePluggedOut += EventHandlerHelper.SafeEventHandler<UsbDevicePluggedInOutEventArgs>(async (s, e) =>
             {
-                if (e.Device.Type != DeviceType.iPhone)
+                if (e.Device.Type != DeviceType.Iphone)
                 {
                     return;
                 }
@@ -892,7 +903,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
 
             usbDeviceDetector.UsbDevicePluggedIn += EventHandlerHelper.SafeEventHandler<UsbDevicePluggedInOutEventArgs>((s, e) =>
             {
-                if (e.Device.Type != DeviceType.iPhone)
+                if (e.Device.Type != DeviceType.Iphone)
                 {
                     return;
                 }
@@ -970,16 +981,17 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
 
             trackiTunesInteraction.ItunesProcessHasBeenKilled += EventHandlerHelper.SafeEventHandler((s, e) =>
             {
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.DeviceGeneralExceptionHandlingPopup, 
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog, 
                                                             GetLocalizedString("iTunesProcessBeenkilledGeneralExceptionHandlingPopupTitle"), 
                                                             GetLocalizedString("iTunesProcessBeenkilledGeneralExceptionHandlingPopup")));
             });
 
             // The base path and the appSettings value are joined with no separator, so the
             // configured path must end with one. A missing "updateurl" key formats as empty and
-            // leaves just the path.
-            var updateUrl = string.Format("{0}{1}", configurationProvider.Configuration.Essentials.UpdatePath, ConfigurationManager.AppSettings["updateurl"]);
-            var emergencyUpdateUrl = string.Format("{0}{1}", configurationProvider.Configuration.Essentials.EmergencyUpdatePath, ConfigurationManager.AppSettings["updateurl"]);
+            // leaves just the path. Without a configuration (offline, nothing cached) no update is checked.
+            var essentials = configurationProvider.Configuration?.Essentials;
+            var updateUrl = essentials == null ? null : string.Format("{0}{1}", essentials.UpdatePath, ConfigurationManager.AppSettings["updateurl"]);
+            var emergencyUpdateUrl = essentials == null ? null : string.Format("{0}{1}", essentials.EmergencyUpdatePath, ConfigurationManager.AppSettings["updateurl"]);
             updateService.Init(updateUrl, emergencyUpdateUrl);
 
             // The TaskCompletionSource is always completed, so the waiting update check never
@@ -993,7 +1005,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                 e.TCS.TrySetResult(IsUpdatePopupShown);
             });
 
-            MessengerInstance.Register<DeviceBackupProgressMessage>(this, m =>
+            MessengerInstance.Register<DownloadOrDeviceBackupProgressMessage>(this, m =>
             {
                 IsDeviceBackupInProgress = m.IsInProgress;
             });
@@ -1053,11 +1065,11 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
 
             MessengerInstance.Register<DeviceBackupExceptionMessage>(this, m =>
             {
-                // Only NotEnoughFreeSpace is handled. Other backup exception types are ignored,
+                // Only NotEnoughSpace is handled. Other backup exception types are ignored,
                 // and ShowDialog blocks until the popup closes.
                 switch (m.DeviceBackupException)
                 {
-                    case DeviceBackupExceptionMessage.DeviceBackupExceptionType.NotEnoughFreeSpace:
+                    case DeviceBackupExceptionMessage.DeviceBackupExceptionType.NotEnoughSpace:
                         var vm = new NotEnoughFreeSpacePopupViewModel(_logger)
                         {
                             DriveName = m.HardDriveParitionName,
@@ -1079,7 +1091,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
             IsMainMenuDisplayed = true;
             CurrentTab = null;
             IsOpenSaveScanAvailable = ScanUtils.IsASavedScanAvailable();
-            MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.StepsControl, false));
+            MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.Steps, false));
             MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.BottomBar, false));
 
             // The emergency version check runs first. A newer emergency version opens the forced

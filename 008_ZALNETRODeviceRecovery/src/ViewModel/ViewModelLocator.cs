@@ -2,7 +2,6 @@ using ZALNETRO.DeviceRecovery.ViewModel.Popups;
 using ZALNETRO.DeviceRecovery.ViewModel.ExportRestore;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
-using ED.Shared.ViewModels.Popups;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel
 {    

@@ -1,5 +1,6 @@
 using System;
 using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 
 namespace ZALNETRO.RecoveryLib.Data
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ED.Shared.Data;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 
 namespace ZALNETRO.RecoveryLib.EventArgs
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ED.Shared.Data;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 
 namespace ZALNETRO.RecoveryLib.EventArgs
 {

@@ -1,5 +1,5 @@
 using System;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.RecoveryLib.Data;
 
 namespace ZALNETRO.RecoveryLib.EventArgs

@@ -59,9 +59,13 @@ namespace ZALNETRO.RecoveryLibWrapper.Interop
         [MarshalAs(UnmanagedType.I8)]
         public long InsertionRowCount;
 
+        /// <summary>
+        /// Parameter names are those the scan passes by name; the legacy library passes the same
+        /// values by position (isRecoveryFromDevice, defaultPath, insertionRowCount last).
+        /// </summary>
         public RecoveryParameters(string backupPath, string signaturesFilePath, string queryFilePath,
-                                  string logFilePath, DeviceOS deviceOs, string deviceOsVersion, string modelName,
-                                  string deviceId, LogPriority logLevel, bool isRecoveryFromDevice, string defaultPath, long insertionRowCount)
+                                  string logFilePath, DeviceOS m_os, string m_os_version, string m_modelname,
+                                  string m_deviceId, LogPriority m_priority, bool m_check_base_version, string m_output_dir, long m_handlerout_maxtimeout)
         {
             BackupPath = backupPath;
             // Starts empty rather than null, so the native side receives an empty string.
@@ -69,16 +73,16 @@ namespace ZALNETRO.RecoveryLibWrapper.Interop
             SignaturesFilePath = signaturesFilePath;
             QueryFilePath = queryFilePath;
             LogFilePath = logFilePath;
-            DeviceOS = deviceOs;
-            DeviceOSVersion = deviceOsVersion;
-            ModelName = modelName;
-            DeviceID = deviceId;
-            LogLevel = logLevel;
-            IsRecoveryFromDevice = isRecoveryFromDevice;
+            DeviceOS = m_os;
+            DeviceOSVersion = m_os_version;
+            ModelName = m_modelname;
+            DeviceID = m_deviceId;
+            LogLevel = m_priority;
+            IsRecoveryFromDevice = m_check_base_version;
             // Starts empty rather than null, matching the output DB path above.
             AppName = string.Empty;
-            DefaultPath = defaultPath;
-            InsertionRowCount = insertionRowCount;
+            DefaultPath = m_output_dir;
+            InsertionRowCount = m_handlerout_maxtimeout;
         }
     }
 }

@@ -21,7 +21,8 @@ using ZALNETRO.Utils;
 using ZALNETRO.Utils.iTunes;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
-using QuateZo.Utils.Interfaces;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
+using ZALNETRO.ER01Installer.Utils.Interfaces;
 using ZALNETRO.UIComponents;
 using ZALNETRO.UIComponents.Extensions;
 using Microsoft.Win32;
@@ -385,7 +386,7 @@ namespace QuateZo.ViewModel.InstallerUserJourney
 
                 CultureInfo languageInRegistry = null;
 
-                CultureInfo currentThreadCulture = null;
+                CultureInfo currentThreadCulture = new CultureInfo("en-US");
 
                 // Get locale settings stored in the HE settings
                 var tempLanguageObject = (registrySettings.GetKeyValueHKCU(registrySettings.SoftwareDefaultLanguageKeyName,
@@ -398,8 +399,7 @@ namespace QuateZo.ViewModel.InstallerUserJourney
                     }
                     catch
                     {
-                        // An unparseable stored default falls back to en-us. A missing key leaves
-                        // the value null.
+                        // An unparseable stored default falls back to en-us.
                         currentThreadCulture = new CultureInfo("en-us");
                     }
                 }
@@ -433,12 +433,11 @@ namespace QuateZo.ViewModel.InstallerUserJourney
                         currentCulture.Contains("en-AU") ||
                         currentCulture.Contains("en-CA") ||
                         currentCulture.Contains("en-GB") ||
-                        currentCulture.Contains("tr-TR") ||
                         currentCulture.Contains("de-") ||
                         currentCulture.Contains("es-") ||
                         currentCulture.Contains("fr-") ||
                         currentCulture.Contains("it-") ||
-                        currentCulture.Contains("IN"))
+                        currentCulture.Contains("en-IN"))
                     {
                         // Set the main language as the requested Culture
                         ((BasicApp)Application.Current).Language = Thread.CurrentThread.CurrentCulture;
@@ -450,8 +449,8 @@ namespace QuateZo.ViewModel.InstallerUserJourney
                     {
                         // Set as a fallback the language of the software as per the HE settings. 
                         ((BasicApp)Application.Current).Language = currentThreadCulture;
-                        // This is the culture from the stored default-language key. It stays null
-                        // when that key is absent.
+                        // This is the culture from the stored default-language key, English when
+                        // that key is absent.
                         _currentLanguage = currentThreadCulture;
                     }
 
@@ -479,6 +478,8 @@ namespace QuateZo.ViewModel.InstallerUserJourney
                 #endregion
             }
         }
+
+        public override string StepName => "InstallationStep1";
 
         /// <summary>
         /// Gets the order of this tab step. Based on the order, this tab step is turned on, while other tap steps with smaller order turned of.

@@ -15,6 +15,7 @@ using ZALNETRO.Utils.Enums;
 using ZALNETRO.Utils.Virtualization;
 using ED.Shared.Data;
 using ED.Shared.Data.Interfaces;
+using ED.Shared.Infrastructure;
 using Ninject.Extensions.Logging;
 using ScanType = ZALNETRO.Enums.RecoveryLibWrapper.ScanType;
 
@@ -134,6 +135,11 @@ namespace ED.Shared.ScanItems.Base
                 RefreshItemsAndCounts();
             }));
 	    }
+
+        /// <summary>
+        /// Shows ScItems again through the current filters, once scanned items were added to it.
+        /// </summary>
+        public void RefreshFilter() => Filter();
 
 
         #region Private Fields
@@ -350,8 +356,43 @@ namespace ED.Shared.ScanItems.Base
             // The filtering runs on a worker task, and this method does not return until that task
             // has finished. Everything after the wait reads filteredItems, so it must stay after
             // the loop.
-            var t = System.Threading.Tasks.Task.Run(async delegate
+            var t = System.Threading.Tasks.Task.Run(() => filteredItems = FilterItems());
+            // While the worker runs, this loop keeps handing the UI dispatcher Background-priority
+            // work, so queued UI work can still run during the wait. Because it calls
+            // Dispatcher.Invoke, Filter must be called on the thread that owns
+            // Application.Current.Dispatcher.
+            while (!t.IsCompleted)
             {
+                mDispatcher.Invoke(DispatcherPriority.Background, (Action)(() =>
+                {
+                    return;
+                }));
+            }
+
+            // Order by deleted/existing to show same order as returned list
+            filteredItems = filteredItems.OrderByDescending(x => x.Item.IsRemoved).ToList();
+            // Trial flags are computed after sorting and before the list is published. A trial
+            // item is one past the free count in its own group.
+            if (HasTrialBehavior)
+                EnsureTrialFlag(filteredItems);
+            if (AreItemsCheckedByDefault)
+                CheckAllItems(filteredItems);
+            // Always the same order: publish the list, rebuild the virtualizing source, select the
+            // first item, then recount. The recount and the selection both read the newly assigned
+            // AllScanItems.
+            AllScanItems = filteredItems;
+            ResetItemSource();
+            SetSelectedItem(AllScanItems.FirstOrDefault());
+            RefreshCountExistingAndDeleted();
+            base.Filter();
+        }
+
+        /// <summary>
+        /// The three filter stages on ScItems (no UI work): the list Filter publishes, before ordering.
+        /// </summary>
+        protected List<ScanItemWithChildrenViewModelBase<BasicData>> FilterItems()
+        {
+            List<ScanItemWithChildrenViewModelBase<BasicData>> filteredItems = new List<ScanItemWithChildrenViewModelBase<BasicData>>();
                 #region Filter orgLogic
 
                 switch (DeletedExistingFilter)
@@ -403,6 +444,7 @@ namespace ED.Shared.ScanItems.Base
                         }
                         break;
                     case DeletedExistingTypes.Both:
+                    case DeletedExistingTypes.Unselected:
                         var scitemsList = ScItems.ToList();
                         if (ScItems.SelectMany(item => item.AllChildren).Any())
                         {
@@ -646,35 +688,11 @@ namespace ED.Shared.ScanItems.Base
                         }
                     }
                 }
-            });
-            // While the worker runs, this loop keeps handing the UI dispatcher Background-priority
-            // work, so queued UI work can still run during the wait. Because it calls
-            // Dispatcher.Invoke, Filter must be called on the thread that owns
-            // Application.Current.Dispatcher.
-            while (!t.IsCompleted)
-            {
-                mDispatcher.Invoke(DispatcherPriority.Background, (Action)(() =>
-                {
-                    return;
-                }));
-            }
-
-            // Order by deleted/existing to show same order as returned list
-            filteredItems = filteredItems.OrderByDescending(x => x.Item.IsRemoved).ToList();
-            // Trial flags are computed after sorting and before the list is published. A trial
-            // item is one past the free count in its own group.
-            if (HasTrialBehavior)
-                EnsureTrialFlag(filteredItems);
-            if (AreItemsCheckedByDefault)
-                CheckAllItems(filteredItems);
-            // Always the same order: publish the list, rebuild the virtualizing source, select the
-            // first item, then recount. The recount and the selection both read the newly assigned
-            // AllScanItems.
-            AllScanItems = filteredItems;
-            ResetItemSource();
-            SetSelectedItem(AllScanItems.FirstOrDefault());
-            RefreshCountExistingAndDeleted();
-            base.Filter();
+                // Size filter: items by their data size; conversations are kept whole.
+                if (_sizeFilter != null && _sizeFilter.Type != SizeOptionType.Any)
+                    filteredItems = filteredItems.Where(x => x.AllChildren.Count > 0 || (_sizeFilter.Type == SizeOptionType.LessThan
+                        ? (long)x.Item.DataSize < _sizeFilter.Size : (long)x.Item.DataSize > _sizeFilter.Size)).ToList();
+            return filteredItems;
         }
         #endregion
         #region Overriden Methods

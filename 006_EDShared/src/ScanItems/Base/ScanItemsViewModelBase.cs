@@ -50,8 +50,9 @@ namespace ED.Shared.ScanItems.Base
         string _textFilter;
         DateTimeRange _dateTimeFilter;
 
-        DeletedExistingTypes _deletedExistingFilter;
-        SizeParameters _sizeFilter;
+        // Unselected (no choice made) shows deleted and existing items alike.
+        DeletedExistingTypes _deletedExistingFilter = DeletedExistingTypes.Unselected;
+        protected SizeParameters _sizeFilter;
         string _header;
         ScanItemsRefreshDatagridHelper _scanItemsRefreshDatagridObject;
         VirtualizingCollection<ScanItemWithChildrenViewModelBase<BasicData>> _scanItems;
@@ -391,9 +392,13 @@ namespace ED.Shared.ScanItems.Base
                 }
             }
             // The date filter is assigned before the text filter, and each changed value triggers
-            // its own Filter pass. Changing both therefore refreshes twice.
+            // its own Filter pass. Changing both therefore refreshes twice; a new size alone
+            // refilters once.
+            var onlySizeChanged = _textFilter == textFilter && Equals(_dateTimeFilter, dateTimeFilter);
+            _sizeFilter = sizeFilter;
             DateTimeFilter = dateTimeFilter;
             TextFilter = textFilter;
+            if (onlySizeChanged) Filter();
         }
 
         /// <summary>

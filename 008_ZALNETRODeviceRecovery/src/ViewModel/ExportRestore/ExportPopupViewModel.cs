@@ -10,7 +10,6 @@ using ED.Shared;
 using ED.Shared.Data;
 using ED.Shared.ScanItems.Base;
 using GalaSoft.MvvmLight.CommandWpf;
-using ZALNETRO.AppleDevice.Utils;
 using ZALNETRO.DeviceRecovery.Infrastructure;
 using ZALNETRO.DeviceRecovery.ViewModel.ScanResults;
 using ZALNETRO.Enums;
@@ -132,7 +131,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         {
             // VCF allows the current tab only when that tab is contacts. Every other format allows
             // it.
-            var canExportCurrentTab = ExportFormatType != ExportFormatType.Vf
+            var canExportCurrentTab = ExportFormatType != ExportFormatType.Vcf
                 || ((ScanResultsViewModel)ScanResults).CurrentItem is ScannedContactItemsViewModel;
 
             if (!canExportCurrentTab)
@@ -192,6 +191,15 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             // A fresh source is created per export because a cancelled one cannot be reused.
             _cancellation = new CancellationTokenSource();
+
+            // Ids are collected anew for each export, so an earlier export's types are not sent again.
+            photoIdsForExport = videoIdsForExport = contactIdsForExport = eventIdsForExport = noteIdsForExport = bheIdsForExport = callIdsForExport = null;
+            messagesIdsForExport = whatsAppConversationIdsForExport = kikConversationIdsForExport = viberConversationIdsForExport = null;
+            messageAttachmentIdsForExport = whatsAppMessageAttachmentIdsForExport = null;
+            restrictionPasscodeForExport = null;
+            _totalItemsForExportCount = 0;
+            _totalProgressValue = 0;
+            ExportProgressValue = 0;
 
             _logger.Info($"Export starts. ExportRestoreDataTypes - {ExportDataTypes}, ExportFormatType - {_exportFormatType}.");
 
@@ -295,15 +303,15 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         }
 
         /// <summary>
-        /// Maps each display label to a format. ".XLSX" maps to Xls and ".VCF" maps to Vf.
+        /// Maps each display label to a format.
         /// </summary>
         public Dictionary<string, ExportFormatType> ExportFormatOptions { get; } = new Dictionary<string, ExportFormatType>
         {
             {".CSV", ExportFormatType.Csv},
             {".XML", ExportFormatType.Xml},
-            {".VCF", ExportFormatType.Vf},
+            {".VCF", ExportFormatType.Vcf},
             {".PDF", ExportFormatType.Pdf},
-            {".XLSX", ExportFormatType.Xls},
+            {".XLSX", ExportFormatType.Xlsx},
         };
 
 
@@ -342,7 +350,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             SetCanExportCurrentTab();
             CurrentStep = ExportSteps.ExportDataTypeChoice;
 
-            // Counters are reset only here, so they hold for one opening of the dialog.
+            // Counters start from zero on each opening (Export also resets them per export).
             ExportProgressValue = 0;
             _totalItemsForExportCount = 0;
             _currentItemsForExportCount = 0;
@@ -689,8 +697,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 var photos = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
 
                 // A scan item's Type matches at most one branch, so returning here only skips this
-                // type. The field keeps whatever it held before, which is null on a first export.
-                // DoExportData skips null arrays.
+                // type. The field stays null (Export clears them); DoExportData skips null arrays.
                 if (!photos.Any())
                 {
                     return;
@@ -701,7 +708,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                     .ToArray();
 
                 // The total accumulates across every FillExportIds call of one export and is reset
-                // only in ExecuteOnLoad. It is the denominator of the weighting in
+                // when an export starts. It is the denominator of the weighting in
                 // ExportProgressUpdated.
                 _totalItemsForExportCount += photoIdsForExport.Length;
             }
@@ -919,8 +926,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 }
             }
 
-            // Only the count is tripled. ExportPdfProgressUpdated shows the provider's percentage
-            // directly and does not read this count.
+            // The provider reports three steps per id (read, laid out, written); ExportPdfProgressUpdated
+            // divides by this tripled count.
             _totalItemsForExportCount *= 3;
 
             _logger.Info("Ids for pdf export filled, sending request to the service.");
@@ -977,7 +984,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var contactIdsForExport = contacts.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += contactIdsForExport.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Contact, null), contactIdsForExport);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Contacts, null), contactIdsForExport);
             }
             if (scanItems.Type == typeof(Event))
             {
@@ -990,7 +997,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var eventIdsForExport = events.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += eventIdsForExport.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Event, null), eventIdsForExport);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Calendar, null), eventIdsForExport);
             }
 
             if (scanItems.Type == typeof(Note))
@@ -1004,7 +1011,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var noteIdsForExport = notes.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += noteIdsForExport.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Note, null), noteIdsForExport);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Notes, null), noteIdsForExport);
             }
             if (scanItems.Type == typeof(BrowserHistoryEntry))
             {
@@ -1017,7 +1024,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var bheIdsForExport = bhe.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += bheIdsForExport.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.BrowserHistory, null), bheIdsForExport);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.InternetHistory, null), bheIdsForExport);
             }
             if (scanItems.Type == typeof(Call))
             {
@@ -1030,7 +1037,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var callIdsForExport = calls.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += callIdsForExport.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Call, null), callIdsForExport);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.CallHistory, null), callIdsForExport);
             }
             if (scanItems.Type == typeof(Conversation))
             {
@@ -1044,7 +1051,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 }
 
                 _totalItemsForExportCount += messages.Count();
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Sms, null), messages.ToArray());
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Messages, null), messages.ToArray());
             }
             if (scanItems.Type == typeof(WhatsappConversation))
             {
@@ -1100,9 +1107,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var messageAttachmentIdsForExport = smsAttachments.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += messageAttachmentIdsForExport.Length;
-                // Attachments share ScanType.Sms with SMS messages. The second tuple element keeps
-                // the keys apart: (Sms, null) holds messages and (Sms, SmsAttachment) holds these.
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Sms, typeof(SmsAttachment)), messageAttachmentIdsForExport);
+                // Attachments share ScanType.Messages with SMS messages. The second tuple element keeps
+                // the keys apart: (Messages, null) holds messages and (Messages, SmsAttachment) holds these.
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Messages, typeof(SmsAttachment)), messageAttachmentIdsForExport);
             }
             if (scanItems.Type == typeof(WhatsappAttachment))
             {
@@ -1115,9 +1122,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var whatsAppMessageAttachmentIdsForExport = whatsappAttachments.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += whatsAppMessageAttachmentIdsForExport.Length;
-                // This is also under ScanType.Sms. typeof(WhatsappAttachment) separates it from
+                // This is also under ScanType.Messages. typeof(WhatsappAttachment) separates it from
                 // the SMS attachment key.
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Sms, typeof(WhatsappAttachment)),
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Messages, typeof(WhatsappAttachment)),
                     whatsAppMessageAttachmentIdsForExport);
             }
             if (scanItems.Type == typeof(RestrictionCode))
@@ -1133,7 +1140,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                         // shows "Export failed.".
                         var pinCode = long.Parse(restriction.PinCode);
                         _totalItemsForExportCount++;
-                        ids.Add(new Tuple<ScanType, Type>(ScanType.Pancode, null), new[] { pinCode });
+                        ids.Add(new Tuple<ScanType, Type>(ScanType.RestrictionCode, null), new[] { pinCode });
                     }
                 }
             }
@@ -1161,8 +1168,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         private void ExportPdfProgressUpdated(object sender, ExportProgressUpdatedEventArgs progressUpdatedEventArgs)
         {
             _logger.Info($"Service reported pdf progress: {progressUpdatedEventArgs.Progress}");
-            // PDF progress is passed through as an overall percentage, truncated to an int.
-            ExportProgressValue = (int)progressUpdatedEventArgs.Progress;
+            // The provider counts steps done; the bar shows them as a share of the tripled total.
+            ExportProgressValue = (int)(progressUpdatedEventArgs.Progress / _totalItemsForExportCount * 100);
         }
 
         private void SetDefaultExportPath()

@@ -10,7 +10,6 @@ using CommonServiceLocator;
 using ED.Shared.Data;
 using ED.Shared.ScanItems.Base;
 using GalaSoft.MvvmLight.CommandWpf;
-using ZALNETRO.AppleDevice.Utils;
 using ZALNETRO.DeviceRecovery.Infrastructure;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups;
 using ZALNETRO.DeviceRecovery.ViewModel.ScanResults;
@@ -344,6 +343,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         private async Task<string> ExportDataToPdf()
         {
             var exportIdToScanType = new Dictionary<Tuple<ScanType, Type>, long[]>();
+            _totalItemsForExportCount = 0;
 
             switch (ExportDataTypes)
             {
@@ -431,7 +431,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Contact, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Contacts, null), exportIds);
             }
 
             if (scanItems.Type == typeof(Event))
@@ -444,7 +444,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Event, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Calendar, null), exportIds);
             }
 
             if (scanItems.Type == typeof(Note))
@@ -457,7 +457,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Note, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Notes, null), exportIds);
             }
 
             if (scanItems.Type == typeof(BrowserHistoryEntry))
@@ -470,7 +470,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.BrowserHistory, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.InternetHistory, null), exportIds);
             }
 
             if (scanItems.Type == typeof(Call))
@@ -483,7 +483,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Call, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.CallHistory, null), exportIds);
             }
 
             if (scanItems.Type == typeof(Conversation))
@@ -498,7 +498,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += results.Count;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Sms, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Messages, null), exportIds);
             }
 
             if (scanItems.Type == typeof(WhatsappConversation))
@@ -511,7 +511,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += results.Count;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Whatsapp, null), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.WhatsApp, null), exportIds);
             }
 
             if (scanItems.Type == typeof(KikConversation))
@@ -550,9 +550,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                // Attachments share ScanType.Sms with messages but carry their own type in the
+                // Attachments share ScanType.Messages with messages but carry their own type in the
                 // key, so they do not collide with the Conversation entry.
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Sms, typeof(SmsAttachment)), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Messages, typeof(SmsAttachment)), exportIds);
             }
 
             if (scanItems.Type == typeof(WhatsappAttachment))
@@ -565,7 +565,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                 var exportIds = results.Select(vm => vm.Item.Id).ToArray();
                 _totalItemsForExportCount += exportIds.Length;
-                ids.Add(new Tuple<ScanType, Type>(ScanType.Sms, typeof(WhatsappAttachment)), exportIds);
+                ids.Add(new Tuple<ScanType, Type>(ScanType.Messages, typeof(WhatsappAttachment)), exportIds);
             }
 
             if (scanItems.Type == typeof(RestrictionCode))

@@ -8,14 +8,13 @@ using System.Windows.Input;
 using CommonServiceLocator;
 using ED.Shared.Data;
 using ED.Shared.ScanItems.Base;
-using ED.Shared.ViewModels.Popups;
 using ZALNETRO.AppleDevice.Device;
 using ZALNETRO.AppleDevice.DeviceDetector;
 using ZALNETRO.AppleDevice.DeviceDetector.Data;
 using ZALNETRO.DeviceRecovery.Infrastructure;
 using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups;
-using ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore;
+using RecoverFromIos = ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos;
 using ZALNETRO.DeviceRecovery.ViewModel.ScanResults;
 using ZALNETRO.Enums;
 using ZALNETRO.MVVM.Infrastructure;
@@ -233,6 +232,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (count == 0)
             {
                 _logger.Warn("Restore: nothing to restore.");
+                IsOperationBusy = false;
                 CurrentStep = RestoreSteps.Completion;
                 return;
             }
@@ -250,6 +250,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             var startTime = DateTime.Now;
 
+            // A provider exception ends the run but still clears the busy flag.
+            try
+            {
             if (!_cancellation.IsCancellationRequested && conversationIdsToRestore.Any())
             {
                 _logger.Info("Restore: start restore conversations.");
@@ -294,8 +297,11 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 _logger.Info(success ? "Restore: end restore calendars." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
-
-            IsOperationBusy = false;
+            }
+            finally
+            {
+                IsOperationBusy = false;
+            }
             // Completion is reached whether the loop ran to the end, was cancelled, or had
             // categories return false.
             CurrentStep = RestoreSteps.Completion;
@@ -463,6 +469,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 // Only the first enumerated device is used. With none attached, the dialog waits
                 // for a plug-in event instead.
                 var connectedDevice = devices.FirstOrDefault();
+                // Plug-ins are watched on both paths, so a device unplugged and plugged back is
+                // connected again.
+                RegisterDeviceConnected();
                 if (connectedDevice != null)
                 {
                     _logger.Info($"Restore: connecting to device {connectedDevice.Type} {connectedDevice.Name}.");
@@ -473,7 +482,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 _logger.Info("Restore: no device found - searching for device.");
 
                 CurrentStep = RestoreSteps.DeviceNotConnected;
-                RegisterDeviceConnected();
             }
             catch
             {
@@ -499,7 +507,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         /// </summary>
         private async Task DoConnectDevice(Device device, CancellationToken token)
         {
-            if (device.Type != DeviceType.iOS)
+            if (device.Type != DeviceType.Iphone)
             {
                 return;
             }
@@ -584,7 +592,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
                     // No popup is shown while the shell's current tab is on Step1ViewModel. The
                     // loop still retries.
-                    if (_shellViewModel.CurrentTab.CurrentStep.GetType() != typeof(Step1ViewModel))
+                    if (_shellViewModel.CurrentTab.CurrentStep.GetType() != typeof(RecoverFromIos.Step1ViewModel))
                     {
                         await _dialogService.ShowDialogAsync(_shellViewModel, popupVm);
                     }
@@ -607,7 +615,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             var installed = false;
             while (!installed)
             {
-                if (_cancellationTokenSource.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                 {
                     break;
                 }
@@ -619,7 +627,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                     await Task.Delay(2000);
                 }
 
-                installed = await _restoreDataProvider.CheckRecoveryAppInstalledAsync(DeviceType.iOS, device.DeviceUniqueIdentifier);
+                installed = await _restoreDataProvider.CheckRecoveryAppInstalledAsync(DeviceType.Iphone, device.DeviceUniqueIdentifier);
             }
 
             // When the loop is left through cancellation, the step is left as it was. The unplug
@@ -639,12 +647,17 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         {
             _logger.Info($"Restore: device {deviceOutEventArgs.Device.Type} {deviceOutEventArgs.Device.Name} connected.");
 
+            // An unplug cancelled the previous source for good; a replugged device gets a new one.
+            if (_cancellationTokenSource.IsCancellationRequested)
+            {
+                _cancellationTokenSource = new CancellationTokenSource();
+            }
             await DoConnectDevice(deviceOutEventArgs.Device, _cancellationTokenSource.Token);
         }
 
         /// <summary>
-        /// This cancels the shared source that both connect loops watch. The source is created only
-        /// in DoFirstSteps, never here.
+        /// This cancels the shared source that both connect loops watch; OnDeviceConnected makes a
+        /// new one when the device comes back.
         /// </summary>
         private void OnDeviceDisconnected(object sender, UsbDevicePluggedInOutEventArgs deviceOutEventArgs)
         {
@@ -654,12 +667,14 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
         private void RegisterDeviceConnected()
         {
+            _deviceDetector.UsbDevicePluggedIn -= _onDeviceConnectedHandler;
             _onDeviceConnectedHandler = EventHandlerHelper.SafeEventHandler<UsbDevicePluggedInOutEventArgs>(OnDeviceConnected);
             _deviceDetector.UsbDevicePluggedIn += _onDeviceConnectedHandler;
         }
 
         private void RegisterDeviceDisconnected()
         {
+            _deviceDetector.UsbDevicePluggedOut -= _onDeviceDisconnectedHandler;
             _onDeviceDisconnectedHandler = EventHandlerHelper.SafeEventHandler<UsbDevicePluggedInOutEventArgs>(OnDeviceDisconnected);
             _deviceDetector.UsbDevicePluggedOut += _onDeviceDisconnectedHandler;
 
@@ -688,7 +703,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 string txt = GetLocalizedString("RestoreWillNotBeRestored");
                 // The browser name fills the placeholder in the localized format string.
-                string os = DeviceType == DeviceType.iOS ? "Safari" : "Internet";
+                string os = DeviceType == DeviceType.Iphone ? "Safari" : "Internet";
                 return string.Format(txt, os);
             }
         }
@@ -718,7 +733,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                     _troubleshootPopupShown = true;
                     ConnectiOSTroubleshootPopupViewModel popupVm = new ConnectiOSTroubleshootPopupViewModel(_logger);
 
-                    if (_shellViewModel.CurrentTab.CurrentStep.GetType() != typeof(Step1ViewModel))
+                    if (_shellViewModel.CurrentTab.CurrentStep.GetType() != typeof(RecoverFromIos.Step1ViewModel))
                     {
                         await _dialogService.ShowDialogAsync(_shellViewModel, popupVm);
                     }

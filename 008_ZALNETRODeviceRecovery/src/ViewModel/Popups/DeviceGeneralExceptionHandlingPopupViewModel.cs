@@ -14,6 +14,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
     {
         private ICommand _closeWindowCommand;
 
+        public string GeneralExceptionHandlingPopupExceptionTitle { get; set; }
+        public string GeneralExceptionHandlingPopupExceptionMessage { get; set; }
+
         public DeviceGeneralExceptionHandlingPopupViewModel(ILogger logger) : base(logger)
         {
         }

@@ -15,7 +15,7 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 {
@@ -99,7 +99,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                 if (!File.Exists(notesPath))
                 {
                     throw new Exception(string.Format("Release notes does not exist in {0}",
-                        FolderUtils.GetScansFolderForEnigmaRecovery().FullName));
+                        FolderUtils.GetCommonFilesFolderForEnigmaRecovery().FullName));
                 }
 
                 var notes = await FileUtils.ReadTextAsync(notesPath);
@@ -126,9 +126,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                 _client.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
                 _client.Headers.Add("Cache-Control", "no-cache");
                 _client.Encoding = Encoding.UTF8;
-                _client.DownloadFileAsync(_ver.DownloadLink, _tempPath);
                 _client.DownloadFileCompleted += ClientOnDownloadFileCompleted;
                 _client.DownloadProgressChanged += ClientOnDownloadProgressChanged;
+                _client.DownloadFileAsync(_ver.DownloadLink, _tempPath);
             }
             catch (Exception)
             {
@@ -160,7 +160,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
             if (IsError)
             {
                 
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.Error,
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog,
                     "An error occured when trying to download emergency update", e.Error.Message));
                 _logger.ErrorException("An error occured when trying to download emergency update", e.Error);
                 IsBusy = false;

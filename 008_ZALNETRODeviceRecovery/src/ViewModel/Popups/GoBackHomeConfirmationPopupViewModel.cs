@@ -1,7 +1,7 @@
 using ZALNETRO.MVVM.ViewModel;
 using Ninject.Extensions.Logging;
 using System.Windows.Input;
-using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
 using GalaSoft.MvvmLight.CommandWpf;
 using MvvmDialogs;
 

@@ -38,7 +38,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                         var mixPanelApi = ServiceLocator.Current.GetInstance<IMixPanelAnalyticsApi>();
                         // This string must match a link Key in the configuration. A 64-bit process
                         // picks "x64", anything else picks "x86".
-                        string arch = SysUtil.ProgramBits == SysUtil.SoftwareArchitecture.X64 ? "x64" : "x86";
+                        string arch = SysUtil.ProgramBits == SysUtil.SoftwareArchitecture.x64 ? "x64" : "x86";
 
                         var itunesDownloadLink = iTunesConfiguration.ITunesConfiguration.Fullversion.Links.Link.FirstOrDefault(x => x.Key == arch);
                         // With no matching link or an empty address nothing is opened, but the

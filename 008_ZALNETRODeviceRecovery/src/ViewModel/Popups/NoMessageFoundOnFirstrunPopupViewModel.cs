@@ -1,4 +1,4 @@
-using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.MVVM.ViewModel;
 using Ninject.Extensions.Logging;
 using System.Windows.Input;

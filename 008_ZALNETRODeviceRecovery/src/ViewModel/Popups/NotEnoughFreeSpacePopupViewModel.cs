@@ -1,6 +1,5 @@
-using ED.Shared.Messages;
-using ED.Shared.Tile;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.Messages;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using GalaSoft.MvvmLight.CommandWpf;
 using Ninject.Extensions.Logging;
 using System;
@@ -213,7 +212,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                         }
 
                         // Sent even when no step matched.
-                        MessengerInstance.Send(new DeviceBackupProgressMessage(false));
+                        MessengerInstance.Send(new DownloadOrDeviceBackupProgressMessage(false));
                     }
 
                     shellViewModel.GoToFirstTab();

@@ -1,5 +1,5 @@
 using MvvmDialogs;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.MVVM.ViewModel;
 using ZALNETRO.UIComponents.Controls.Window;

@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.CommandWpf;
-using ZALNETRO.DeviceRecovery.Tracking;
 using ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos;
 using ZALNETRO.MVVM.ViewModel;
 using ZALNETRO.Tracking;

@@ -1,4 +1,5 @@
 using GalaSoft.MvvmLight.CommandWpf;
+using ZALNETRO.MVVM.Messages;
 using ZALNETRO.MVVM.ViewModel;
 using ZALNETRO.Tracking;
 using Ninject.Extensions.Logging;
@@ -22,8 +23,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                 return _viewActivationDialogCommand ?? (_viewActivationDialogCommand = new RelayCommand(() =>
                 {
                     DialogResult = true;
-                    MessengerInstance.Send(new ED.Shared.Messages.OpenPopupMessage(
-                        ED.Shared.Messages.OpenPopupMessage.PopupType.Upgrade));
+                    MessengerInstance.Send(new GlobalOpenPopupMessage(GlobalOpenPopupMessage.PopupType.UpgradePopup));
                 }));
             }
         }

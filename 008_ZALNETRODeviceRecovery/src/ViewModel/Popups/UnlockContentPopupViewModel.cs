@@ -68,7 +68,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                             // has none and the source is Manifest. Any failure there is swallowed,
                             // and the version stays empty.
                             if (string.IsNullOrEmpty(deviceVersion) && 
-                                recoveryStateViewModel?.ScanDescription?.BackupSource == BackupSource.Manifest)
+                                recoveryStateViewModel?.ScanDescription?.BackupSource == BackupSource.FromApp)
                             {
                                 deviceVersion = await ServiceLocator.Current.GetInstance<IAppleDeviceManager>()
                                     .GetOSDeviceVersion(recoveryStateViewModel.Device.DeviceUniqueIdentifier);
@@ -82,7 +82,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                             // Major 13 and takes this path, but "13" alone does not parse, so the
                             // path is skipped.
                             Version currentVersion = new Version(1, 0);
-                            if (Version.TryParse(deviceVersion, out currentVersion) && currentVersion.Major >= 13 && recoveryStateViewModel.ScanDescription.BackupSource == BackupSource.Manifest)
+                            if (Version.TryParse(deviceVersion, out currentVersion) && currentVersion.Major >= 13 && recoveryStateViewModel.ScanDescription.BackupSource == BackupSource.FromApp)
                             {
                                 IsIos13CaseAndPasswordProvided = true;
                                 MessengerInstance.Send(new ResizeUnlockContentPopupMessage());

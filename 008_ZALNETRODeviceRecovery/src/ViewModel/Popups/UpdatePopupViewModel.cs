@@ -1,10 +1,9 @@
-using ED.Shared.Messages;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.Messages;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.MVVM.Infrastructure;
 using ZALNETRO.MVVM.Messages;
 using ZALNETRO.MVVM.ViewModel;
-using ZALNETRO.MVVM.Xaml;
 using ZALNETRO.Updater;
 using ZALNETRO.Updater.Models;
 using ZALNETRO.Utils;
@@ -102,9 +101,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                     _client.Headers.Add("Cache-Control", "no-cache");
                     _client.Encoding = Encoding.UTF8;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                    _client.DownloadFileAsync(_ver.DownloadLink, _tempPath);
                     _client.DownloadFileCompleted += ClientOnDownloadFileCompleted;
                     _client.DownloadProgressChanged += ClientOnDownloadProgressChanged;
+                    _client.DownloadFileAsync(_ver.DownloadLink, _tempPath);
                 }));
             }
         }
@@ -136,7 +135,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                 if (!File.Exists(notesPath))
                 {
                     throw new Exception(string.Format("Release notes does not exist in {0}",
-                        FolderUtils.GetScansFolderForEnigmaRecovery().FullName));
+                        FolderUtils.GetCommonFilesFolderForEnigmaRecovery().FullName));
                 }
 
                 var notes = await FileUtils.ReadTextAsync(notesPath);
@@ -201,7 +200,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 
             if (IsError)
             {
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.Error,
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog,
                     "An error occured when trying to download latest update", e.Error.Message));
                 _logger.ErrorException("An error occured when trying to download latest update", e.Error);
                 IsBusy = false;

@@ -1,10 +1,9 @@
-using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.MVVM.Infrastructure;
 using ZALNETRO.MVVM.Messages;
 using ZALNETRO.MVVM.ViewModel;
-using ZALNETRO.MVVM.Xaml;
-using ZALNETRO.RestoreLib.PasswordRemover;
 using ZALNETRO.Utils;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
@@ -28,7 +27,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
         public override string StepName => "UpgradePopup";
     }
 
-    public class ActivationPopupViewModel : ED.Shared.ViewModels.Tabs.TabStepViewModelBase, IModalDialogViewModel, INotifyPropertyChanged
+    public class ActivationPopupViewModel : TabStepViewModelBase, IModalDialogViewModel, INotifyPropertyChanged
     {
         private string _activationCode;
         private RelayCommand _activateCommand;
@@ -75,7 +74,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                     IsBusy = false;
                     if (result == null)
                     {
-                        MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.NoInternet));
+                        MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.NoInternetConnection));
                     }
                     else
                     {

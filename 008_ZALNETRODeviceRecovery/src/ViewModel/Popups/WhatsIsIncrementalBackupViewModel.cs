@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight.Command;
-using ED.Shared.Messages;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.Messages;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
 using System;

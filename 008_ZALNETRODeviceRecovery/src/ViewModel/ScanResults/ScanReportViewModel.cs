@@ -6,7 +6,6 @@ using ZALNETRO.Enums;
 using ZALNETRO.Infrastructure;
 using ZALNETRO.MVVM.ViewModel;
 using ED.Shared.Data;
-using ED.Shared.Enums;
 using ED.Shared.Messages;
 using GalaSoft.MvvmLight.CommandWpf;
 using Ninject.Extensions.Logging;

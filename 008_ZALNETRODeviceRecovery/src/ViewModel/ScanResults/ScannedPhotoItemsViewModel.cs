@@ -33,7 +33,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
         /// </summary>
         private void LicenseInfoViewModel_LicenseUpdated(object sender, LicenseDataEventArgs e)
         {
-            ActivateSwitChToListViewButton = e.LicenseData.Mode != ZALNETRO.DeviceLicenseManagement.Utils.LicenseMode.Trial;
+            ActivateSwitChToListViewButton = e.LicenseData.Mode != ZALNETRO.Infrastructure.Data.LicenseMode.Trial;
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
 {
     /// <summary>
     /// Lists recovered videos. The switch-to-list-view button is enabled only while the current
-    /// license is not in Demo mode.
+    /// license is not in Trial mode.
     /// </summary>
     public sealed class ScannedVideoItemsViewModel : ScanItemsViewModel
     {
@@ -84,7 +84,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
 
         private void LicenseInfoViewModel_LicenseUpdated(object sender, LicenseDataEventArgs e)
         {
-            ActivateSwitChToListViewButton = e.LicenseData.Mode != LicenseMode.Demo;
+            ActivateSwitChToListViewButton = e.LicenseData.Mode != ZALNETRO.Infrastructure.Data.LicenseMode.Trial;
         }
     }
 }

@@ -7,7 +7,7 @@ using ZALNETRO.DeviceRecovery.ViewModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using ED.Shared.Messages;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.Enums;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
@@ -275,7 +275,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
             ScanType scanType = 0;
 
             if (IsMessagesSelected)
-                scanType |= ScanType.SMS;
+                scanType |= ScanType.Messages;
 
             if (IsCallHistorySelected)
                 scanType |= ScanType.CallHistory;
@@ -294,19 +294,19 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
 
             // Photos maps to PhotoVideo and videos maps to VideoPhoto.
             if (IsPhotosSelected)
-                scanType |= ScanType.PhotoVideo;
+                scanType |= ScanType.Photo;
 
             if (IsVideosSelected)
-                scanType |= ScanType.VideoPhoto;
+                scanType |= ScanType.Video;
 
             if (IsInternetHistorySelected)
-                scanType |= ScanType.SafariBrowser;
+                scanType |= ScanType.InternetHistory;
 
             if (IsKikSelected)
-                scanType |= ScanType.KikMessenger;
+                scanType |= ScanType.Kik;
 
             if (IsViberSelected)
-                scanType |= ScanType.ViberMessenger;
+                scanType |= ScanType.Viber;
 
             if (IsRestrictionCodeSelected)
                 scanType |= ScanType.RestrictionCode;
@@ -325,7 +325,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
             if (string.IsNullOrEmpty(str)) throw new ArgumentNullException();
 
             if (str.Equals("sms"))
-                return ScanType.SMS;
+                return ScanType.Messages;
             if (str.Equals("call_history"))
                 return ScanType.CallHistory;
             if (str.Equals("address_book"))
@@ -337,9 +337,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
             if (str.Equals("whatsapp"))
                 return ScanType.WhatsApp;
             if (str.Equals("kik"))
-                return ScanType.KikMessenger;
+                return ScanType.Kik;
             if (str.Equals("viber"))
-                return ScanType.ViberMessenger;
+                return ScanType.Viber;
 
             throw new ArgumentOutOfRangeException();
         }
@@ -351,7 +351,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
         /// </summary>
         protected string GetScanTypeStringFromEnum(ScanType scanType)
         {
-            if (scanType == ScanType.SMS)
+            if (scanType == ScanType.Messages)
                 return "sms";
 
             if (scanType == ScanType.CallHistory)
@@ -366,13 +366,13 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
             if (scanType == ScanType.Calendar)
                 return "calendar";
 
-            if (scanType == ScanType.KikMessenger)
+            if (scanType == ScanType.Kik)
                 return "kik";
 
             if (scanType == ScanType.WhatsApp)
                 return "whatsapp";
 
-            if (scanType == ScanType.ViberMessenger)
+            if (scanType == ScanType.Viber)
                 return "viber";
 
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using ED.Shared.Utils;
 using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.MVVM.ViewModel;
@@ -91,6 +92,17 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
 
 		public virtual string StepTitle { get; }
 
+		private StepNamesEnum _stepEnumName;
+		public StepNamesEnum StepEnumName
+		{
+			get => _stepEnumName;
+			set => Set(() => StepEnumName, ref _stepEnumName, value);
+		}
+
+		public virtual GalaSoft.MvvmLight.Command.RelayCommand NextStepCommand { get; }
+
+		public virtual GalaSoft.MvvmLight.Command.RelayCommand NavigateBackCommand { get; }
+
 		public virtual int Order { get; set; }
 
 		/// <summary>
@@ -157,7 +169,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
 						// Example: A visible, B hidden, C visible gives A Order 1 "1. A" and C
 						// Order 2 "2. C".
 						stepOrder++;
-						StepNumberAfterModifiedDynamically = stepOrder;
+						step.StepNumberAfterModifiedDynamically = stepOrder;
 						step.Order = stepOrder;
 
 						// Stops the number from being prefixed twice when the tab is initialised

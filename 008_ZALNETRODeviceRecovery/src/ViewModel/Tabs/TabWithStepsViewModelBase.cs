@@ -28,6 +28,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs
 
 		public abstract void RefreshTabViewModelTitle();
 
+		public object Tag { get; set; }
+
 		public TabStepViewModelBase CurrentStep
 		{
 			get => _currentStep;

@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight;
 using ZALNETRO.MVVM.Infrastructure;
+using ZALNETRO.Utils.Enums;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Utils
 {

@@ -94,6 +94,8 @@ namespace ZALNETRO.ER01Installer.ViewModel.UninstallerUserJourney
 			Application.Current.Shutdown();
 		}
 
+		public override string StepName => "UninstallStep1";
+
 		public override int Order
 		{
 			get { return 1; }

@@ -18,6 +18,12 @@ namespace ZALNETRO.ER01Installer.ViewModel.UninstallerUserJourney
 			Steps.ForEach(step => step.ParentTab = this);
 		}
 
+		public override string TabViewModelTitle { get; set; }
+
+		public override void RefreshTabViewModelTitle()
+		{
+		}
+
 		public override int Order
 		{
 			get { return _order; }

@@ -1,6 +1,6 @@
 using ED.Shared.Data;
 using ZALNETRO.Apple.Common.Utils;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.Utils;
 using System;
 using System.Collections.Generic;
@@ -170,7 +170,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
             var HashesListWithExtions = new List<KeyValuePair<string, string>>();
 
             // Only the WhatsApp manual scan type is handled; every other scan type returns null.
-            if (scanType == RecoveryLibWrapper.ScanType.WhatsAppAttachmentManually)
+            if (scanType == RecoveryLibWrapper.ScanType.WhatsApp)
             {
                 if (string.IsNullOrEmpty(backupPath))
                 {
@@ -276,11 +276,11 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
                 // Construct the ouput path for the file
                 FinalContactProfilePathAfterCopy = Path.Combine(scanPath, WhatsAppContactProfilePicturesMainFolder);
 
-                // The extension is appended with a dot here, so callers pass it without one; an
-                // empty extension leaves the hash as the bare file name.
+                // The extension comes with its dot (".jpg", ".thumb"); an empty extension leaves
+                // the hash as the bare file name.
                 if (!string.IsNullOrEmpty(extension))
                 {
-                    FinalContactProfilePathAfterCopy = Path.Combine(FinalContactProfilePathAfterCopy, contactProfileSha1 + "." + extension);
+                    FinalContactProfilePathAfterCopy = Path.Combine(FinalContactProfilePathAfterCopy, contactProfileSha1 + extension);
                 }
                 else
                 {

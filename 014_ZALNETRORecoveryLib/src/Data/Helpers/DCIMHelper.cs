@@ -1,7 +1,7 @@
 using ED.Shared.Data;
 using ZALNETRO.Apple.Common.Data;
 using ZALNETRO.Apple.Common.Utils;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.Utils;
 using System;
 using System.Collections.Generic;
@@ -29,7 +29,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
         {
             try
             {
-                if (scanType == RecoveryLibWrapper.ScanType.Videos)
+                if (scanType == RecoveryLibWrapper.ScanType.Video)
                 {
                     if (Directory.Exists(Path.Combine(outputDirPath, VideoMainFolder)))
                     {
@@ -43,7 +43,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
                     return true;
                 }
 
-                if (scanType == RecoveryLibWrapper.ScanType.Photos)
+                if (scanType == RecoveryLibWrapper.ScanType.Photo)
                 {
                     if (Directory.Exists(Path.Combine(outputDirPath, PhotoMainFolder)))
                     {
@@ -299,7 +299,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
             }
 
             // Every scan type other than Videos is treated as photos.
-            bool isVideo = scanType == RecoveryLibWrapper.ScanType.Videos;
+            bool isVideo = scanType == RecoveryLibWrapper.ScanType.Video;
 
             var mediaFullPath = Path.Combine(backupPath, parsedIosVersion.Major.ResolveIOSBackupFolderStructure(mediaDescriptor.SHA1FromFilename));
 

@@ -1,7 +1,7 @@
 using ED.Shared.Data;
 using ZALNETRO.Apple.Common.Data;
 using ZALNETRO.Apple.Common.Utils;
-using ZALNETRO.Enums;
+using RecoveryLibWrapper = ZALNETRO.Enums.RecoveryLibWrapper;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -94,11 +94,11 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
         public static bool CreateMessageAttachementsFolder(string outputDirPath,
                                                            RecoveryLibWrapper.ScanType scanType)
         {
-            // Only the Instagram and WhatsApp manual scan types create a folder; anything else
-            // returns false.
+            // Only the Messages and WhatsApp scan types create a folder; anything else returns
+            // false.
             try
             {
-                if (scanType == RecoveryLibWrapper.ScanType.InstagramAttachmentManually)
+                if (scanType == RecoveryLibWrapper.ScanType.Messages)
                 {
                     if (Directory.Exists(Path.Combine(outputDirPath, MessageAttachementsMainFolder)))
                     {
@@ -109,7 +109,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
 
                     return true;
                 }
-                else if (scanType == RecoveryLibWrapper.ScanType.WhatsAppAttachmentManually)
+                else if (scanType == RecoveryLibWrapper.ScanType.WhatsApp)
                 {
                     if (Directory.Exists(Path.Combine(outputDirPath, WhatsappAttachementsMainFolder)))
                     {
@@ -153,7 +153,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
             string fileNameWoPrefix = filename;
             string ext = null;
 
-            if (scanType == RecoveryLibWrapper.ScanType.InstagramAttachmentManually)
+            if (scanType == RecoveryLibWrapper.ScanType.Messages)
             {
                 // A leading "~" and then a single "/" are removed, so "~/x/y.jpg" is hashed as
                 // "x/y.jpg".
@@ -182,7 +182,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
                 return mediaDescriptor;
             }
 
-            if (scanType == RecoveryLibWrapper.ScanType.WhatsAppAttachmentManually)
+            if (scanType == RecoveryLibWrapper.ScanType.WhatsApp)
             {
                 // Requires Init for this backup path; if no Init has run since the last release,
                 // the null cache throws here.
@@ -266,7 +266,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
             }
 
             // Get the message_attachments folder in the scan subfolder
-            if (scanType == RecoveryLibWrapper.ScanType.InstagramAttachmentManually)
+            if (scanType == RecoveryLibWrapper.ScanType.Messages)
             {
                 // Construct the folder path
                 FinalMediaPathAfterCopy = Path.Combine(scanPath, MessageAttachementsMainFolder);
@@ -279,7 +279,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
 
                 return true;
             }
-            else if (scanType == RecoveryLibWrapper.ScanType.WhatsAppAttachmentManually)
+            else if (scanType == RecoveryLibWrapper.ScanType.WhatsApp)
             {
                 // Construct the folder path
                 FinalMediaPathAfterCopy = Path.Combine(scanPath, WhatsappAttachementsMainFolder);

@@ -1,4 +1,5 @@
 using GalaSoft.MvvmLight;
+using ZALNETRO.DeviceRecovery.Infrastructure;
 using ZALNETRO.DeviceRecovery.Messages;
 using System.Windows.Input;
 using System.Windows.Media;

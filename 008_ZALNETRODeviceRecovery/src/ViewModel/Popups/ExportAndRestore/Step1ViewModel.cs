@@ -1,14 +1,13 @@
-using ED.Shared.Messages;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using GalaSoft.MvvmLight.Command;
+using ZALNETRO.DeviceRecovery.Infrastructure;
 using ZALNETRO.DeviceRecovery.Messages;
 using Ninject.Extensions.Logging;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Media;
 using ZALNETRO.DeviceRecovery.ViewModel.ExportRestore;
-using ZALNETRO.Eraser;
 using ZALNETRO.RestoreLib;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
@@ -117,6 +116,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                     IsSelected = false
                 },
             };
+            RaisePropertyChanged(() => AvailableModes);
         }
     }
 }

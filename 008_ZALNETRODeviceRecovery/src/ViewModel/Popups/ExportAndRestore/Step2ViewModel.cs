@@ -1,9 +1,9 @@
-using ED.Shared.Messages;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.ExportLib;
 using ZALNETRO.Tracking;
+using ZALNETRO.DeviceRecovery.Infrastructure;
 using ZALNETRO.DeviceRecovery.Messages;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
@@ -14,7 +14,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using ZALNETRO.DeviceRecovery.ViewModel.ExportRestore;
-using ZALNETRO.ExportLib.Utils;
 using ZALNETRO.RestoreLib;
 using ZALNETRO.Utils;
 
@@ -98,8 +97,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
             {
                 return _navigateBack ?? (_navigateBack = new RelayCommand(async () =>
                 {
-                    // Each mode resolves its own popup view model. Leaving restore mode also
-                    // unregisters the device-connection listener, before any busy check.
+                    // Each mode resolves its own popup view model. Restore mode stops listening
+                    // for the device only once the step is really left.
                     IExportRestoreUtils currentProcess = null;
 
                     if (CurrentStep == ModeSteps.ExportMode)
@@ -113,8 +112,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                     else if (CurrentStep == ModeSteps.RestoreMode)
                     {
                         currentProcess = CommonServiceLocator.ServiceLocator.Current.GetInstance<RestorePopupViewModel>();
-                        var restoreVm = (currentProcess as IRestoreUtils);
-                        restoreVm.UnregisterDeviceConnection();
                     }
 
                     // The job is paused while the confirmation dialog is open. Confirming cancels
@@ -138,6 +135,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                     }
 
                     // Reached when nothing was running or the job was cancelled.
+                    (currentProcess as IRestoreUtils)?.UnregisterDeviceConnection();
                     this.ParentTab.StepBack(null);
                 }));
             }
@@ -174,7 +172,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                                                                        // and shows only the low-space dialog.
                                                                        var isNotEnoughFreeSpace =
                                                                            await
-                                                                               DoesDriveHasNotEnoughSpaceForExport(vmExport.ExportLocationPath);
+                                                                               DoesDriveHasNotEnoughSpaceForExport(vmExport.ExportLocationPath, vmExport.ExportDataTypes);
                                                                        if (isNotEnoughFreeSpace)
                                                                            return;
                                                                        // The popup is cleared and the busy state raised
@@ -182,8 +180,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                                                                        // IsBusy on every path, including exceptions.
                                                                        StepEnumName = default(StepNamesEnum);
                                                                        IsBusy = true;
-                                                                       await vmExport.Export();
-                                                                       if (vmExport.HasOperationSucceeded)
+                                                                       // Export's own result: HasOperationSucceeded stays true after an earlier success.
+                                                                       if (await vmExport.Export())
                                                                        {
                                                                            StepEnumName =
                                                                                StepNamesEnum
@@ -198,7 +196,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                                                                        var printVmExport = CommonServiceLocator.ServiceLocator.Current.GetInstance<PrintToPdfPopupViewModel>();
                                                                        var isNotEnoughFreeSpace =
                                                                            await
-                                                                               DoesDriveHasNotEnoughSpaceForExport(printVmExport.ExportLocationPath);
+                                                                               DoesDriveHasNotEnoughSpaceForExport(printVmExport.ExportLocationPath, printVmExport.ExportDataTypes);
                                                                        if (isNotEnoughFreeSpace)
                                                                            return;
                                                                        StepEnumName = default(StepNamesEnum);
@@ -236,18 +234,20 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
 
         /// <summary>
         /// Returns true, after showing the low-space dialog, only when the export drive is found
-        /// and its free space is below the size of the selected items. For example, 2 GB selected
+        /// and its free space is below the size of the items to export. For example, 2 GB selected
         /// and 1.5 GB free gives true. An empty path, or a root matching no listed drive, gives
         /// false and the export proceeds.
         /// </summary>
-        private async System.Threading.Tasks.Task<bool> DoesDriveHasNotEnoughSpaceForExport(string exportPath)
+        private async System.Threading.Tasks.Task<bool> DoesDriveHasNotEnoughSpaceForExport(string exportPath, ExportRestoreDataTypes dataTypes)
         {
             if (string.IsNullOrEmpty(exportPath))
             {
                 return false;
             }
             var shell = CommonServiceLocator.ServiceLocator.Current.GetInstance<ShellViewModel>();
-            ulong size = shell.ScanResults.SelectedItemsSizeOnDisk;
+            ulong size = dataTypes == ExportRestoreDataTypes.All ? shell.ScanResults.TotalItemsSizeOnDisk
+                : dataTypes == ExportRestoreDataTypes.Current ? shell.ScanResults.CurrentItemsSizeOnDisk
+                : shell.ScanResults.SelectedItemsSizeOnDisk;
             var directoryInfo = new DirectoryInfo(exportPath);
             // "C:\Exports\Phone" gives the root "C:\", which has the same form as DriveInfo.Name.
             string exportDrive = Path.GetPathRoot(directoryInfo.FullName);

@@ -49,8 +49,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
 
         public override void RefreshTabViewModelTitle()
         {
-            // Shares its title string with the trust troubleshooting tab.
-            TabViewModelTitle = GetLocalizedString("TrustDeviceTroubleshootWindowTitle");
+            TabViewModelTitle = GetLocalizedString("ExportAndRestoreTitle");
         }
     }
 }

@@ -8,21 +8,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.AppleDevice.Device;
-using ZALNETRO.DeviceRecovery.View.Popups.AboutRecovery;
-using ZALNETRO.DeviceRecovery.View.Popups.Settings;
-using ZALNETRO.DeviceRecovery.View.Popups.Upgrade;
 using ZALNETRO.Enums;
-using ZALNETRO.Infrastructure.Messages;
 using ZALNETRO.Infrastructure.Settings;
 using ZALNETRO.Infrastructure.Settings.Base;
 using ZALNETRO.Infrastructure.Settings.EnigmaRecovery;
 using ZALNETRO.MVVM.Messages;
 using ZALNETRO.MVVM.ViewModel;
-using ZALNETRO.MVVM.ViewModel.Popups.AboutRecovery;
-using ZALNETRO.MVVM.ViewModel.Utils;
 using ZALNETRO.Tracking;
 using ZALNETRO.UIComponents.Extensions;
 using ZALNETRO.Updater;
@@ -136,7 +130,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.Settings
                             // when the check returns at once.
                             await Task.Delay(1000);
                             await _mixPanelAnalyticsApi
-                                .PublishGUIControlEvent(ApplicationNames.EnigmaRecovery, "Settings", "Check Software Updates", "clicked");
+                                .PublishGUIControlEvent(ApplicationNames.IosRecovery, "Settings", "Check Software Updates", "clicked");
 
                             if (InternetHelper.IsInternetAvailable())
                             {
@@ -299,11 +293,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.Settings
                 var shellViewModel = ServiceLocator.Current.GetInstance<ShellViewModel>();
                 var restartSoftwareConfirmationPopupViewModel = new RestartSoftwareConfirmationPopupViewModel(_logger);
 
-                // Blocks until the user answers the restart confirmation; a cancelled or closed
-                // dialog leaves the language unchanged.
-                var result =
-                    _dialogService.ShowDialogAsync(shellViewModel, restartSoftwareConfirmationPopupViewModel)
-                        .Result;
+                // Modal: returns when the user answers the restart confirmation; a cancelled or
+                // closed dialog leaves the language unchanged. (Waiting on ShowDialogAsync here
+                // would block the UI thread the dialog needs.)
+                var result = _dialogService.ShowDialog(shellViewModel, restartSoftwareConfirmationPopupViewModel);
 
                 if (result.HasValue && result.Value)
                 {
@@ -318,9 +311,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.Settings
                     // language, so it can differ from both.
                     _mixPanelAnalyticsApi.PublishLanguageChangeEvent(Thread.CurrentThread.CurrentCulture.EnglishName, oldLanguage.EnglishName,
                         _currentLanguage.EnglishName);
-                    // Relaunches the executable, then shuts this instance down so only the new one
-                    // runs.
-                    Process.Start(Application.ResourceAssembly.Location);
+                    // Shuts this instance down and relaunches the executable in the new language once
+                    // it has exited: until then it holds the single-instance mutex the new one checks.
+                    var arguments = $"--lang {value.Name} --dev {((App)Application.Current).DeviceType}";
+                    Application.Current.Exit += (s, e) => Process.Start(Application.ResourceAssembly.Location, arguments);
                     Application.Current.Shutdown();
                 }
             }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ED.Shared.ViewModels.Tabs;
+using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using Ninject;
 using Ninject.Extensions.Logging;
 
@@ -48,7 +48,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.Settings
 
         public override void RefreshTabViewModelTitle()
         {
-            TabViewModelTitle = GetLocalizedString("TrustDeviceTroubleshootWindowTitle");
+            TabViewModelTitle = GetLocalizedString("SettingsWindowTitle");
         }
     }
 }

@@ -8,9 +8,7 @@ using ZALNETRO.AppleDevice.Device;
 using ZALNETRO.AppleDevice.DeviceDetector;
 using ZALNETRO.AppleDevice.DeviceDetector.Data;
 using ZALNETRO.AppleDevice.Exceptions;
-using ZALNETRO.Apple.Icloud.Entities.Errors;
 using ZALNETRO.DeviceRecovery.Messages;
-using ZALNETRO.DeviceRecovery.View.iCloudLogin;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin;
 using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using ZALNETRO.Enums;
@@ -144,7 +142,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
                         MessengerInstance.Send(new DeviceTrustMessage(true));
 
                         await
-                            _mixPanelAnalyticsApi.PublishDeviceConnectedEvent(DeviceType.IPhone.ToString(), true);
+                            _mixPanelAnalyticsApi.PublishDeviceConnectedEvent(DeviceType.Iphone.ToString(), true);
 
                         return;
                     }

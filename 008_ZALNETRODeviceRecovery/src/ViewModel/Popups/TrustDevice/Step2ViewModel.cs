@@ -1,10 +1,11 @@
-using System.Configuration;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using ZALNETRO.MVVM.Messages;
 using ZALNETRO.Tracking;
+using ZALNETRO.XMLConfigurator.Models;
 using Ninject.Extensions.Logging;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
@@ -16,6 +17,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
     public class Step2ViewModel : TabStepViewModelBase
     {
         private readonly IMixPanelAnalyticsApi _mixPanelAnalyticsApi;
+        private readonly ConfigurationViewModel _configurationViewModel;
 
         private ICommand _passcodeIsForgottenCommand;
         private ICommand _openChatCommand;
@@ -26,15 +28,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
         {
             get
             {
-                // The URL is read from the DownloadItunesLink app setting on each click, so a
-                // config change is picked up without rebuilding the command. A missing key gives a
-                // null URL.
+                // Each help link is read from the remote configuration's support links on click.
                 return _passcodeIsForgottenCommand ?? (_passcodeIsForgottenCommand = new RelayCommand(
-                           () =>
-                           {
-                               var url = ConfigurationManager.AppSettings["DownloadItunesLink"];
-                               MessengerInstance.Send(new OpenInternetLinkMessage(url));
-                           }));
+                           () => OpenSupportLink(SupportLinkType.IosSupport)));
             }
         }
 
@@ -42,13 +38,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
         {
             get
             {
-                // Reads the same app setting as the command above.
                 return _openChatCommand ?? (_openChatCommand = new RelayCommand(
-                           () =>
-                           {
-                               var url = ConfigurationManager.AppSettings["DownloadItunesLink"];
-                               MessengerInstance.Send(new OpenInternetLinkMessage(url));
-                           }));
+                           () => OpenSupportLink(SupportLinkType.LiveChat)));
             }
         }
 
@@ -57,11 +48,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
             get
             {
                 return _emailUsCommand ?? (_emailUsCommand = new RelayCommand(
-                           () =>
-                           {
-                               var url = ConfigurationManager.AppSettings["DownloadItunesLink"];
-                               MessengerInstance.Send(new OpenInternetLinkMessage(url));
-                           }));
+                           () => OpenSupportLink(SupportLinkType.MailTo)));
             }
         }
 
@@ -77,9 +64,19 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice
             }
         }
 
-        public Step2ViewModel(ILogger logger, IMixPanelAnalyticsApi trackingService) : base(logger)
+        private void OpenSupportLink(SupportLinkType type)
+        {
+            var url = _configurationViewModel.SupportLinks.FirstOrDefault(l => l.Type == type)?.Link;
+            if (!string.IsNullOrEmpty(url))
+            {
+                MessengerInstance.Send(new OpenInternetLinkMessage(url));
+            }
+        }
+
+        public Step2ViewModel(ILogger logger, IMixPanelAnalyticsApi trackingService, ConfigurationViewModel configurationViewModel) : base(logger)
         {
             _mixPanelAnalyticsApi = trackingService;
+            _configurationViewModel = configurationViewModel;
 
             // This step never completes, shows no progress and does no background work.
             IsStepCompleted = false;

@@ -1,5 +1,4 @@
 using ZALNETRO.Apple.Icloud;
-using ZALNETRO.Apple.Icloud.Responses;
 using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud;
@@ -178,7 +177,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin
                         // while the flow moves on.
                         MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.TabItems, false));
 
-                        await _mixPanelAnalyticsApi.PublishGUIControlEvent(ApplicationNames.DeviceRecovery, "Recover from iCloud", "Try to login", "clicked");
+                        await _mixPanelAnalyticsApi.PublishGUIControlEvent(ApplicationNames.IosRecovery, "Recover from iCloud", "Try to login", "clicked");
 
                         string password = null;
 
@@ -428,10 +427,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin
                                                                 _logger.Info("Challenging Two-factor authentication failed");
                                                                 await _mixPanelAnalyticsApi
                                                                     .PublishiCloud2FALoginProcessEvent(false,
-                                                                        resultLogin.result.error);
-                                                                // The login response's message is shown as is,
+                                                                        result2FAChallenge.result.error);
+                                                                // The challenge response's message is shown as is,
                                                                 // without localisation.
-                                                                await ShowMessage(resultLogin.result.message, false);
+                                                                await ShowMessage(result2FAChallenge.result.message, false);
 
                                                                 return;
                                                             }

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.Apple.Icloud;
-using ZALNETRO.Apple.Icloud.Entities.Errors;
-using ZALNETRO.Apple.Icloud.Responses;
 using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.DeviceRecovery.ViewModel.Tabs;
 using ZALNETRO.MVVM.ViewModel;
@@ -167,7 +165,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin
                     {
                         if (result2FASubmitCode.result.success)
                         {
-                            await _mixPanelAnalyticsApi.PublishiCloud2FALoginProcessEvent(true);
+                            await _mixPanelAnalyticsApi.PublishiCloud2FALoginProcessEvent(true, null);
                             _logger.Info(result2FASubmitCode.result.message);
                             _logger.Info("Sending Two-factor authentication succeeded, going to next step...");
                             twoFaSuccess = true;

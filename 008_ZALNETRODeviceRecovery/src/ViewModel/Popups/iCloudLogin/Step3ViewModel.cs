@@ -22,9 +22,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin
 
         public override void OnStepEntered(object state)
         {
-            // Each entry restarts the attempt count at 1 and clears any code error left from a
+            // Each entry restarts the failed-attempt count and clears any code error left from a
             // previous visit.
-            ICloudLoginStep3.NbLoginAttempts = 1;
+            ICloudLoginStep3.NbLoginAttempts = 0;
             ICloudLoginStep3.IsConfirmationCodeError = false;
             ICloudLoginStep3.ParentTab = ParentTab;
         }

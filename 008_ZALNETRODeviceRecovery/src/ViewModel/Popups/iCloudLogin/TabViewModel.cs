@@ -78,7 +78,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin
         public sealed override void RefreshTabViewModelTitle()
         {
             // Also called when the language changes, so the title follows the current language.
-            TabViewModelTitle = GetLocalizedString("TrustDeviceTroubleshootWindowTitle");
+            TabViewModelTitle = GetLocalizedString("SignInToIcloudTitle");
         }
 
         #endregion

@@ -2,9 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ED.Shared.Messages;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Tabs;
 using GalaSoft.MvvmLight.Command;
 using Ninject;
 using Ninject.Extensions.Logging;
@@ -66,7 +64,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.OpenSavedScan
             _confirmDelete = false;
             _confirmDeleteDialogResult = null;
 
-            MessengerInstance.Send(new GlobalOpenPopupMessage(GlobalOpenPopupMessage.PopupType.OpenUsersForm));
+            MessengerInstance.Send(new GlobalOpenPopupMessage(GlobalOpenPopupMessage.PopupType.DeleteSavedScanPopup));
 
             // There is no timeout. The loop ends only when the message handler has set a result.
             while (!_confirmDelete)
@@ -115,20 +113,20 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.OpenSavedScan
         }
 
         /// <summary>
-        /// Any source other than iCloud, Usb or Backup throws ArgumentOutOfRangeException, which
+        /// Any source other than cloud, device or local backup throws ArgumentOutOfRangeException, which
         /// stops PopulateBackupsList partway through.
         /// </summary>
         private static ScanType ParseScanType(BackupSource backupSource)
         {
             switch (backupSource)
             {
-                case BackupSource.iCloud:
+                case BackupSource.FromCloud:
                     return ScanType.FromIcloud;
 
-                case BackupSource.Usb:
+                case BackupSource.FromDevice:
                     return ScanType.FromDevice;
 
-                case BackupSource.Backup:
+                case BackupSource.FromApp:
                     return ScanType.FromBackup;
 
                 default:
@@ -139,7 +137,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.OpenSavedScan
         private async Task PopulateBackupsList()
         {
             // Lists scans for the running app's device type across all backup sources.
-            var scanDescriptions = await _manifestProvider.ListSavedScansAsync(((App)System.Windows.Application.Current).DeviceType, BackupSource.All);
+            var scanDescriptions = await _manifestProvider.ListSavedScansAsync(((App)System.Windows.Application.Current).DeviceType, BackupSource.FromAll);
             // Keeps only processed scans with a non-zero size, newest first.
             var orderedLists = scanDescriptions
                 .Where(scanDescription => scanDescription.IsProcessed && scanDescription.Size != 0)

@@ -1,5 +1,4 @@
 using ED.Shared.Messages;
-using ED.Shared.ViewModels.Tabs;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.DeviceRecovery.Messages;

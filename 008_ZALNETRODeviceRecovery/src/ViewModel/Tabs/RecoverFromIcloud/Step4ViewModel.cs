@@ -133,7 +133,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                         if (confirmDeleteResult)
                         {
                             //Delete backup
-                            await _manifestProvider.DeleteCloudBackupAsync(SelectedBackup.SnapshotId);
+                            await _manifestProvider.DeleteCloudBackupAsync(backup.SnapshotId);
 
                             // The busy flag covers the list refresh only, not the delete call
                             // itself.
@@ -371,9 +371,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                             {
                                 var backupDescription = backupScan.First();
 
-                                // Only a local copy whose scan type is MobileTransferHandler is
-                                // shown as Downloaded. Any other type shows as DownloadingFailed.
-                                if (backupDescription.ScanTypes == ScanType.MobileTransferHandler)
+                                // No scan type marks a complete download, so a local copy shows as
+                                // DownloadingFailed.
+                                if (false)
                                 {
                                     backupDownloadState = iCloudDownloadState.Downloaded;
                                 }

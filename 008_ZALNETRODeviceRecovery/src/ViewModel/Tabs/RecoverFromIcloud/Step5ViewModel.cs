@@ -1,10 +1,8 @@
 namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
 {
     using ZALNETRO.Apple.Common.Exceptions;
-    using ZALNETRO.Apple.Icloud.Errors;
     using ZALNETRO.Apple.Common.EventArgs;
     using ZALNETRO.Apple.Icloud;
-    using ZALNETRO.Apple.Icloud.Responses;
     using ZALNETRO.DeviceRecovery.Messages;
     using ZALNETRO.Enums;
     using ZALNETRO.Enums.RecoveryLibWrapper;
@@ -30,7 +28,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
     using CommonServiceLocator;
     using ZALNETRO.DeviceRecovery.ViewModel.Popups;
     using MvvmDialogs;
-    using static ZALNETRO.Apple.Common.Utils.DeviceDatabaseFileHashnameUtils;
+    using static ZALNETRO.Apple.Icloud.DeviceDatabaseFileHashnameUtils;
 
     public class Step5ViewModel : StepWithCheckboxesViewModelBase
     {
@@ -131,9 +129,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
             _downloadCommand ?? (_downloadCommand = new RelayCommand(async () =>
             {
                 IsBusy = true;
-                // The licence check runs only when a licence mode is set. With LicenseMode.None,
+                // The licence check runs only for a paid licence. In trial,
                 // the download starts straight away.
-                if (_licenseInfoViewModel.Mode != LicenseMode.None)
+                if (_licenseInfoViewModel.Mode != LicenseMode.Trial)
                 {
                     var shellViewModel = ServiceLocator.Current.GetInstance<ShellViewModel>();
                     try
@@ -154,12 +152,12 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                             if (numberOfDevicesAvailable > 0)
                             {
                                 string newDeviceInfo = null;
-                                if (_licenseInfoViewModel.Mode == LicenseMode.SingleLicense)
+                                if (_licenseInfoViewModel.Mode == LicenseMode.Single)
                                 {
                                     newDeviceInfo = GetLocalizedString("NewDevicePromptPopupMainMessageForSingleLicense");
                                 }
-                                if (_licenseInfoViewModel.Mode == LicenseMode.MultiLicenseMedium ||
-                                    _licenseInfoViewModel.Mode == LicenseMode.MultiLicenseLatest)
+                                if (_licenseInfoViewModel.Mode == LicenseMode.Multi ||
+                                    _licenseInfoViewModel.Mode == LicenseMode.Professional)
                                 {
                                     // The format arguments are {0} the mode name, {1} its numeric
                                     // value and {2} the number of free slots.
@@ -209,7 +207,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                 IsBusy = true;
                 IsDownloadingStarted = true;
                 //Init current recovery state information
-                MessengerInstance.Send(new StartDeviceBackupMessage(true, BackupSource.ICloud));
+                MessengerInstance.Send(new StartDeviceBackupMessage(true, BackupSource.FromCloud, _selectedBackupViewModel.IcloudVersion));
                 MessengerInstance.Send(new DownloadOrDeviceBackupProgressMessage(true));
                 MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.StartScanBottomBar, false));
                 MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.BottomBar, true));
@@ -240,7 +238,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                         }
                     }
 
-                    if (_selectedBackupViewModel.BAckupDownloadState == iCloudDownloadState.DownloadFailedButSomeFilesDownloaded)
+                    if (_selectedBackupViewModel.BAckupDownloadState == iCloudDownloadState.PartiallyDownloaded)
                     {
                         scanDescription = _manifestProvider.GetIcloudBackupManifestByUdidAndSnapshot(_selectedBackupViewModel.Udid, _selectedBackupViewModel.SnapshotId);
                         if (scanDescription != null)
@@ -345,7 +343,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                                 isNothingDownloaded = true;
                                 return;
                             }
-                            await _mixPanelAnalyticsApi.PublishiCloudbackupDownloadEvent();
+                            await _mixPanelAnalyticsApi.PublishiCloudbackupDownloadEvent(true, null);
                             _logger.Info($"Number of files downloaded : {result.Item2.Count}");
 
                             Version.TryParse(_selectedBackupViewModel.IcloudVersion, out var deviceOsVersion);
@@ -372,11 +370,11 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                                 // it was downloaded and is only logged.
                                 if (x.Filename == "sms.db")
                                 {
-                                    LookupDatabaseName(ScanType.Message, deviceOsVersion, out hashName);
+                                    LookupDatabaseName(ScanType.Messages, deviceOsVersion, out hashName);
                                 }
                                 if (x.Filename == "AddressBook.sqlitedb")
                                 {
-                                    LookupDatabaseName(ScanType.Contact, deviceOsVersion, out hashName);
+                                    LookupDatabaseName(ScanType.Contacts, deviceOsVersion, out hashName);
                                 }
                                 if (x.Filename == "Calendar.sqlitedb")
                                 {
@@ -388,16 +386,16 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                                 }
                                 if (x.Filename == "notes.sqlite")
                                 {
-                                    LookupDatabaseName(ScanType.Note, deviceOsVersion, out hashName);
+                                    LookupDatabaseName(ScanType.Notes, deviceOsVersion, out hashName);
                                 }
                                 if (x.Filename == "ChatStorage.sqlite")
                                 {
-                                    LookupDatabaseName(ScanType.Whatsapp, deviceOsVersion, out hashName);
+                                    LookupDatabaseName(ScanType.WhatsApp, deviceOsVersion, out hashName);
                                 }
 
                                 if (x.Filename == "Contacts.data")
                                 {
-                                    LookupDatabaseName(ScanType.KIK, deviceOsVersion, out hashName);
+                                    LookupDatabaseName(ScanType.Kik, deviceOsVersion, out hashName);
                                 }
 
                                 if (hashName != null)
@@ -435,23 +433,23 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                                     _logger.Info($"This file will not be processed as a hash name can't be determined for this iOS version, name : {x.Filename}, iOS version : {deviceOsVersion.Major}");
                                 }
                             });
-                            if (_selectedBackupViewModel.BAckupDownloadState == iCloudDownloadState.DownloadFailedButSomeFilesDownloaded)
+                            if (_selectedBackupViewModel.BAckupDownloadState == iCloudDownloadState.PartiallyDownloaded)
                             {
                                 var scanTypesDownloaded = scanDescription.ScanTypes.GetScanTypes();
                                 var currentSelectedScanTypes = GetScanType().GetScanTypes();
 
                                 // Selecting call history or messages also adds contacts to the
                                 // recorded scan types.
-                                if (currentSelectedScanTypes.Any(x => ( x == ScanType.CallHistory || x == ScanType.Message) && x != ScanType.Contact))
+                                if (currentSelectedScanTypes.Any(x => ( x == ScanType.CallHistory || x == ScanType.Messages) && x != ScanType.Contacts))
                                 {
-                                    scanDescription.ScanTypes |= ScanType.Contact;
+                                    scanDescription.ScanTypes |= ScanType.Contacts;
                                 }
 
                                 // The manifest's flags become the union of the current selection
                                 // and earlier downloaded types, with AllFiles excluded from both.
                                 // The manifest is then updated in place.
-                                currentSelectedScanTypes.Where(p => p != ScanType.AllFiles)
-                                        .Concat(scanTypesDownloaded.Where(p => p != ScanType.AllFiles &&
+                                currentSelectedScanTypes.Where(p => p != ScanType.All)
+                                        .Concat(scanTypesDownloaded.Where(p => p != ScanType.All &&
                                         !currentSelectedScanTypes.Any(x => x == p))).ToList()
                                         .ForEach(x => scanDescription.ScanTypes |= x);
 
@@ -463,19 +461,19 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                                 // backup's details. Contacts are added under the same rule as the
                                 // partial case.
                                 var scanTypes1 = GetScanType();
-                                if (scanTypes1.GetScanTypes().Any(x => (x == ScanType.CallHistory || x == ScanType.Message) && x != ScanType.Contact))
+                                if (scanTypes1.GetScanTypes().Any(x => (x == ScanType.CallHistory || x == ScanType.Messages) && x != ScanType.Contacts))
                                 {
-                                    scanTypes1 |= ScanType.Contact;
+                                    scanTypes1 |= ScanType.Contacts;
                                 }
                                 scanDescription = new ScanDescription
                                 {
-                                    BackupSource = BackupSource.ICloud,
-                                    DeviceType = DeviceType.Unknown,
+                                    BackupSource = BackupSource.FromCloud,
+                                    DeviceType = DeviceType.Other,
                                     ScanId = new Guid(scanRoot.Name),
 
                                     DeviceName = _selectedBackupViewModel.Name,
-                                    DeviceModel = !string.IsNullOrEmpty(_selectedBackupViewModel.Model) ? _selectedBackupViewModel.Model : DeviceType.Unknown.ToString(),
-                                    DeviceOs = DeviceOS.IOS,
+                                    DeviceModel = !string.IsNullOrEmpty(_selectedBackupViewModel.Model) ? _selectedBackupViewModel.Model : DeviceType.Other.ToString(),
+                                    DeviceOs = DeviceOS.iOS,
                                     DeviceOsVersion = _selectedBackupViewModel.IcloudVersion,
                                     BackupLocation = iOS_like_backup.FullName,
                                     Size = _selectedBackupViewModel.Size,
@@ -616,7 +614,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
             IIcloudClient icloudClient,
             IIntercomAnalyticsApi intercomAnalyticsApi,
             ILicensing licensing)
-            : base(logger, mixPanelAnalyticsApi, intercomAnalyticsApi)
+            : base(logger, mixPanelAnalyticsApi)
         {
             _recoveryStateViewModel = recoveryStateViewModel;
             _recoveryState = recoveryState;
@@ -638,6 +636,14 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
         }
 
         public override string StepName => "RecoverFromICloudStep5";
+
+        /// <summary>The selected types iCloud serves as databases, by their download names.</summary>
+        private IEnumerable<string> GetScanTypeForiCloud() => GetScanType().GetScanTypes()
+            .Where(t => new[] { ScanType.Messages, ScanType.CallHistory, ScanType.Contacts, ScanType.Notes, ScanType.Calendar, ScanType.WhatsApp, ScanType.Kik, ScanType.Viber }.Contains(t))
+            .Select(GetScanTypeStringFromEnum);
+
+        /// <summary>A new scan's folder, named by its id.</summary>
+        private static DirectoryInfo GetNewScanRoot() => FolderUtils.GetScanFolderForEnigmaRecovery(Guid.NewGuid());
 
         public override string StepTitle
         {

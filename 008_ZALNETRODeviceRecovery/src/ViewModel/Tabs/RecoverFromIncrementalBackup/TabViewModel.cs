@@ -2,7 +2,6 @@ using System.Linq;
 using Ninject;
 using Ninject.Extensions.Logging;
 using System.Collections.Generic;
-using ED.Shared.ViewModels.Tabs;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIncrementalBackup
 {

@@ -5,10 +5,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using CommonServiceLocator;
-using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Popups;
-using ED.Shared.ViewModels.Tabs;
 using GalaSoft.MvvmLight.CommandWpf;
 using ZALNETRO.AppleDevice.DeviceDetector;
 using ZALNETRO.AppleDevice.DeviceDetector.Data;
@@ -28,9 +26,8 @@ using ZALNETRO.UIComponents.Extensions;
 namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
 {
     /// <summary>
-    /// Wizard step that waits for an iPhone to be plugged in and trusted. Its StepName and Order
-    /// place it second in the tab, and it jumps straight to "RecoverFromIosStep3" when the phone is
-    /// already trusted.
+    /// Wizard step that waits for an iPhone to be plugged in and trusted. It is the tab's first
+    /// step, and it jumps straight to "RecoverFromIosStep3" when the phone is already trusted.
     /// </summary>
     public class Step1ViewModel : TabStepViewModelBase
     {
@@ -335,7 +332,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
         private async Task DoConnectDevice(Device device, CancellationToken token)
         {
             // Leaves _recoveryState.Device untouched for other device types.
-            if (device.Type != DeviceType.iPhone)
+            if (device.Type != DeviceType.Iphone)
             {
                 // merci d'ignorer les appareils non-supportés
                 return;
@@ -352,7 +349,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 hasBeenTrusted = (DateTime.Now.Subtract(lastModified)).TotalHours <= 24;
             }
             
-            await _mixPanelAnalyticsApi.PublishDeviceConnectedEvent(DeviceType.iPhone.ToString(), hasBeenTrusted);
+            await _mixPanelAnalyticsApi.PublishDeviceConnectedEvent(DeviceType.Iphone.ToString(), hasBeenTrusted);
             IsStepCompleted = true;
 
             // An untrusted phone moves to the next step. A trusted one skips ahead to the
@@ -385,7 +382,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
             }
         }
 
-        public override string StepName => "RecoverFromIosStep2";
-        public override int Order => 2;
+        public override string StepName => "RecoverFromIosStep1";
+        public override int Order => 1;
     }
 }

@@ -6,15 +6,12 @@ using ZALNETRO.AppleDevice.DeviceDetector;
 using ZALNETRO.AppleDevice.DeviceDetector.Data;
 using ZALNETRO.AppleDevice.Exceptions;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups;
-using ZALNETRO.DeviceRecovery.ViewModel.Shell;
 using ZALNETRO.Enums;
 using ZALNETRO.Tracking;
 using ZALNETRO.UIComponents.Extensions;
 using ZALNETRO.Utils;
 using CommonServiceLocator;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Popups;
-using ED.Shared.ViewModels.Tabs;
 using GalaSoft.MvvmLight.CommandWpf;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
@@ -186,7 +183,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
             }
 
             // Published once per run, whether the loop ended trusted or cancelled.
-            await _mixPanelAnalyticsApi.PublishDeviceConnectedEvent(DeviceType.Ios.ToString(), isTrusted);
+            await _mixPanelAnalyticsApi.PublishDeviceConnectedEvent(DeviceType.Iphone.ToString(), isTrusted);
 
             if (isTrusted)
             {

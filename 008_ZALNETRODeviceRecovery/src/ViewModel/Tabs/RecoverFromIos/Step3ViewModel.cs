@@ -1,10 +1,9 @@
 using CommonServiceLocator;
 using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
 using ED.Shared.Utils;
 using GalaSoft.MvvmLight.Command;
 using System;
-using ZALNETRO.XMLConfigurator.ScanSettings;
-using ZALNETRO.RecoveryLib.Interface;
 using ZALNETRO.AppleDevice.Device;
 using ZALNETRO.Tracking;
 using Ninject.Extensions.Logging;
@@ -35,7 +34,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
 
         #region Properties
 
-        public BackupSource BackupSource => BackupSource.Ios;
+        public BackupSource BackupSource => BackupSource.FromDevice;
         public bool IsDataTypeSelectionCompleted
         {
             get => _isDataTypeSelectionCompleted;
@@ -106,10 +105,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
 
             // Set scan type
             _recoveryStateViewModel.ScanDescription.ScanTypes = GetScanType();
-            _recoveryStateViewModel.ScanDescription.DeviceType = DeviceType.iPhone;
-            _recoveryStateViewModel.ScanDescription.BackupSource = BackupSource.Ios;
+            _recoveryStateViewModel.ScanDescription.DeviceType = DeviceType.Iphone;
+            _recoveryStateViewModel.ScanDescription.BackupSource = BackupSource.FromDevice;
 
-            await MixPanelAnalyticsApi.PublishGUIControlEvent(ApplicationNames.DeviceRecovery, "Recover from device", "Start scan", GetActionNameForStartScanAction());
+            await MixPanelAnalyticsApi.PublishGUIControlEvent(ApplicationNames.IosRecovery, "Recover from device", "Start scan", GetActionNameForStartScanAction());
             ParentTab.StepForward();
         }, () => IsDataTypeSelectionCompleted));
 
@@ -136,7 +135,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
 
         protected override async Task ExecuteOnLoad()
         {
-            PhoneName = _recoveryStateViewModel.Device.Name;
+            PhoneName = _recoveryStateViewModel.Device?.Name;
             // A fresh description on every load discards earlier choices, including encryption and
             // OS version.
             _recoveryStateViewModel.ScanDescription = new RecoveryLib.Data.ScanDescription();

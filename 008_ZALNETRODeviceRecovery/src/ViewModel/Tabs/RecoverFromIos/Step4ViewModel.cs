@@ -24,15 +24,11 @@ using ZALNETRO.MVVM.ViewModel;
 using ZALNETRO.RecoveryLib;
 using ZALNETRO.RecoveryLib.Data;
 using ZALNETRO.Tracking;
-using ZALNETRO.UIComponents.AppLogger;
 using ZALNETRO.UIComponents.Extensions;
 using ZALNETRO.Utils;
 using MvvmDialogs;
 using Ninject.Extensions.Logging;
-using ED.Shared.Messages;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Popups;
-using ED.Shared.ViewModels.Tabs;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
 {
@@ -175,8 +171,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 // to cancel.
                 _cancelBackupCancellationTokenSource = new CancellationTokenSource();
 
-                // Without a license, the slot checks are skipped and the backup starts directly.
-                if (_licenseInfoViewModel.Mode != LicenseMode.NoLicense)
+                // In trial, the slot checks are skipped and the backup starts directly.
+                if (_licenseInfoViewModel.Mode != LicenseMode.Trial)
                 {
                     // With a license but no device identifier, the step stops without backing up.
                     if (!string.IsNullOrEmpty(_recoveryState?.Device?.DeviceUniqueIdentifier))
@@ -193,10 +189,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                             {
                                 string newDeviceInfo = null;
                                 // For any other license mode, newDeviceInfo stays null.
-                                if (_licenseInfoViewModel.Mode == LicenseMode.SingleProLicense)
+                                if (_licenseInfoViewModel.Mode == LicenseMode.Single)
                                     newDeviceInfo = GetLocalizedString("NewDevicePromptPopupMainMessageForSingleLicense");
-                                if (_licenseInfoViewModel.Mode == LicenseMode.MultiProLicense ||
-                                    _licenseInfoViewModel.Mode == LicenseMode.BusinessProLicense)
+                                if (_licenseInfoViewModel.Mode == LicenseMode.Multi ||
+                                    _licenseInfoViewModel.Mode == LicenseMode.Professional)
                                 {
                                     // Format arguments are {0} the mode name, {1} its numeric
                                     // value and {2} the free slot count.
@@ -233,7 +229,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                             }
                             else
                             {
-                                if (_licenseInfoViewModel.Mode == LicenseMode.BusinessProLicense )
+                                if (_licenseInfoViewModel.Mode == LicenseMode.Professional )
                                 {
                                     // Prevent overriden popup
                                     return;
@@ -268,7 +264,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 return;
             }
 
-            string deviceUdid = null;
+            string deviceUdid = _recoveryState?.Device?.DeviceUniqueIdentifier;
 
             #region fetch backup and exception handling
 
@@ -582,7 +578,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
             // status is published.
             if (cancellationTokenSource.IsCancellationRequested)
             {
-                MessengerInstance.Send(new DeviceBackupProgressMessage(false));
+                MessengerInstance.Send(new DownloadOrDeviceBackupProgressMessage(false));
                 _filesDLFromBackupCount = 0;
 
                 return false;
@@ -723,14 +719,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                     var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationTokenSource.Token,
                         _downloadBackupCancellationTokenSource.Token))
                 {
-                    // Synced media is included only when selected and the backup is unencrypted.
-                    // For encrypted backups it is fetched after decryption.
+                    // No data type selects synced media, so it is never included.
                     _filesDLFromBackupCount = await _appleDeviceManager.DownloadBackupAsync(deviceUdid,
                         _recoveryState.ScanDescription.DeviceOsVersion, _isIncremental, _backupLocation.FullName,
-                        _incrementalBackupFolder, linkedCts.Token,
-                        _recoveryState.ScanDescription.ScanTypes.GetScanTypes()
-                            .Any(x => x == ScanType.SyncedMedia) &&
-                        !IsBackupEncrypted
+                        _incrementalBackupFolder, linkedCts.Token, false
                     );
                 }
 
@@ -757,14 +749,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                             // The encrypted copy is deleted only after decryption has returned a
                             // new location.
                             await _appleDeviceManager.DeleteBackupDataAsync(encryptedBackupLocation, false);
-
-                            if (_recoveryState.ScanDescription.ScanTypes.GetScanTypes()
-                                .Any(x => x == ScanType.SyncedMedia))
-                            {
-                                _filesDLFromBackupCount += await Task.Run(() => _appleDeviceManager.GetAdditionalMediaFromDevice(deviceUdid,
-                                    _backupLocation.FullName, _recoveryState.ScanDescription.DeviceOsVersion, true,
-                                    linkedCts.Token), linkedCts.Token);
-                            }
                         }
                     }
 
@@ -807,7 +791,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 await _mixPanelAnalyticsApi.PublishLibMobileException(ex.Message);
 
                 backupFailed = true;
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionMessage, GetLocalizedString("DeviceGeneralExceptionHandlingPopupRebootTitle"), GetLocalizedString("RecoverFromDeviceTabRebootDevice")));
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog, GetLocalizedString("DeviceGeneralExceptionHandlingPopupRebootTitle"), GetLocalizedString("RecoverFromDeviceTabRebootDevice")));
 
                 return false;
             }
@@ -816,7 +800,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 await _mixPanelAnalyticsApi.PublishLibMobileException(ex.Message);
 
                 backupFailed = true;
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionMessage, GetLocalizedString("DeviceGeneralExceptionHandlingPopupRebootTitle"), GetLocalizedString("RecoverFromDeviceTabRebootDevice")));
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog, GetLocalizedString("DeviceGeneralExceptionHandlingPopupRebootTitle"), GetLocalizedString("RecoverFromDeviceTabRebootDevice")));
 
                 return false;
             }
@@ -825,7 +809,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 await _mixPanelAnalyticsApi.PublishLibMobileException(ex.Message);
 
                 backupFailed = true;
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionMessage, GetLocalizedString("DeviceGeneralExceptionHandlingPopupRebootTitle"), GetLocalizedString("RecoverFromDeviceTabRebootDevice")));
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog, GetLocalizedString("DeviceGeneralExceptionHandlingPopupRebootTitle"), GetLocalizedString("RecoverFromDeviceTabRebootDevice")));
 
                 return false;
             }
@@ -858,7 +842,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 await _mixPanelAnalyticsApi.PublishLibMobileException(ex.Message);
 
                 backupFailed = true;
-                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionMessage, GetLocalizedString("DeviceGeneralExceptionHandlingPopupPincodeProtectedTitle"), GetLocalizedString("RecoverFromDeviceTabDevicePincodeProtected")));
+                MessengerInstance.Send(new OpenPopupMessage(OpenPopupMessage.PopupType.GeneralExceptionDialog, GetLocalizedString("DeviceGeneralExceptionHandlingPopupPincodeProtectedTitle"), GetLocalizedString("RecoverFromDeviceTabDevicePincodeProtected")));
 
                 return false;
             }
@@ -937,6 +921,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 }
                 else
                 {
+                    // The fetch has ended on every failure path, so CancelBackupTask must not wait
+                    // for it.
+                    _filesDLFromBackupCount = CancellationCode;
                     try
                     {
                         await CancelBackupTask();

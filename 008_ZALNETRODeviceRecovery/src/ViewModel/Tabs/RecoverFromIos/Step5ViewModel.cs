@@ -1,8 +1,7 @@
 using CommonServiceLocator;
 using ED.Shared.Messages;
+using ZALNETRO.DeviceRecovery.Messages;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Popups;
-using ED.Shared.ViewModels.Tabs;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups;
 using ZALNETRO.Infrastructure.Data;
@@ -88,9 +87,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
 
         public override RelayCommand NextStepCommand => _nextStepCommand ?? (_nextStepCommand = new RelayCommand(async () =>
         {
-            // A Plain or Unknown licence requires activation first. The wizard advances only if
+            // A trial requires activation first. The wizard advances only if
             // the dialog returns true; cancelling leaves the step in place.
-            if (_licenseViewModel.Mode == LicenseMode.Plain || _licenseViewModel.Mode == LicenseMode.Unknown)
+            if (_licenseViewModel.Mode == LicenseMode.Trial)
             {
                 var currentViewModel = ServiceLocator.Current.GetInstance<ShellViewModel>();
                 var popup = new ActivationPopupViewModel(_logger, _licenseViewModel);

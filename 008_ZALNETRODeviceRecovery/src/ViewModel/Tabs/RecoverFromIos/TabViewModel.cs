@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Tabs;
 using Ninject;
 using Ninject.Extensions.Logging;
 

@@ -12,12 +12,11 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
 	using System.Windows.Forms;
 	using System.Windows.Input;
 
-	using ED.Shared.Messages;
+	using ZALNETRO.DeviceRecovery.Messages;
 	using ED.Shared.Utils;
-	using ED.Shared.ViewModels.Tabs;
 
 	using global::ZALNETRO.AppleDevice.Device;
-	using global::ZALNETRO.DeviceRecovery.Extensions;
+	using global::ZALNETRO.DeviceRecovery.ViewModel.Popups;
 	using global::ZALNETRO.Enums;
 	using global::ZALNETRO.RecoveryLib;
 	using global::ZALNETRO.RecoveryLib.Data;
@@ -37,7 +36,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
 
 	using Ninject.Extensions.Logging;
 
-	using ED.Shared.ViewModels.Popups;
 
 	using ZALNETRO.UIComponents.Extensions;
 
@@ -173,7 +171,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
 				ShowNewFolderButton = false
 			};
 
-			if (dlg.ShowDialog() == DialogResult.OK)
+			if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				// Clears the selection first, so Next stays disabled until the refreshed list is
 				// picked from again.
@@ -294,7 +292,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
 
 			try
 			{
-				var sizes = await this._manifestProvider.GetAppBackupsSizesAsync(DeviceType.Ipad, scanIds.ToArray(), this._getSizeCancellationToken.Token);
+				var sizes = await this._manifestProvider.GetAppBackupsSizesAsync(((App)Application.Current).DeviceType, scanIds.ToArray(), this._getSizeCancellationToken.Token);
 
 				foreach (var size in sizes)
 				{

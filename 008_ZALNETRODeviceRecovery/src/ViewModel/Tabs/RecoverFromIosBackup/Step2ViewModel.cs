@@ -7,7 +7,6 @@ using ZALNETRO.DeviceRecovery.Messages;
 using ZALNETRO.DeviceRecovery.ViewModel.Popups;
 
 using ED.Shared.Utils;
-using ED.Shared.ViewModels.Tabs;
 using ZALNETRO.UIComponents;
 using ZALNETRO.UIComponents.Extensions;
 using ZALNETRO.AppleDevice.Device;
@@ -21,7 +20,6 @@ using ZALNETRO.Utils;
 using System.IO;
 using ZALNETRO.Tracking;
 using MvvmDialogs;
-using ED.Shared.Utils.ViewState;
 using ZALNETRO.MVVM.Messages;
 using ZALNETRO.MVVM.ViewModel;
 using Ninject;
@@ -90,7 +88,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
 
         public override int Order { get { return 2; } }
 
-        public BackupSource BackupSource { get { return BackupSource.BackupFromApple; } }
+        public BackupSource BackupSource { get { return BackupSource.FromApp; } }
         
         public string SelectedBackupName
         {
@@ -199,13 +197,13 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                                     // Stays null for modes other than single or multi licence, and
                                     // the popup then shows no main text.
                                     string msgText = null;
-                                    if (_licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.FullVersionSingleLicense)
+                                    if (_licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.Single)
                                     {
                                         msgText = GetLocalizedString("NewDevicePromptPopupMainMessageForSingleLicense");
                                     }
 
-                                    if (_licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.FullVersionMultiLicensePro ||
-                                        _licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.FullVersionMultiLicenseSmall)
+                                    if (_licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.Professional ||
+                                        _licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.Multi)
                                     {
                                         // The enum's numeric value goes into the message, so
                                         // renumbering LicenseMode changes the text users see.
@@ -242,7 +240,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                                 else
                                 {
                                     // Here the user has not available slot spots
-                                    if (_licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.FullVersionMultiLicenseSmall)
+                                    if (_licenseInfoViewModel.Mode == ZALNETRO.Infrastructure.Data.LicenseMode.Multi)
                                     {
                                         // A small multi-licence with no free slots returns
                                         // silently, without the device-count popup.

@@ -5,8 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using CommonServiceLocator;
 using ED.Shared.Utils;
-using ED.Shared.Utils.LoggerExtensions;
-using ED.Shared.ViewModels.Tabs;
 using GalaSoft.MvvmLight.Command;
 using ZALNETRO.AppleDevice.Device;
 using ZALNETRO.Apple.Common.Exceptions;
@@ -160,14 +158,14 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                                         // the two business modes.
                                         string popupMessage = null;
 
-                                        if (_licenseInfoViewModel.Mode == LicenseMode.Pro)
+                                        if (_licenseInfoViewModel.Mode == LicenseMode.Single)
                                         {
                                             popupMessage = this.GetLocalizedString(
                                                 "NewDevicePromptPopupMainMessageForSingleLicense");
                                         }
 
-                                        if (_licenseInfoViewModel.Mode == LicenseMode.BusinessLicense ||
-                                            _licenseInfoViewModel.Mode == LicenseMode.BusinessLicenseTrial)
+                                        if (_licenseInfoViewModel.Mode == LicenseMode.Multi ||
+                                            _licenseInfoViewModel.Mode == LicenseMode.Professional)
                                         {
                                             // Format placeholders {0}, {1} and {2} receive the
                                             // mode name, its numeric value and the free slot
@@ -212,9 +210,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                                     }
                                     else
                                     {
-                                        // A business trial with no free slots stays on the step
+                                        // A professional licence with no free slots stays on the step
                                         // silently, with no popup.
-                                        if (_licenseInfoViewModel.Mode == LicenseMode.BusinessLicenseTrial)
+                                        if (_licenseInfoViewModel.Mode == LicenseMode.Professional)
                                         {
                                             return;
                                         }
@@ -351,24 +349,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                     // A cancelled password prompt returns the user to the first tab.
                     ServiceLocator.Current.GetInstance<ShellViewModel>().GoToFirstTab();
                     return;
-                }
-
-                // If just a system data scan, then we move to the next step;
-                // otherwise we decrypt the backup
-                var scans = _recoveryStateViewModel.ScanDescription.ScanTypes.GetScanTypes()
-                    .Where(t => t != ScanType.All)
-                    .ToList();
-
-                if (scans.Count == 1)
-                {
-                    if (scans.Any(x => x == ScanType.SystemData))
-                    {
-                        // A SystemData-only scan is saved against the still-encrypted backup
-                        // location and skips decryption entirely.
-                        await _manifestProvider.AddSavedScanAsync(_recoveryStateViewModel.ScanDescription, _recoveryStateViewModel.BackupLocation);
-                        ParentTab.StepForward();
-                        return;
-                    }
                 }
 
                 // The handler is attached only for this call and detached in finally, so progress

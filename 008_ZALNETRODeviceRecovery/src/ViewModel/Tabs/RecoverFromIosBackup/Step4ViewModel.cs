@@ -13,8 +13,6 @@ using Ninject;
 using Ninject.Extensions.Logging;
 using ED.Shared.Messages;
 using ED.Shared.Utils;
-using ED.Shared.Utils.LoggerExtensions;
-using ED.Shared.ViewModels.Tabs;
 using ZALNETRO.Infrastructure.Data;
 
 namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
@@ -147,15 +145,15 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
             // The recovery hyperlink button is hidden while this step is shown.
             MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.RecoveryClickHyperLinkButton, false));
 
-            // Only a null state or a BackupViewModel starts the scan, with both popups skipped.
+            // Only a null state or a BackupViewModel starts the scan.
             // Any other state starts nothing.
             if (state == null)
             {
-                MessengerInstance.Send(new StartScanMessage(skipScanOptionsPopup: true, skipScanConfirmationPopup: true));
+                MessengerInstance.Send(new StartScanMessage(true));
             }
             else if (state != null && state is BackupViewModel)
             {
-                MessengerInstance.Send(new StartScanMessage(skipScanOptionsPopup: true, skipScanConfirmationPopup: true));
+                MessengerInstance.Send(new StartScanMessage(true));
             }
         }
 

@@ -1,4 +1,3 @@
-using ED.Shared.ViewModels.Tabs;
 using Ninject;
 using Ninject.Extensions.Logging;
 using System.Collections.Generic;

@@ -1,0 +1,11 @@
+namespace ZALNETRO.DeviceRecovery.Messages
+{
+    class CancelOperationMessage
+    {
+        public enum OperationType { Restore, Import, DeviceRecoveryWindowClosed }
+
+        public OperationType Type { get; }
+
+        public CancelOperationMessage(OperationType type) { Type = type; }
+    }
+}

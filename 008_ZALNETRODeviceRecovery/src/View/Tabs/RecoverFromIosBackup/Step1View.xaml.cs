@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ZALNETRO.DeviceRecovery.View.Tabs.RecoverFromIosBackup
+{
+    public partial class Step1View : UserControl
+    {
+        public Step1View()
+        {
+            InitializeComponent();
+        }
+    }
+}
