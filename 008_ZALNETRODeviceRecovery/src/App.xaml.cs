@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Windows;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
@@ -63,6 +64,9 @@ namespace ZALNETRO.DeviceRecovery
             ServiceLocator.Current.GetInstance<IManifestProvider>().Init(userFolder, projectName);
             ServiceLocator.Current.GetInstance<IRecoveryDataProvider>().Init(userFolder);
             ServiceLocator.Current.GetInstance<IItunesConfigurationProvider>().Init(userFolder);
+            // The query file shipped with the tool is the copy 020 keeps when the configuration's QueryFileV2 can't be fetched.
+            var queryFile = Path.Combine(userFolder.FullName, "query.xml");
+            if (!File.Exists(queryFile)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "querys.xml"), queryFile);
             var configurationProvider = ServiceLocator.Current.GetInstance<IConfigurationProvider>();
             configurationProvider.Init(userFolder);
             try
@@ -78,11 +82,12 @@ namespace ZALNETRO.DeviceRecovery
             Messenger.Default.Register<ShutdownMessage>(this, m => Current.Shutdown());
             var shell = ServiceLocator.Current.GetInstance<ShellView>();
             MainWindow = shell;
-            shell.Show();
+            // Sent once the shell's own load (which shows the main menu) has begun.
             if (scanId.HasValue)
             {
-                Messenger.Default.Send(new OpenScanResultsMessage(scanId.Value));
+                shell.Loaded += (s, a) => Messenger.Default.Send(new OpenScanResultsMessage(scanId.Value));
             }
+            shell.Show();
         }
     }
 }

@@ -70,6 +70,9 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Step<TrustDevice.Step2ViewModel>("TrustStep");
             Step<SettingsPopupViewModel>("SettingsStep");
             Step<RemoveIncrementalBackupsViewModel>("SettingsStep");
+            Step<ActivationPopupViewModel>("SettingsStep");
+            Step<UpgradePopupViewModel>("SettingsStep");
+            Step<UpdatePopupViewModel>("SettingsStep");
 
             // Popups (ViewModelLocator and the shell): a new one each time.
             Bind<DeviceCountExceededPopupViewModel>().ToSelf();

@@ -754,16 +754,18 @@ namespace ZALNETRO.DeviceRecovery.ViewModel {
                 }
             });
 
-            // Only saved scans listed for BackupSource.FromApp are searched. An unknown ScanId
-            // leaves the current ScanDescription unchanged.
+            // Saved scans of every source are searched. A known ScanId opens the saved-scan tab and
+            // steps forward as its first step does; an unknown one changes nothing.
             MessengerInstance.Register<OpenScanResultsMessage>(this, async m =>
             {
                 var service = ServiceLocator.Current.GetInstance<IManifestProvider>();
-                var scanList = await service.ListSavedScansAsync(DeviceType.Iphone, BackupSource.FromApp);
+                var scanList = await service.ListSavedScansAsync(DeviceType.Iphone, BackupSource.FromAll);
                 var scanResult = scanList.FirstOrDefault(scanDescription => scanDescription.ScanId == m.ScanId);
                 if (scanResult != null)
                 {
                     _recoveryStateViewModel.ScanDescription = scanResult;
+                    CurrentTab = Tabs.First(x => x is OpenSavedScan.TabViewModel);
+                    CurrentTab?.StepForward(new OpenSavedScan.BackupViewModel(_logger) { ScanDescription = scanResult });
                 }
             });
 
