@@ -63,7 +63,9 @@ namespace ZALNETRO.DeviceRecovery
             var projectName = System.Configuration.ConfigurationManager.AppSettings["ProjectName"];
             ServiceLocator.Current.GetInstance<IManifestProvider>().Init(userFolder, projectName);
             ServiceLocator.Current.GetInstance<IRecoveryDataProvider>().Init(userFolder);
-            ServiceLocator.Current.GetInstance<IItunesConfigurationProvider>().Init(userFolder);
+            var itunesConfigurationProvider = ServiceLocator.Current.GetInstance<IItunesConfigurationProvider>();
+            itunesConfigurationProvider.Init(userFolder);
+            itunesConfigurationProvider.LoadItunesConfigurationAsync().Wait();
             // The query file shipped with the tool is the copy 020 keeps when the configuration's QueryFileV2 can't be fetched.
             var queryFile = Path.Combine(userFolder.FullName, "query.xml");
             if (!File.Exists(queryFile)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "querys.xml"), queryFile);

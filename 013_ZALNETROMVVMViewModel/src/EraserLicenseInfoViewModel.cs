@@ -157,8 +157,8 @@ namespace ZALNETRO.MVVM.ViewModel {
             try {
                 var licenseData = await _licensing.CheckLicenseAsync();
                 var expired = await _licensing.IsLicenseExpiredAsync();
-                // share to view; every unlicensed state (Trial and after it) counts as Trial
-                Mode = licenseData.Mode >= LicenseMode.Trial ? LicenseMode.Trial : licenseData.Mode;
+                // share to view; every unlicensed state (None, Trial and after it) counts as Trial
+                Mode = licenseData.Mode >= LicenseMode.Trial || licenseData.Mode == LicenseMode.None ? LicenseMode.Trial : licenseData.Mode;
                 Expires = licenseData.Expires;
                 IsExpired = expired;
                 RaisePropertyChanged(() => IsTrialMode);

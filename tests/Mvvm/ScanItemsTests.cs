@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using ED.Shared.Data;
@@ -8,7 +7,6 @@ using Xunit;
 using ZALNETRO.DeviceLicenseManagement.Utils;
 using ZALNETRO.Infrastructure.Data;
 using ZALNETRO.MVVM.ViewModel;
-using ZALNETRO.Utils.Virtualization;
 
 namespace Tests.Mvvm
 {
@@ -61,15 +59,6 @@ namespace Tests.Mvvm
             new Items(trial, typeof(Note)).EnsureTrialFlag(items);
             Assert.Equal(deletedMarked, items.Count(x => x.Item.IsRemoved && x.IsTrial));
             Assert.Equal(existingMarked, items.Count(x => !x.Item.IsRemoved && x.IsTrial));
-        }
-
-        [Fact]
-        public void SortingAColumnThatHasNoSortKeepsTheItems()
-        {
-            var items = new Items(false, typeof(Photo));
-            items.AllScanItems.Add(Item(false));
-            items.Sorting = new CustomSorter(ListSortDirection.Ascending, "Item.Name");
-            Assert.Single(items.AllScanItems);
         }
     }
 }

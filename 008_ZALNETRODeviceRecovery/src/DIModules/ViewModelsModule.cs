@@ -81,6 +81,7 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Bind<StopScanConfirmationPopupViewModel>().ToSelf();
             Bind<NewScanConfirmationPopupViewModel>().ToSelf();
             Bind<CloseWindowConfirmationPopupViewModel>().ToSelf();
+            Bind<CancelConfirmationPopupViewModel>().ToSelf();
             Bind<NoDataSelectedPopupViewModel>().ToSelf();
             Bind<CancelExportConfirmationPopupViewModel>().ToSelf();
             Bind<CancelRestoreConfirmationPopupViewModel>().ToSelf();
