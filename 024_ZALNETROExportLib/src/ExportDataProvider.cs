@@ -119,6 +119,12 @@ namespace ZALNETRO.ExportLib
 
         private Task Export(ExportTable table, ExportFormatType format, DirectoryInfo directory, CancellationToken cancellationToken)
         {
+            if (format == ExportFormatType.Vcf)
+            {
+                // vCards hold contacts only: in a VCF export of several types the other tables are skipped.
+                _logger.Info($"{table.Name} has no VCF form: skipped.");
+                return Task.CompletedTask;
+            }
             var path = Path.Combine(directory.FullName, table.Name + ExportTable.Extension(format));
             var done = 0;
             return Task.Run(() =>
