@@ -4,7 +4,6 @@ using Intercom.Data;
 using Intercom.Exceptions;
 using ZALNETRO.Utils;
 using Ninject.Extensions.Logging;
-using Ninject.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Text;

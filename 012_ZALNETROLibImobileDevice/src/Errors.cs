@@ -49,11 +49,7 @@ namespace ZALNETRO.LibImobileDevice.HouseArrest
 
 namespace ZALNETRO.LibImobileDevice.InstallationProxy
 {
-    public enum InstallationProxyError
-    {
-        Success = 0, InvalidArg = -1, INSTPROXY_E_PLIST_ERROR = -2, ConnFailed = -3, OpInProgress = -4, OpFailed = -5,
-        ReceiveTimeout = -6, UnknownError = -256
-    }
+    public enum InstallationProxyError { Success = 0, INSTPROXY_E_PLIST_ERROR = -2 }
 }
 
 namespace ZALNETRO.LibImobileDevice.NotificationProxy

@@ -244,9 +244,7 @@ namespace ZALNETRO.RecoveryLib
         private static PlistDict ReadPlist(string path)
         {
             if (!File.Exists(path)) return null;
-            var bytes = File.ReadAllBytes(path);
-            var isBinary = bytes.Length > 6 && System.Text.Encoding.ASCII.GetString(bytes, 0, 6) == "bplist";
-            return (isBinary ? PlistNode.ParseFromBinary(bytes) : PlistNode.ParseFromXml(bytes)) as PlistDict;
+            return PlistNode.Parse(File.ReadAllBytes(path)) as PlistDict;
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -26,6 +27,15 @@ namespace ZALNETRO.Utils
         /// </summary>
         public static string NormalizeChars(this string input, char replacement) =>
             new string(input.Select(c => char.IsControl(c) || c == '\uFFFD' ? replacement : c).ToArray());
+
+        /// <summary>Start indexes of the non-overlapping occurrences of value, in order.</summary>
+        public static List<int> AllIndexesOf(this string text, string value)
+        {
+            var indexes = new List<int>();
+            for (var i = text.IndexOf(value, StringComparison.Ordinal); i >= 0; i = text.IndexOf(value, i + value.Length, StringComparison.Ordinal))
+                indexes.Add(i);
+            return indexes;
+        }
 
         public static IEnumerable<IEnumerable<T>> BreakIntoChunks<T>(this IEnumerable<T> source, int chunkSize)
         {

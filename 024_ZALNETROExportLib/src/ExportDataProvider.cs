@@ -53,7 +53,7 @@ namespace ZALNETRO.ExportLib
         {
             if (exportType != ExportFormatType.Vcf)
             {
-                await Export(await Table(scanDescription, ScanType.Contacts, null, ids), exportType, directory, cancellationToken);
+                await Export(scanDescription, ScanType.Contacts, ids, exportType, directory, cancellationToken);
                 return;
             }
             var contacts = await _recoveryDataProvider.GetContactsAsync(scanDescription, ids);
@@ -125,7 +125,7 @@ namespace ZALNETRO.ExportLib
                 _logger.Info($"{table.Name} has no VCF form: skipped.");
                 return Task.CompletedTask;
             }
-            var path = Path.Combine(directory.FullName, table.Name + ExportTable.Extension(format));
+            var path = Path.Combine(directory.FullName, table.Name + "." + format.ToString().ToLowerInvariant());
             var done = 0;
             return Task.Run(() =>
             {

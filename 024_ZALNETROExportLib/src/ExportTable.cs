@@ -31,18 +31,6 @@ namespace ZALNETRO.ExportLib
             Columns = columns;
         }
 
-        public static string Extension(ExportFormatType format)
-        {
-            switch (format)
-            {
-                case ExportFormatType.Csv: return ".csv";
-                case ExportFormatType.Xml: return ".xml";
-                case ExportFormatType.Pdf: return ".pdf";
-                case ExportFormatType.Xlsx: return ".xlsx";
-                default: throw new NotSupportedException($"{format} export is not offered for this data type.");
-            }
-        }
-
         /// <summary>Writes the rows to path; rowDone runs after each row and may throw to stop before the file is saved.</summary>
         public void Write(ExportFormatType format, string path, Action rowDone)
         {

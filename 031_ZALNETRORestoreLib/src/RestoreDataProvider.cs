@@ -59,27 +59,27 @@ namespace ZALNETRO.RestoreLib
         });
 
         public Task<bool> RestoreConversationsAsync(ScanDescription scanDescription, List<long> ids) =>
-            Restore("messages", scanDescription, ids, () => _recoveryDataProvider.GetMessagesAsync(scanDescription, ids));
+            Restore("messages", scanDescription, ids, _recoveryDataProvider.GetMessagesAsync);
 
         public Task<bool> RestoreWhatsappConversationsAsync(ScanDescription scanDescription, List<long> ids) =>
-            Restore("whatsapp", scanDescription, ids, () => _recoveryDataProvider.GetWhatsappMessagesAsync(scanDescription, ids));
+            Restore("whatsapp", scanDescription, ids, _recoveryDataProvider.GetWhatsappMessagesAsync);
 
         public Task<bool> RestoreContactsAsync(ScanDescription scanDescription, List<long> ids) =>
-            Restore("contacts", scanDescription, ids, () => _recoveryDataProvider.GetContactsAsync(scanDescription, ids));
+            Restore("contacts", scanDescription, ids, _recoveryDataProvider.GetContactsAsync);
 
         public Task<bool> RestoreNotesAsync(ScanDescription scanDescription, List<long> ids) =>
-            Restore("notes", scanDescription, ids, () => _recoveryDataProvider.GetNotesAsync(scanDescription, ids));
+            Restore("notes", scanDescription, ids, _recoveryDataProvider.GetNotesAsync);
 
         public Task<bool> RestoreCallsAsync(ScanDescription scanDescription, List<long> ids) =>
-            Restore("calls", scanDescription, ids, () => _recoveryDataProvider.GetCallsAsync(scanDescription, ids));
+            Restore("calls", scanDescription, ids, _recoveryDataProvider.GetCallsAsync);
 
         public Task<bool> RestoreEventsAsync(ScanDescription scanDescription, List<long> ids) =>
-            Restore("events", scanDescription, ids, () => _recoveryDataProvider.GetEventsAsync(scanDescription, ids));
+            Restore("events", scanDescription, ids, _recoveryDataProvider.GetEventsAsync);
 
         private static bool IsAttached(DeviceType deviceType, string udid) =>
             (deviceType == DeviceType.Iphone || deviceType == DeviceType.Ipad) && LibDevice.GetDeviceList().Contains(udid);
 
-        private async Task<bool> Restore<T>(string kind, ScanDescription scanDescription, List<long> ids, Func<Task<List<T>>> read)
+        private async Task<bool> Restore<T>(string kind, ScanDescription scanDescription, List<long> ids, Func<ScanDescription, IList<long>, Task<List<T>>> read)
         {
             var udid = scanDescription.DeviceId;
             if (!IsAttached(scanDescription.DeviceType, udid))
@@ -89,7 +89,7 @@ namespace ZALNETRO.RestoreLib
             }
             try
             {
-                var items = await read();
+                var items = await read(scanDescription, ids);
                 var data = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(items));
                 if (_developerMode)
                 {

@@ -49,7 +49,7 @@ namespace Tests.Config
                     Insert(db, "HardwareProperty", 1, "04e8", "6860", 1);
                     Insert(db, "HardwareProperty", 2, "zz", "1", 1);
                 }
-                var provider = new StandardKernel(new Log4NetModule()).Get<DeviceCompatibilityProvider>();
+                var provider = new StandardKernel(new NinjectSettings(), new Log4NetModule()).Get<DeviceCompatibilityProvider>();
 
                 provider.LoadDeviceCompatibility();
 

@@ -30,7 +30,7 @@ namespace Tests.Config
         internal static IKernel Kernel()
         {
             LocalServer.SetAppSetting("ProjectName", "Recovery");
-            return new StandardKernel(new Log4NetModule(), new XMLConfiguratorModule());
+            return new StandardKernel(new NinjectSettings(), new Log4NetModule(), new XMLConfiguratorModule());
         }
 
         internal static IConfigurationProvider Provider(string configUrl, DirectoryInfo folder)

@@ -22,7 +22,7 @@ namespace Tests.Config
         IUpdateService Service(string versionJson)
         {
             _server.Files["/version.json"] = versionJson;
-            var service = new StandardKernel(new Log4NetModule(), new UpdaterModule()).Get<IUpdateService>();
+            var service = new StandardKernel(new NinjectSettings(), new Log4NetModule(), new UpdaterModule()).Get<IUpdateService>();
             service.Init(_server.Base + "version.json", null);
             return service;
         }

@@ -53,7 +53,7 @@ namespace Tests.DeviceRecovery
         }
 
         static LicenseInfoViewModel Licence(Func<LicenseData> answer) =>
-            new LicenseInfoViewModel(new Log4NetLogger(typeof(DeviceRecoveryTests)), new Licensing { Answer = answer }, null);
+            new LicenseInfoViewModel(new Log4NetLogger(typeof(DeviceRecoveryTests)), new Licensing { Answer = answer });
 
         [Theory]
         [InlineData(LicenseMode.None, LicenseMode.Trial)]

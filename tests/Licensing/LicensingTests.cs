@@ -103,8 +103,8 @@ namespace Tests.Licensing
         [Fact]
         public async Task BindingInitsActivationWithRegistryKeyAndMachineId()
         {
-            var kernel = new StandardKernel(new Log4NetModule(), new DeviceLicenseManagementModule(), new MixpanelTrackingModule());
-            kernel.Bind<IRegistrySettings<EnigmaRecoveryRegistrySettings>>().ToConstant(new TestRegistrySettings(_key));
+            var kernel = new StandardKernel(new NinjectSettings(), new Log4NetModule(), new DeviceLicenseManagementModule(), new MixpanelTrackingModule());
+            kernel.Bind<IRegistrySettings<EnigmaRecoveryRegistrySettings>>().ToMethod(c => new TestRegistrySettings(_key));
             Store(SoftwareUniqueIDUtils.GetMachineDistinctID(), Environment.UserName);
             using (var server = Server())
             {

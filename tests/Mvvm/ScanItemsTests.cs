@@ -1,34 +1,16 @@
 using System;
 using System.Linq;
-using System.Threading.Tasks;
 using ED.Shared.Data;
 using ED.Shared.ScanItems.Base;
 using Xunit;
-using ZALNETRO.DeviceLicenseManagement.Utils;
-using ZALNETRO.Infrastructure.Data;
-using ZALNETRO.MVVM.ViewModel;
 
 namespace Tests.Mvvm
 {
     public class ScanItemsTests
     {
-        sealed class Licence : ILicenseInfoViewModel
-        {
-            public Licence(bool trial) { IsTrialMode = trial; }
-            public event EventHandler<LicenseDataEventArgs> LicenseUpdated { add { } remove { } }
-            public LicenseMode Mode { get; set; }
-            public bool IsTrialMode { get; }
-            public int? AvailableSlots { get; set; }
-            public bool CanUpgrade => false;
-            public void Init(LicenseMode mode, string productName) { }
-            public Task<bool?> CheckStatusAsync() => null;
-            public Task<bool?> TryActivateAsync(string activationCode) => null;
-            public string GetUtmLink() => null;
-        }
-
         sealed class Items : ScanItemsViewModel
         {
-            public Items(bool trial, Type type) : base(null, new Licence(trial), type, false, "Items", null) { }
+            public Items(bool trial, Type type) : base(null, new Tests.ScanResults.Licence { IsTrialMode = trial }, type, false, "Items", null) { }
         }
 
         static ScanItemWithChildrenViewModelBase<BasicData> Item(bool removed) =>

@@ -40,7 +40,7 @@ namespace Tests.Recovery
             var config = new ConfigurationProvider(new Log4NetLogger(typeof(ScanTests)));
             typeof(ConfigurationProvider).GetProperty("QueryFile").SetValue(config, new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "querys.xml")));
             typeof(ConfigurationProvider).GetProperty("IosSignatures").SetValue(config, new FileInfo(Path.Combine(_root, "signatures")));
-            _kernel = new StandardKernel(new Log4NetModule(), new RecoveryLibModule(), new ScanningModule());
+            _kernel = new StandardKernel(new NinjectSettings(), new Log4NetModule(), new RecoveryLibModule(), new ScanningModule());
             _kernel.Bind<IConfigurationProvider>().ToMethod(c => config);
             _kernel.Bind<IMixPanelAnalyticsApi>().ToMethod(c => new MixPanelAnalyticsApi(new Log4NetLogger(typeof(ScanTests))));
             _kernel.Bind<IAppleApplicationUtils>().To<AppleApplicationUtils>();

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using System.Threading.Tasks;
 using ED.Shared.Data;
 using ED.Shared.Infrastructure;
 using ED.Shared.ScanItems.Base;
 using Xunit;
-using ZALNETRO.DeviceLicenseManagement.Utils;
-using ZALNETRO.Infrastructure.Data;
-using ZALNETRO.MVVM.ViewModel;
 using ZALNETRO.Utils.Enums;
 using ZALNETRO.Utils.Virtualization;
 using ZALNETRO.Utils.Virtualization.EntityFilter;
@@ -19,28 +15,14 @@ namespace Tests.ScanResults
     /// <summary>The filter stages and the sort of the scan results lists (006 ScanItemsViewModel, as 008 builds it).</summary>
     public class ScanItemsFilterTests
     {
-        sealed class Licence : ILicenseInfoViewModel
+        /// <summary>The stages are run by FilterItems directly.</summary>
+        sealed class Items : TestList
         {
-            public event EventHandler<LicenseDataEventArgs> LicenseUpdated { add { } remove { } }
-            public LicenseMode Mode { get; set; }
-            public bool IsTrialMode => false;
-            public int? AvailableSlots { get; set; }
-            public bool CanUpgrade => false;
-            public void Init(LicenseMode mode, string productName) { }
-            public Task<bool?> CheckStatusAsync() => null;
-            public Task<bool?> TryActivateAsync(string activationCode) => null;
-            public string GetUtmLink() => null;
-        }
-
-        /// <summary>Filter publishes through the WPF dispatcher: the stages are run by FilterItems directly.</summary>
-        sealed class Items : ScanItemsViewModel
-        {
-            public Items(Type type, params BasicData[] items) : base(null, new Licence(), type, false, "Items", null)
+            public Items(Type type, params BasicData[] items) : base(type)
             {
                 ScItems.AddRange(items.Select(Wrap));
                 AllScanItems.AddRange(ScItems);
             }
-            protected override void Filter() { }
             public List<ScanItemWithChildrenViewModelBase<BasicData>> Filtered() => FilterItems();
             public List<BasicData> Shown() => Filtered().Select(x => x.Item).ToList();
         }

@@ -13,8 +13,6 @@ using IosBackup = ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup;
 using IncBackup = ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIncrementalBackup;
 using SavedScan = ZALNETRO.DeviceRecovery.ViewModel.Tabs.OpenSavedScan;
 using ExportAndRestore = ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore;
-using TrustDevice = ZALNETRO.DeviceRecovery.ViewModel.Popups.TrustDevice;
-using ConnectDevice = ZALNETRO.DeviceRecovery.ViewModel.Popups.ConnectDevice;
 
 namespace ZALNETRO.DeviceRecovery.DIModules
 {
@@ -39,15 +37,12 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Bind<PrintToPdfPopupViewModel>().ToSelf().InSingletonScope();
             Bind<RestorePopupViewModel>().ToSelf().InSingletonScope();
 
-            // Tabs: the shell's four, then the popups' tabs.
+            // Tabs: the shell's four, then the settings popup's.
             Bind<TabWithStepsViewModelBase>().To<Ios.TabViewModel>().InSingletonScope();
             Bind<TabWithStepsViewModelBase>().To<IosBackup.TabViewModel>().InSingletonScope();
             Bind<TabWithStepsViewModelBase>().To<IncBackup.TabViewModel>().InSingletonScope();
             Bind<TabWithStepsViewModelBase>().To<SavedScan.TabViewModel>().InSingletonScope();
             Bind<TabWithStepsViewModelBase>().To<SettingsTabViewModel>().InSingletonScope();
-            Bind<TabWithStepsViewModelBase>().To<ExportAndRestore.TabViewModel>().InSingletonScope();
-            Bind<TabWithStepsViewModelBase>().To<TrustDevice.TabViewModel>().InSingletonScope();
-            Bind<TabWithStepsViewModelBase>().To<ConnectDevice.TabViewModel>().InSingletonScope();
 
             Step<Ios.Step1ViewModel>("IosStep");
             Step<Ios.Step2ViewModel>("IosStep");
@@ -60,14 +55,11 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Step<IosBackup.Step4ViewModel>("IosBackupStep");
             Step<SavedScan.Step1ViewModel>("IosSavedScanStep");
             Step<SavedScan.Step2ViewModel>("IosSavedScanStep");
-            foreach (var name in new[] { "ExportAndRestoreStep", "ExportAndRestoreStepDevice", "ExportAndRestoreStepiTunesBackup", "ExportAndRestoreStepOpenSavedScan" })
+            foreach (var name in new[] { "ExportAndRestoreStepDevice", "ExportAndRestoreStepiTunesBackup", "ExportAndRestoreStepOpenSavedScan" })
             {
                 Step<ExportAndRestore.Step1ViewModel>(name);
                 Step<ExportAndRestore.Step2ViewModel>(name);
             }
-            Step<ConnectDevice.Step1ViewModel>("ConnectStep");
-            Step<TrustDevice.Step1ViewModel>("TrustStep");
-            Step<TrustDevice.Step2ViewModel>("TrustStep");
             Step<SettingsPopupViewModel>("SettingsStep");
             Step<RemoveIncrementalBackupsViewModel>("SettingsStep");
             Step<ActivationPopupViewModel>("SettingsStep");
@@ -79,10 +71,8 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Bind<NewDevicePromptPopupViewModel>().ToSelf();
             Bind<DeleteScanConfirmationPopupViewModel>().ToSelf();
             Bind<StopScanConfirmationPopupViewModel>().ToSelf();
-            Bind<NewScanConfirmationPopupViewModel>().ToSelf();
             Bind<CloseWindowConfirmationPopupViewModel>().ToSelf();
             Bind<CancelConfirmationPopupViewModel>().ToSelf();
-            Bind<NoDataSelectedPopupViewModel>().ToSelf();
             Bind<CancelExportConfirmationPopupViewModel>().ToSelf();
             Bind<CancelRestoreConfirmationPopupViewModel>().ToSelf();
             Bind<AdvancedSearchPopupViewModel>().ToSelf();
@@ -91,7 +81,6 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Bind<UpgradePopupViewModel>().ToSelf();
             Bind<DiscountPopupViewModel>().ToSelf();
             Bind<UpdatePopupViewModel>().ToSelf();
-            Bind<NoMessageFoundOnFirstrunPopupViewModel>().ToSelf();
             Bind<NoDataFoundPopupViewModel>().ToSelf();
             Bind<ScanCompletedPopupViewModel>().ToSelf();
             Bind<ScanCompletedFirstRunPopupViewModel>().ToSelf();
@@ -108,7 +97,6 @@ namespace ZALNETRO.DeviceRecovery.DIModules
             Bind<EncryptedDeviceNotCompatibleWithIncBackupViewModel>().ToSelf();
             Bind<GoBackHomeConfirmationPopupViewModel>().ToSelf();
             Bind<NotEnoughFreeSpaceForExportPopupViewModel>().ToSelf();
-            Bind<ExportAndRestorePopupViewModel>().ToSelf();
         }
 
         private void Step<T>(string name) where T : TabStepViewModelBase => Bind<TabStepViewModelBase>().To<T>().InTransientScope().Named(name);

@@ -2,7 +2,7 @@ namespace ZALNETRO.DeviceRecovery.Messages
 {
     class CancelOperationMessage
     {
-        public enum OperationType { Restore, Import, DeviceRecoveryWindowClosed }
+        public enum OperationType { Restore, DeviceRecoveryWindowClosed }
 
         public OperationType Type { get; }
 

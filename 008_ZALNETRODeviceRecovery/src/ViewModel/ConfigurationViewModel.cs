@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
@@ -23,10 +22,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
             _configurationProvider = configurationProvider;
         }
 
-        public event EventHandler ConfigUpdated;
-
-        public bool IsConfigLoaded { get; private set; }
-        public string CurrentProductName { get; set; }
         public IEnumerable<SupportLink> SupportLinks { get; private set; } = new SupportLink[0];
         public EssentialsLinks EssentialsLinks { get; private set; }
 
@@ -60,9 +55,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
         {
             SupportLinks = await _configurationProvider.GetSupportLinksAsync() ?? new SupportLink[0];
             EssentialsLinks = await _configurationProvider.GetEssentialsLinksAsync();
-            IsConfigLoaded = true;
             RaisePropertyChanged(string.Empty);
-            ConfigUpdated?.Invoke(this, EventArgs.Empty);
         }
     }
 }

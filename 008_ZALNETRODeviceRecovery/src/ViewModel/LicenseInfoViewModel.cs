@@ -17,15 +17,13 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
     public class LicenseInfoViewModel : CommonViewModel, ILicenseInfoViewModel
     {
         private readonly ILicensing _licensing;
-        private readonly ConfigurationViewModel _configurationViewModel;
         private LicenseMode _mode = LicenseMode.Trial;
 
         public event EventHandler<LicenseDataEventArgs> LicenseUpdated;
 
-        public LicenseInfoViewModel(ILogger logger, ILicensing licensing, ConfigurationViewModel configurationViewModel) : base(logger)
+        public LicenseInfoViewModel(ILogger logger, ILicensing licensing) : base(logger)
         {
             _licensing = licensing;
-            _configurationViewModel = configurationViewModel;
             _licensing.LicenseUpdated += EventHandlerHelper.SafeEventHandler<LicenseDataEventArgs>(async (s, e) => await CheckStatusAsync());
         }
 
@@ -46,13 +44,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
 
         public bool CanUpgrade => Mode == LicenseMode.Single || Mode == LicenseMode.Multi;
 
-        public static LicenseMode ToPaidOrTrial(LicenseMode mode) => mode == LicenseMode.None || mode >= LicenseMode.Trial ? LicenseMode.Trial : mode;
+        private static LicenseMode ToPaidOrTrial(LicenseMode mode) => mode == LicenseMode.None || mode >= LicenseMode.Trial ? LicenseMode.Trial : mode;
 
-        public void Init(LicenseMode mode, string productName)
-        {
-            Mode = mode;
-            _configurationViewModel.CurrentProductName = productName;
-        }
+        public void Init(LicenseMode mode, string productName) => Mode = mode;
 
         public async Task<bool?> CheckStatusAsync()
         {

@@ -11,24 +11,13 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
     /// </summary>
     public class RecoveryStateViewModel : CommonViewModel
     {
-        private Device _device;
-        private ScanDescription _scanDescription;
-
         public RecoveryStateViewModel(ILogger logger) : base(logger)
         {
         }
 
-        public Device Device
-        {
-            get => _device;
-            set => Set(() => Device, ref _device, value);
-        }
+        public Device Device { get; set; }
 
-        public ScanDescription ScanDescription
-        {
-            get => _scanDescription;
-            set => Set(() => ScanDescription, ref _scanDescription, value);
-        }
+        public ScanDescription ScanDescription { get; set; }
 
         public DirectoryInfo BackupLocation { get; set; }
 

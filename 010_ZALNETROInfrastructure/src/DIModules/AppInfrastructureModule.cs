@@ -1,10 +1,9 @@
-using System;
-using System.IO;
 using Ninject.Modules;
 using ZALNETRO.Infrastructure.Settings;
 using ZALNETRO.Infrastructure.Settings.EnigmaEraser;
 using ZALNETRO.Infrastructure.Settings.EnigmaRecovery;
 using ZALNETRO.Infrastructure.Utils;
+using ZALNETRO.Utils;
 
 namespace ZALNETRO.Infrastructure.DIModules
 {
@@ -18,9 +17,8 @@ namespace ZALNETRO.Infrastructure.DIModules
             Bind<ISoftwareUniqueIDGenerator<EnigmaEraserRegistrySettings>>().To<SoftwareUniqueIDGenerator<EnigmaEraserRegistrySettings>>().InSingletonScope();
             // Read once from the user's folder: the file of this version, then values carried over
             // from an older version's file.
-            var userFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Enigma Recovery", "ER01");
             Bind<ISoftwareSettings<EnigmaRecoverySettings>>().To<SoftwareSettings<EnigmaRecoverySettings>>().InSingletonScope()
-                .OnActivation(s => { s.Init(Directory.CreateDirectory(userFolder)); s.Upgrade(); });
+                .OnActivation(s => { s.Init(FolderUtils.GetScansFolderForEnigmaRecovery().Parent); s.Upgrade(); });
         }
     }
 }

@@ -36,10 +36,9 @@ namespace ZALNETRO.LibImobileDevice.Backup
             base.FreeHandle();
         }
 
-        public double VersionExchange(params double[] localVersions)
+        public void VersionExchange(params double[] localVersions)
         {
-            Check(Interop.mobilebackup2_version_exchange(Handle, localVersions, (byte)localVersions.Length, out var remote));
-            return remote;
+            Check(Interop.mobilebackup2_version_exchange(Handle, localVersions, (byte)localVersions.Length, out _));
         }
 
         public void SendRequest(string request, string targetIdentifier, string sourceIdentifier, PlistDict options)

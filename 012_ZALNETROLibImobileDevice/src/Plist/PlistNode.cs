@@ -93,6 +93,10 @@ namespace ZALNETRO.LibImobileDevice.Plist
             return ParseFromPtr(ptr, true);
         }
 
+        /// <summary>Binary or XML, told apart by the "bplist" header.</summary>
+        public static PlistNode Parse(byte[] bytes) =>
+            bytes.Length > 6 && Encoding.ASCII.GetString(bytes, 0, 6) == "bplist" ? ParseFromBinary(bytes) : ParseFromXml(bytes);
+
         /// <summary>
         /// Writes the root node to an xml string
         /// </summary>

@@ -20,7 +20,6 @@ namespace ZALNETRO.MVVM.Messages
             UpgradePopup,
             ForceUpdatePopup,
             DeleteSavedScanPopup,
-            OpenUsersForm,
             HelpPopup,
             LicensesPopup,
             DeleteIcloudBackupDialog,

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Threading.Tasks;
 using ZALNETRO.WcfClient.Contracts;
 using ZALNETRO.WcfClient.RecoveryDataServiceReference;
@@ -17,7 +16,6 @@ namespace ZALNETRO.MVVM.ViewModel
     {
         private readonly IConsoleUiConfigurationService _configurationService;
         private readonly ICommonService _commonService;
-        private CultureInfo _selectedCulture;
 
         public ConfigurationViewModel(ILogger logger, IConsoleUiConfigurationService configurationService, ICommonService commonService, ICallbackService callbackService)
             : base(logger)
@@ -42,17 +40,6 @@ namespace ZALNETRO.MVVM.ViewModel
         public IEnumerable<SettingLink> SettingLinks { get; private set; }
         public IEnumerable<StorePurchaseOption> StorePurchaseOptions { get; private set; }
         public EssentialsLinks EssentialsLinks { get; private set; }
-
-        /// <summary>Has the service load the configuration of this culture.</summary>
-        public CultureInfo SelectedCulture
-        {
-            get => _selectedCulture;
-            set
-            {
-                _selectedCulture = value;
-                _configurationService.LoadConfigurationAsync(value).ContinueWith(t => _logger.ErrorException("Loading the configuration failed.", t.Exception), TaskContinuationOptions.OnlyOnFaulted);
-            }
-        }
 
         public async Task Init()
         {

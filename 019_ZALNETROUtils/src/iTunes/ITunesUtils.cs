@@ -18,7 +18,10 @@ namespace ZALNETRO.Utils.iTunes
         private const string StorePackagesKey = @"Software\Classes\Local Settings\Software\Microsoft\Windows\CurrentVersion\AppModel\Repository\Packages";
 
         /// <summary>The DisplayVersion of the installed iTunes, or "Not installed".</summary>
-        public static Task<string> QueryInstalledItunesVersionAsync() => Task.Run(() =>
+        public static Task<string> QueryInstalledItunesVersionAsync() => QueryInstalledVersionAsync("iTunes");
+
+        /// <summary>The DisplayVersion of the Windows uninstall entry named displayName, or "Not installed".</summary>
+        public static Task<string> QueryInstalledVersionAsync(string displayName) => Task.Run(() =>
         {
             try
             {
@@ -30,7 +33,7 @@ namespace ZALNETRO.Utils.iTunes
                         {
                             using (var entry = uninstall.OpenSubKey(name))
                             {
-                                if (entry?.GetValue("DisplayName") as string == "iTunes" && entry.GetValue("DisplayVersion") is string version)
+                                if (entry?.GetValue("DisplayName") as string == displayName && entry.GetValue("DisplayVersion") is string version)
                                     return version;
                             }
                         }

@@ -61,11 +61,9 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
     [DataContract(Name="SupportFaq", Namespace="http://schemas.datacontract.org/2004/07/ZALNETRO.WcfServiceLibrary.Models.ConsoleUIConfig")]
     public class SupportFaq : object, IExtensibleDataObject, INotifyPropertyChanged {
         [NonSerialized] private ExtensionDataObject extensionDataField;
-        [OptionalField] private int IdField;
         [OptionalField] private string QuestionField;
         [OptionalField] private string AnswerField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
-        [DataMember] public int Id { get { return IdField; } set { if (!IdField.Equals(value)) { IdField = value; RaisePropertyChanged("Id"); } } }
         [DataMember] public string Question { get { return QuestionField; } set { if (!ReferenceEquals(QuestionField, value)) { QuestionField = value; RaisePropertyChanged("Question"); } } }
         [DataMember] public string Answer { get { return AnswerField; } set { if (!ReferenceEquals(AnswerField, value)) { AnswerField = value; RaisePropertyChanged("Answer"); } } }
         public event PropertyChangedEventHandler PropertyChanged;
@@ -104,14 +102,12 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
         [OptionalField] private string PriceField;
         [OptionalField] private string BuyLinkField;
         [OptionalField] private string UpgradeLinkField;
-        [OptionalField] private string UpgradePriceField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
         [DataMember] public int Id { get { return IdField; } set { if (!IdField.Equals(value)) { IdField = value; RaisePropertyChanged("Id"); } } }
         [DataMember] public string Period { get { return PeriodField; } set { if (!ReferenceEquals(PeriodField, value)) { PeriodField = value; RaisePropertyChanged("Period"); } } }
         [DataMember] public string Price { get { return PriceField; } set { if (!ReferenceEquals(PriceField, value)) { PriceField = value; RaisePropertyChanged("Price"); } } }
         [DataMember] public string BuyLink { get { return BuyLinkField; } set { if (!ReferenceEquals(BuyLinkField, value)) { BuyLinkField = value; RaisePropertyChanged("BuyLink"); } } }
         [DataMember] public string UpgradeLink { get { return UpgradeLinkField; } set { if (!ReferenceEquals(UpgradeLinkField, value)) { UpgradeLinkField = value; RaisePropertyChanged("UpgradeLink"); } } }
-        [DataMember] public string UpgradePrice { get { return UpgradePriceField; } set { if (!ReferenceEquals(UpgradePriceField, value)) { UpgradePriceField = value; RaisePropertyChanged("UpgradePrice"); } } }
         public event PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName)); }
     }
@@ -120,18 +116,8 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
     [DataContract(Name="EssentialsLinks", Namespace="http://schemas.datacontract.org/2004/07/ZALNETRO.WcfServiceLibrary.Models.ConsoleUIConfig")]
     public class EssentialsLinks : object, IExtensibleDataObject, INotifyPropertyChanged {
         [NonSerialized] private ExtensionDataObject extensionDataField;
-        [OptionalField] private string IosAppMarketPathField;
-        [OptionalField] private string DiscountLinkField;
-        [OptionalField] private string DiscountPriceForMultiField;
-        [OptionalField] private string DiscountPercentageField;
-        [OptionalField] private string DiscountCodeForUpgradeField;
         [OptionalField] private string AboutSoftwareLinkField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
-        [DataMember] public string IosAppMarketPath { get { return IosAppMarketPathField; } set { if (!ReferenceEquals(IosAppMarketPathField, value)) { IosAppMarketPathField = value; RaisePropertyChanged("IosAppMarketPath"); } } }
-        [DataMember] public string DiscountLink { get { return DiscountLinkField; } set { if (!ReferenceEquals(DiscountLinkField, value)) { DiscountLinkField = value; RaisePropertyChanged("DiscountLink"); } } }
-        [DataMember] public string DiscountPriceForMulti { get { return DiscountPriceForMultiField; } set { if (!ReferenceEquals(DiscountPriceForMultiField, value)) { DiscountPriceForMultiField = value; RaisePropertyChanged("DiscountPriceForMulti"); } } }
-        [DataMember] public string DiscountPercentage { get { return DiscountPercentageField; } set { if (!ReferenceEquals(DiscountPercentageField, value)) { DiscountPercentageField = value; RaisePropertyChanged("DiscountPercentage"); } } }
-        [DataMember] public string DiscountCodeForUpgrade { get { return DiscountCodeForUpgradeField; } set { if (!ReferenceEquals(DiscountCodeForUpgradeField, value)) { DiscountCodeForUpgradeField = value; RaisePropertyChanged("DiscountCodeForUpgrade"); } } }
         [DataMember] public string AboutSoftwareLink { get { return AboutSoftwareLinkField; } set { if (!ReferenceEquals(AboutSoftwareLinkField, value)) { AboutSoftwareLinkField = value; RaisePropertyChanged("AboutSoftwareLink"); } } }
         public event PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName)); }
@@ -154,13 +140,11 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
     [DataContract(Name="Os", Namespace="http://schemas.datacontract.org/2004/07/ZALNETRO.DeviceCompatibilityConfigurator")]
     public class Os : object, IExtensibleDataObject, INotifyPropertyChanged {
         [NonSerialized] private ExtensionDataObject extensionDataField;
-        [OptionalField] private int IdField;
         [OptionalField] private string TitleField;
         [OptionalField] private bool RequiresRootField;
         [OptionalField] private Version[] VersionsField;
         [OptionalField] private Manufacturer[] ManufacturersField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
-        [DataMember] public int Id { get { return IdField; } set { if (!IdField.Equals(value)) { IdField = value; RaisePropertyChanged("Id"); } } }
         [DataMember] public string Title { get { return TitleField; } set { if (!ReferenceEquals(TitleField, value)) { TitleField = value; RaisePropertyChanged("Title"); } } }
         [DataMember] public bool RequiresRoot { get { return RequiresRootField; } set { if (!RequiresRootField.Equals(value)) { RequiresRootField = value; RaisePropertyChanged("RequiresRoot"); } } }
         [DataMember] public Version[] Versions { get { return VersionsField; } set { if (!ReferenceEquals(VersionsField, value)) { VersionsField = value; RaisePropertyChanged("Versions"); } } }
@@ -186,11 +170,9 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
     [DataContract(Name="Manufacturer", Namespace="http://schemas.datacontract.org/2004/07/ZALNETRO.DeviceCompatibilityConfigurator")]
     public class Manufacturer : object, IExtensibleDataObject, INotifyPropertyChanged {
         [NonSerialized] private ExtensionDataObject extensionDataField;
-        [OptionalField] private int IdField;
         [OptionalField] private string TitleField;
         [OptionalField] private Model[] ModelsField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
-        [DataMember] public int Id { get { return IdField; } set { if (!IdField.Equals(value)) { IdField = value; RaisePropertyChanged("Id"); } } }
         [DataMember] public string Title { get { return TitleField; } set { if (!ReferenceEquals(TitleField, value)) { TitleField = value; RaisePropertyChanged("Title"); } } }
         [DataMember] public Model[] Models { get { return ModelsField; } set { if (!ReferenceEquals(ModelsField, value)) { ModelsField = value; RaisePropertyChanged("Models"); } } }
         public event PropertyChangedEventHandler PropertyChanged;
@@ -203,11 +185,9 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
     [KnownType(typeof(ModelNumber))]
     public class CompatibleItem : object, IExtensibleDataObject, INotifyPropertyChanged {
         [NonSerialized] private ExtensionDataObject extensionDataField;
-        [OptionalField] private int IdField;
         [OptionalField] private string TitleField;
         [OptionalField] private System.Collections.Generic.Dictionary<int, CompatibilityItem> CompatibilityItemsField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
-        [DataMember] public int Id { get { return IdField; } set { if (!IdField.Equals(value)) { IdField = value; RaisePropertyChanged("Id"); } } }
         [DataMember] public string Title { get { return TitleField; } set { if (!ReferenceEquals(TitleField, value)) { TitleField = value; RaisePropertyChanged("Title"); } } }
         [DataMember] public System.Collections.Generic.Dictionary<int, CompatibilityItem> CompatibilityItems { get { return CompatibilityItemsField; } set { if (!ReferenceEquals(CompatibilityItemsField, value)) { CompatibilityItemsField = value; RaisePropertyChanged("CompatibilityItems"); } } }
         public event PropertyChangedEventHandler PropertyChanged;

@@ -41,15 +41,9 @@ namespace ZALNETRO.WcfClient.RecoveryDataServiceReference {
         [NonSerialized] private ExtensionDataObject extensionDataField;
         [OptionalField] private ZALNETRO.Infrastructure.Data.LicenseMode ModeField;
         [OptionalField] private bool IsLifetimeField;
-        [OptionalField] private System.DateTime? ExpiresField;
-        [OptionalField] private int ActivationsLeftField;
-        [OptionalField] private int LicenseLimitField;
         [Browsable(false)] public ExtensionDataObject ExtensionData { get { return extensionDataField; } set { extensionDataField = value; } }
         [DataMember] public ZALNETRO.Infrastructure.Data.LicenseMode Mode { get { return ModeField; } set { if (!ModeField.Equals(value)) { ModeField = value; RaisePropertyChanged("Mode"); } } }
         [DataMember] public bool IsLifetime { get { return IsLifetimeField; } set { if (!IsLifetimeField.Equals(value)) { IsLifetimeField = value; RaisePropertyChanged("IsLifetime"); } } }
-        [DataMember] public System.DateTime? Expires { get { return ExpiresField; } set { if (!ExpiresField.Equals(value)) { ExpiresField = value; RaisePropertyChanged("Expires"); } } }
-        [DataMember] public int ActivationsLeft { get { return ActivationsLeftField; } set { if (!ActivationsLeftField.Equals(value)) { ActivationsLeftField = value; RaisePropertyChanged("ActivationsLeft"); } } }
-        [DataMember] public int LicenseLimit { get { return LicenseLimitField; } set { if (!LicenseLimitField.Equals(value)) { LicenseLimitField = value; RaisePropertyChanged("LicenseLimit"); } } }
         public event PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName)); }
     }

@@ -1,19 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALNETRO.AppleDevice.Exceptions;
-using ZALNETRO.Apple.Common.Utils;
 using ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.Infrastructure.Exceptions;
-using ZALNETRO.LibImobileDevice.Afc;
 using ZALNETRO.LibImobileDevice.Lockdown;
 using ZALNETRO.LibImobileDevice.Plist;
 using ZALNETRO.Utils;
-using AfcClient = ZALNETRO.LibImobileDevice.Afc.Client;
 using BackupClient = ZALNETRO.LibImobileDevice.Backup.Client;
 using LibDevice = ZALNETRO.LibImobileDevice.Device.Device;
 using LockdownClient = ZALNETRO.LibImobileDevice.Lockdown.Client;
@@ -23,13 +19,13 @@ namespace ZALNETRO.AppleDevice.Device
     public class AppleDeviceManager : IAppleDeviceManager
     {
         private const string Label = "ZALNETRO";
-        private const string SyncedMediaFolder = "/PhotoData/Sync";
         // mobilebackup2's error code when the computer lacks the space for the backup.
         private const int ErrorNotEnoughSpace = 105;
 
         public event EventHandler<DecryptDeviceProcessProgressUpdatedEventArgs> DecryptDeviceProcessProgressUpdated;
         public event EventHandler<DownloadDeviceBackupProgressUpdatedEventArgs> DownloadBackupProcessProgressUpdated;
-        public event EventHandler<DownloadSyncedMediaProgressUpdatedEventArgs> DownloadSyncedPicturesProgressUpdated;
+        // No caller asks for synced media, so there is no such progress.
+        public event EventHandler<DownloadSyncedMediaProgressUpdatedEventArgs> DownloadSyncedPicturesProgressUpdated { add { } remove { } }
         public event EventHandler<CancelDownloadBackupEventArgs> CancelDownloadBackup;
 
         public Task<Tuple<bool, string>> TryGetRealDeviceNameAsync(string udid) => Task.Run(() =>
@@ -95,9 +91,8 @@ namespace ZALNETRO.AppleDevice.Device
         public Task<bool> ValidateItunesPasscodeAsync(DirectoryInfo backup, string pass, CancellationToken token) =>
             Task.Run(() => BackupCrypto.ValidatePassword(backup, pass), token);
 
-        public Task<long> DownloadBackupAsync(string udid, string osVersion, bool incremental, string backupPath, string incrementalFolder, CancellationToken token, bool syncedMedia) => Run(() =>
-        {
-            var files = WithBackupClient(udid, (lockdown, client) =>
+        public Task<long> DownloadBackupAsync(string udid, string osVersion, bool incremental, string backupPath, string incrementalFolder, CancellationToken token, bool syncedMedia) =>
+            Run(() => WithBackupClient(udid, (lockdown, client) =>
             {
                 var needed = (long)(Value(lockdown, "com.apple.disk_usage", "TotalDataCapacity", UInt) - Value(lockdown, "com.apple.disk_usage", "TotalDataAvailable", UInt));
                 if (needed > new DriveInfo(Path.GetPathRoot(Path.GetFullPath(backupPath))).AvailableFreeSpace)
@@ -126,12 +121,7 @@ namespace ZALNETRO.AppleDevice.Device
                     throw new DeviceUnknownErrorException(description ?? $"The backup failed with error {code}.");
                 }
                 return session.FilesReceived;
-            });
-            return syncedMedia ? files + CopySyncedMedia(udid, backupPath, osVersion, false, token) : files;
-        });
-
-        public Task<long> GetAdditionalMediaFromDevice(string udid, string path, string osVersion, bool decrypted, CancellationToken token) =>
-            Run(() => CopySyncedMedia(udid, path, osVersion, decrypted, token));
+            }));
 
         public Task<DirectoryInfo> DecryptIphoneBackupAsync(DirectoryInfo backup, string pass, ScanType scanType, string osVersion, CancellationToken token, bool allFiles) =>
             Task.Run(() => BackupCrypto.Decrypt(backup, pass, scanType, osVersion, token, allFiles,
@@ -139,10 +129,7 @@ namespace ZALNETRO.AppleDevice.Device
 
         public Task DeleteBackupDataAsync(DirectoryInfo backup, bool forceDelete) => Task.Run(() =>
         {
-            if (!Directory.Exists(backup.FullName)) return;
-            if (forceDelete)
-                foreach (var file in backup.EnumerateFiles("*", SearchOption.AllDirectories)) file.Attributes = FileAttributes.Normal;
-            backup.Delete(true);
+            if (Directory.Exists(backup.FullName)) backup.Delete(true);
         });
 
         public Task<IDictionary<string, string>> GetDevicesUsedForIncrementalBackup() => Task.Run(() =>
@@ -229,72 +216,6 @@ namespace ZALNETRO.AppleDevice.Device
                 info.Add("Target Identifier", udid);
                 info.Add("Unique Identifier", udid.ToUpperInvariant());
                 File.WriteAllText(Path.Combine(backupPath, "Info.plist"), PlistNode.WriteToXml(info));
-            }
-        }
-
-        /// <summary>
-        /// Copies the pictures synced to the device from a computer (AFC /PhotoData/Sync) into the
-        /// backup as CameraRollDomain files, listed in its manifest database so the scan finds them.
-        /// </summary>
-        private long CopySyncedMedia(string udid, string path, string osVersion, bool decrypted, CancellationToken token)
-        {
-            using (var device = new LibDevice(udid))
-            using (var lockdown = new LockdownClient(device, Label, true))
-            using (var service = lockdown.StartAfcService())
-            using (var afc = new AfcClient(device, service))
-            {
-                var files = new List<string>();
-                try
-                {
-                    ListFiles(afc, SyncedMediaFolder, files);
-                }
-                catch (AfcErrorException)
-                {
-                    // Nothing was ever synced.
-                }
-                DownloadSyncedPicturesProgressUpdated?.Invoke(this, new DownloadSyncedMediaProgressUpdatedEventArgs(true, 0));
-                var major = int.Parse(osVersion.Split('.')[0]);
-                using (var db = new SQLiteConnection($"data source={Path.Combine(path, decrypted ? "ManifestDecrypted.db" : "Manifest.db")}; Version = 3;"))
-                {
-                    db.Open();
-                    for (var i = 0; i < files.Count; i++)
-                    {
-                        token.ThrowIfCancellationRequested();
-                        const string domain = "CameraRollDomain";
-                        var relativePath = "Media" + files[i];
-                        var fileId = Sha1Utils.SHA1HashStringForUTF8String(domain + "-" + relativePath);
-                        var target = Path.Combine(path, major.ResolveIOSBackupFolderStructure(fileId));
-                        Directory.CreateDirectory(Path.GetDirectoryName(target));
-                        File.WriteAllBytes(target, AfcFile.ReadAllBytes(afc, files[i], 65536));
-                        using (var command = new SQLiteCommand("INSERT OR REPLACE INTO Files (fileID, domain, relativePath, flags, file) VALUES (@id, @domain, @path, 1, @file)", db))
-                        {
-                            command.Parameters.AddWithValue("@id", fileId);
-                            command.Parameters.AddWithValue("@domain", domain);
-                            command.Parameters.AddWithValue("@path", relativePath);
-                            command.Parameters.AddWithValue("@file", new byte[0]);
-                            command.ExecuteNonQuery();
-                        }
-                        DownloadSyncedPicturesProgressUpdated?.Invoke(this, new DownloadSyncedMediaProgressUpdatedEventArgs(false, 100.0 * (i + 1) / files.Count));
-                    }
-                }
-                return files.Count;
-            }
-        }
-
-        private static void ListFiles(AfcClient afc, string folder, List<string> files)
-        {
-            foreach (var name in afc.ListDirectory(folder).Where(n => n != "." && n != ".."))
-            {
-                var path = folder + "/" + name;
-                try
-                {
-                    ListFiles(afc, path, files);
-                }
-                catch (AfcErrorException)
-                {
-                    // Not a folder.
-                    files.Add(path);
-                }
             }
         }
     }

@@ -11,6 +11,7 @@ using Org.BouncyCastle.Crypto.Parameters;
 using ZALNETRO.Apple.Common.Data;
 using ZALNETRO.Apple.Common.Exceptions;
 using ZALNETRO.Apple.Common.Utils;
+using ZALNETRO.Apple.Crypto.Utils.Crypto;
 using ZALNETRO.Enums.RecoveryLibWrapper;
 using ZALNETRO.LibImobileDevice.Plist;
 
@@ -23,10 +24,7 @@ namespace ZALNETRO.AppleDevice.Device
     /// </summary>
     internal static class BackupCrypto
     {
-        internal static PlistDict ParsePlist(byte[] bytes) =>
-            (PlistDict)(bytes.Length > 6 && Encoding.ASCII.GetString(bytes, 0, 6) == "bplist" ? PlistNode.ParseFromBinary(bytes) : PlistNode.ParseFromXml(bytes));
-
-        internal static PlistDict ReadPlist(string path) => ParsePlist(File.ReadAllBytes(path));
+        internal static PlistDict ReadPlist(string path) => (PlistDict)PlistNode.Parse(File.ReadAllBytes(path));
 
         internal static string Str(PlistNode node) => node is PlistValue v && v.NodeType == PlistNodeType.String ? v.StringValue : null;
 
@@ -76,7 +74,7 @@ namespace ZALNETRO.AppleDevice.Device
                 if (File.Exists(Path.Combine(backup.FullName, name))) File.Copy(Path.Combine(backup.FullName, name), Path.Combine(output.FullName, name));
 
             var db = Path.Combine(output.FullName, "ManifestDecrypted.db");
-            File.WriteAllBytes(db, StripPadding(AesHelper.AesDecryptCbc(File.ReadAllBytes(Path.Combine(backup.FullName, "Manifest.db")), manifestKey)));
+            File.WriteAllBytes(db, AESCBC.Decrypt(manifestKey, new byte[16], File.ReadAllBytes(Path.Combine(backup.FullName, "Manifest.db"))));
             var files = (allFiles ? ManifestDBUtils.GetManifestDbFiles(db) : ManifestDBUtils.GetHashFilesForScanType(db, scanType & ScanType.All, osVersion))
                 .GroupBy(f => f.FileID).Select(g => g.First()).ToList();
             var major = int.Parse(osVersion.Split('.')[0]);
@@ -138,7 +136,7 @@ namespace ZALNETRO.AppleDevice.Device
         /// <summary>Protection class, size and wrapped key from the record's NSKeyedArchiver blob.</summary>
         private static bool ReadFileRecord(ManifestDbData file)
         {
-            using (var archive = ParsePlist(file.File))
+            using (var archive = (PlistDict)PlistNode.Parse(file.File))
             {
                 var objects = (PlistArray)archive["$objects"];
                 var record = (PlistDict)objects[Uid(((PlistDict)archive["$top"])["root"])];
@@ -161,12 +159,5 @@ namespace ZALNETRO.AppleDevice.Device
         }
 
         private static int BigEndian(byte[] b, int offset) => b[offset] << 24 | b[offset + 1] << 16 | b[offset + 2] << 8 | b[offset + 3];
-
-        private static byte[] StripPadding(byte[] data)
-        {
-            var pad = data.Length > 0 ? data[data.Length - 1] : 0;
-            if (pad >= 1 && pad <= 16 && pad <= data.Length) Array.Resize(ref data, data.Length - pad);
-            return data;
-        }
     }
 }

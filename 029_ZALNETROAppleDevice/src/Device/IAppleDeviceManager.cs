@@ -34,8 +34,6 @@ namespace ZALNETRO.AppleDevice.Device
         Task<bool> ValidateItunesPasscodeAsync(DirectoryInfo backup, string pass, CancellationToken token);
         /// <summary>Backs the device up into backupPath; returns the number of files received.</summary>
         Task<long> DownloadBackupAsync(string udid, string osVersion, bool incremental, string backupPath, string incrementalFolder, CancellationToken token, bool syncedMedia);
-        /// <summary>Adds the media synced to the device from a computer to the backup in path.</summary>
-        Task<long> GetAdditionalMediaFromDevice(string udid, string path, string osVersion, bool decrypted, CancellationToken token);
         /// <summary>Decrypts into a new folder, the files of scanType only unless allFiles.</summary>
         Task<DirectoryInfo> DecryptIphoneBackupAsync(DirectoryInfo backup, string pass, ScanType scanType, string osVersion, CancellationToken token, bool allFiles);
         Task DeleteBackupDataAsync(DirectoryInfo backup, bool forceDelete);
@@ -59,7 +57,6 @@ namespace ZALNETRO.AppleDevice.Device
 
     public class DownloadSyncedMediaProgressUpdatedEventArgs : EventArgs
     {
-        public DownloadSyncedMediaProgressUpdatedEventArgs(bool init, double progress) { Init = init; Progress = progress; }
         /// <summary>The synced-media phase starts.</summary>
         public bool Init { get; }
         public double Progress { get; }

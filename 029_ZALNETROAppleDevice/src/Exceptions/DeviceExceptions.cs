@@ -1,5 +1,4 @@
 using System;
-using ZALNETRO.LibImobileDevice.Afc;
 using ZALNETRO.LibImobileDevice.Backup;
 using ZALNETRO.LibImobileDevice.Device;
 using ZALNETRO.LibImobileDevice.Lockdown;
@@ -42,7 +41,6 @@ namespace ZALNETRO.AppleDevice.Exceptions
                 case DeviceErrorException _:
                 case LockdownErrorException _:
                 case BackupErrorException _:
-                case AfcErrorException _:
                     return new DeviceUnknownErrorException(ex.Message, ex);
                 default:
                     return ex;

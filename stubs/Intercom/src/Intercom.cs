@@ -9,8 +9,7 @@ namespace Intercom.Core
 {
     public class Authentication
     {
-        public Authentication(string personalAccessToken) { PersonalAccessToken = personalAccessToken; }
-        public string PersonalAccessToken { get; }
+        public Authentication(string personalAccessToken) { }
     }
 }
 
@@ -51,14 +50,12 @@ namespace Intercom.Clients
 {
     public abstract class Client
     {
-        protected Client(Authentication authentication) { Authentication = authentication; }
-        protected Authentication Authentication { get; }
         protected static T Send<T>() => throw new ApiException("Intercom service not available");
     }
 
     public class UsersClient : Client
     {
-        public UsersClient(Authentication authentication) : base(authentication) { }
+        public UsersClient(Authentication authentication) { }
         public User Create(User user) => Send<User>();
         public User View(User user) => Send<User>();
         public User Update(User user) => Send<User>();
@@ -66,7 +63,7 @@ namespace Intercom.Clients
 
     public class ContactsClient : Client
     {
-        public ContactsClient(Authentication authentication) : base(authentication) { }
+        public ContactsClient(Authentication authentication) { }
         public Contact Create(Contact contact) => Send<Contact>();
         public Contact View(Contact contact) => Send<Contact>();
         public Contact Update(Contact contact) => Send<Contact>();
@@ -75,7 +72,7 @@ namespace Intercom.Clients
 
     public class EventsClient : Client
     {
-        public EventsClient(Authentication authentication) : base(authentication) { }
+        public EventsClient(Authentication authentication) { }
         public Event Create(Event evt) => Send<Event>();
     }
 }

@@ -23,7 +23,7 @@ namespace LicenseServer
         }
 
         /// <summary>HTTP 200 JSON refusal for each edd_action.</summary>
-        public static string Answer(string eddAction)
+        private static string Answer(string eddAction)
         {
             switch (eddAction)
             {

@@ -16,25 +16,15 @@ namespace Mixpanel.NET.Events
 
     public class MixpanelEvent
     {
-        public MixpanelEvent(string name) { Event = name; }
-        public string Event { get; }
+        public MixpanelEvent(string name) { }
         public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
     }
 
     public class MixpanelTracker
     {
-        private readonly ILogger _logger;
-
-        public MixpanelTracker(string token, string distinctId, ILogger logger, IMixpanelHttp http, TrackerOptions options)
-        {
-            _logger = logger;
-        }
+        public MixpanelTracker(string token, string distinctId, ILogger logger, IMixpanelHttp http, TrackerOptions options) { }
 
         /// <summary>No analytics service here: nothing is sent, so false.</summary>
-        public bool Track(MixpanelEvent evt)
-        {
-            _logger?.Debug("Mixpanel event not sent (no analytics service): {0}", evt.Event);
-            return false;
-        }
+        public bool Track(MixpanelEvent evt) => false;
     }
 }

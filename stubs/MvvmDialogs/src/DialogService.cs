@@ -36,8 +36,7 @@ namespace MvvmDialogs
         /// <summary>Closes the window with the view model's DialogResult once the view model sets one.</summary>
         public bool? ShowDialog(INotifyPropertyChanged ownerViewModel, IModalDialogViewModel viewModel)
         {
-            var type = _locate(viewModel) ?? throw new TypeLoadException($"No dialog type found for {viewModel.GetType()}.");
-            var window = (Window)Activator.CreateInstance(type);
+            var window = (Window)Activator.CreateInstance(_locate(viewModel));
             window.DataContext = viewModel;
             var shown = Application.Current?.Windows.OfType<Window>().Where(w => w.IsVisible).ToList();
             window.Owner = shown?.FirstOrDefault(w => ReferenceEquals(w.DataContext, ownerViewModel)) ?? shown?.FirstOrDefault(w => w.IsActive);

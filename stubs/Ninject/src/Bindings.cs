@@ -18,36 +18,30 @@ namespace Ninject.Activation
     public interface IRequest
     {
         Type Service { get; }
-        /// <summary>Name required by a [Named] target; null matches every binding.</summary>
-        string Name { get; }
-        IRequest ParentRequest { get; }
         /// <summary>The constructor parameter being injected; null for a direct kernel request.</summary>
         ITarget Target { get; }
     }
 
     public interface ITarget
     {
-        Type Type { get; }
-        string Name { get; }
         /// <summary>The constructor; its ReflectedType is the type being built.</summary>
         MemberInfo Member { get; }
     }
 
     internal sealed class Request : IRequest
     {
-        public Request(Type service, string name, IRequest parent, ITarget target) { Service = service; Name = name; ParentRequest = parent; Target = target; }
+        public Request(Type service, string name, Request parent, ITarget target) { Service = service; Name = name; ParentRequest = parent; Target = target; }
         public Type Service { get; }
+        /// <summary>Name required by a [Named] target; null matches every binding.</summary>
         public string Name { get; }
-        public IRequest ParentRequest { get; }
+        public Request ParentRequest { get; }
         public ITarget Target { get; }
         internal BindingConfig Config;
     }
 
     internal sealed class Target : ITarget
     {
-        public Target(Type type, string name, MemberInfo member) { Type = type; Name = name; Member = member; }
-        public Type Type { get; }
-        public string Name { get; }
+        public Target(MemberInfo member) { Member = member; }
         public MemberInfo Member { get; }
     }
 
@@ -64,7 +58,7 @@ namespace Ninject.Planning.Bindings
     /// <summary>One service mapped to a configuration; the services of one Bind call share it (and its singleton).</summary>
     public sealed class Binding
     {
-        public Binding(Type service) : this(service, new BindingConfig { Implementation = service }) { }
+        internal Binding(Type service) : this(service, new BindingConfig { Implementation = service }) { }
         internal Binding(Type service, BindingConfig config) { Service = service; Config = config; }
         public Type Service { get; }
         internal BindingConfig Config { get; }
@@ -74,8 +68,8 @@ namespace Ninject.Planning.Bindings
     {
         public Type Implementation;
         public Func<IContext, object> Method;
-        public Func<IRequest, bool> Condition;
         public string Name;
+        public Func<IRequest, bool> Condition;
         public bool Singleton, HasInstance;
         public object Instance;
         public readonly List<Action<IContext, object>> Activations = new List<Action<IContext, object>>();
@@ -108,7 +102,7 @@ namespace Ninject.Components
     {
         readonly List<IMissingBindingResolver> _resolvers = new List<IMissingBindingResolver>();
         internal IMissingBindingResolver[] Resolvers { get { lock (_resolvers) return _resolvers.ToArray(); } }
-        public void Add(IMissingBindingResolver resolver) { lock (_resolvers) _resolvers.Add(resolver); }
+        internal void Add(IMissingBindingResolver resolver) { lock (_resolvers) _resolvers.Add(resolver); }
         /// <summary>Removes the TImplementation components registered as T.</summary>
         public void Remove<T, TImplementation>() where T : class where TImplementation : T
         {
@@ -124,7 +118,6 @@ namespace Ninject.Syntax
         IBindingWhenInNamedWithOrOnSyntax<TImplementation> To<TImplementation>() where TImplementation : T;
         IBindingWhenInNamedWithOrOnSyntax<T> ToSelf();
         IBindingWhenInNamedWithOrOnSyntax<T> ToMethod(Func<IContext, T> method);
-        IBindingWhenInNamedWithOrOnSyntax<T> ToConstant(T value);
     }
 
     public interface IBindingToSyntax<T1, T2, T3, T4>
@@ -167,7 +160,6 @@ namespace Ninject.Syntax
         }
         public IBindingWhenInNamedWithOrOnSyntax<T> ToSelf() { _c.Implementation = typeof(T); return this; }
         public IBindingWhenInNamedWithOrOnSyntax<T> ToMethod(Func<IContext, T> method) { _c.Method = ctx => method(ctx); return this; }
-        public IBindingWhenInNamedWithOrOnSyntax<T> ToConstant(T value) { _c.Method = ctx => value; _c.Singleton = true; return this; }
         public IBindingWhenInNamedWithOrOnSyntax<T> When(Func<IRequest, bool> condition) { _c.Condition = condition; return this; }
         public IBindingWhenInNamedWithOrOnSyntax<T> Named(string name) { _c.Name = name; return this; }
         public IBindingWhenInNamedWithOrOnSyntax<T> InSingletonScope() { _c.Singleton = true; return this; }
@@ -182,15 +174,6 @@ namespace Ninject.Syntax
         public BindingBuilder(BindingConfig config) { _c = config; }
         public IBindingWhenInNamedWithOrOnSyntax<TImplementation> To<TImplementation>() where TImplementation : T1, T2, T3, T4 =>
             BindingBuilder<TImplementation>.To<TImplementation>(_c);
-    }
-}
-
-namespace Ninject.Parameters
-{
-    /// <summary>A value handed to activation by name (the namespace exists for callers importing it).</summary>
-    public interface IParameter
-    {
-        string Name { get; }
     }
 }
 

@@ -17,10 +17,10 @@ namespace Ninject
     public class NinjectSettings
     {
         /// <summary>Kept for callers; the stand-in never scans the disk for extensions.</summary>
-        public bool LoadExtensions { get; set; } = true;
+        public bool LoadExtensions { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Parameter)]
     public class NamedAttribute : Attribute
     {
         public NamedAttribute(string name) { Name = name; }
@@ -37,40 +37,33 @@ namespace Ninject
         ComponentContainer Components { get; }
         IBindingToSyntax<T> Bind<T>();
         void Unbind<T>();
-        void Unbind(Type service);
         void AddBinding(Binding binding);
         void RemoveBinding(Binding binding);
         void Load<T>() where T : INinjectModule, new();
         void Load(params INinjectModule[] modules);
         void Unload(string name);
         IEnumerable<INinjectModule> GetModules();
-        /// <summary>One instance of the service; null when optional and nothing matches.</summary>
-        object Resolve(Type service, string name, bool optional);
-        IEnumerable<object> ResolveAll(Type service, string name);
+        object Resolve(Type service);
+        IEnumerable<object> ResolveAll(Type service);
     }
 
     public class StandardKernel : IKernel
     {
-        static readonly Type[] ListTypes = { typeof(IEnumerable<>), typeof(ICollection<>), typeof(IList<>), typeof(List<>), typeof(IReadOnlyCollection<>), typeof(IReadOnlyList<>) };
+        static readonly Type[] ListTypes = { typeof(IEnumerable<>), typeof(IList<>) };
         readonly object _sync = new object();
         readonly List<Binding> _bindings = new List<Binding>();
         readonly Dictionary<string, INinjectModule> _modules = new Dictionary<string, INinjectModule>();
 
-        public StandardKernel(params INinjectModule[] modules) : this(new NinjectSettings(), modules) { }
-
         public StandardKernel(NinjectSettings settings, params INinjectModule[] modules)
         {
-            Settings = settings;
             Components.Add(new SelfBindingResolver());
             Load(modules);
         }
 
-        public NinjectSettings Settings { get; }
         public ComponentContainer Components { get; } = new ComponentContainer();
 
         public IBindingToSyntax<T> Bind<T>() => BindingBuilder.Create<T>(AddBinding, typeof(T));
-        public void Unbind<T>() => Unbind(typeof(T));
-        public void Unbind(Type service) { lock (_sync) _bindings.RemoveAll(b => b.Service == service); }
+        public void Unbind<T>() { lock (_sync) _bindings.RemoveAll(b => b.Service == typeof(T)); }
         public void AddBinding(Binding binding) { lock (_sync) _bindings.Add(binding); }
         public void RemoveBinding(Binding binding) { lock (_sync) _bindings.Remove(binding); }
 
@@ -98,34 +91,21 @@ namespace Ninject
 
         public IEnumerable<INinjectModule> GetModules() { lock (_sync) return _modules.Values.ToArray(); }
 
-        public object Resolve(Type service, string name, bool optional) => Resolve(new Request(service, name, null, null), optional);
-        public IEnumerable<object> ResolveAll(Type service, string name) => ResolveAll(new Request(service, name, null, null)).ToList();
+        public object Resolve(Type service) => Resolve(new Request(service, null, null, null));
+        public IEnumerable<object> ResolveAll(Type service) => ResolveAll(new Request(service, null, null, null)).ToList();
 
-        object Resolve(Request request, bool optional)
+        object Resolve(Request request)
         {
             var element = ElementType(request.Service);
             if (element != null)
             {
-                var items = ResolveAll(new Request(element, request.Name, request.ParentRequest, request.Target)).ToList();
-                if (request.Service.IsArray)
-                {
-                    var array = Array.CreateInstance(element, items.Count);
-                    for (int i = 0; i < items.Count; i++) array.SetValue(items[i], i);
-                    return array;
-                }
                 var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
-                foreach (var item in items) list.Add(item);
+                foreach (var item in ResolveAll(new Request(element, request.Name, request.ParentRequest, request.Target))) list.Add(item);
                 return list;
             }
             var candidates = Candidates(request);
-            if (candidates.Count > 1 && candidates.Any(b => b.Config.Condition != null))
-                candidates = candidates.Where(b => b.Config.Condition != null).ToList();
-            if (candidates.Count > 1) throw Fail(request, "more than one matching binding is available");
-            if (candidates.Count == 0)
-            {
-                if (optional) return null;
-                throw Fail(request, "no matching binding is available");
-            }
+            if (candidates.Count != 1)
+                throw Fail(request, candidates.Count == 0 ? "no matching binding is available" : "more than one matching binding is available");
             return Activate(candidates[0], request);
         }
 
@@ -140,21 +120,17 @@ namespace Ninject
             return found.Count > 0 ? found : Components.Resolvers.SelectMany(r => r.Resolve(request)).Where(b => Satisfies(b, request)).ToList();
         }
 
-        static bool Satisfies(Binding b, IRequest request) =>
+        static bool Satisfies(Binding b, Request request) =>
             (request.Name == null || b.Config.Name == request.Name) && (b.Config.Condition == null || b.Config.Condition(request));
 
         bool CanResolve(Request request) => ElementType(request.Service) != null || Candidates(request).Count > 0;
 
-        static Type ElementType(Type t)
-        {
-            if (t.IsArray) return t.GetElementType();
-            return t.IsGenericType && ListTypes.Contains(t.GetGenericTypeDefinition()) ? t.GetGenericArguments()[0] : null;
-        }
+        static Type ElementType(Type t) => t.IsGenericType && ListTypes.Contains(t.GetGenericTypeDefinition()) ? t.GetGenericArguments()[0] : null;
 
         object Activate(Binding binding, Request request)
         {
             var config = binding.Config;
-            for (var p = request.ParentRequest as Request; p != null; p = p.ParentRequest as Request)
+            for (var p = request.ParentRequest; p != null; p = p.ParentRequest)
                 if (p.Config == config || (config.Implementation != null && p.Config?.Implementation == config.Implementation))
                     throw Fail(request, "cyclical dependency");
             request.Config = config;
@@ -173,10 +149,9 @@ namespace Ninject
 
         object Create(Context context)
         {
-            var config = ((Request)context.Request).Config;
-            object instance = config.Method != null ? config.Method(context)
-                : config.Implementation != null ? Construct(config.Implementation, (Request)context.Request)
-                : throw Fail(context.Request, "the binding has no target");
+            var request = (Request)context.Request;
+            var config = request.Config;
+            var instance = config.Method != null ? config.Method(context) : Construct(config.Implementation, request);
             foreach (var action in config.Activations) action(context, instance);
             return instance;
         }
@@ -184,19 +159,19 @@ namespace Ninject
         object Construct(Type type, Request request)
         {
             Request Arg(ConstructorInfo c, ParameterInfo p) =>
-                new Request(p.ParameterType, p.GetCustomAttribute<NamedAttribute>()?.Name, request, new Target(p.ParameterType, p.Name, c));
+                new Request(p.ParameterType, p.GetCustomAttribute<NamedAttribute>()?.Name, request, new Target(c));
             var ctor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length)
                 .FirstOrDefault(c => c.GetParameters().All(p => p.HasDefaultValue || CanResolve(Arg(c, p))));
             if (ctor == null) throw Fail(request, $"{type} has no public constructor whose parameters can all be resolved");
             var args = ctor.GetParameters().Select(p =>
             {
                 var arg = Arg(ctor, p);
-                return p.HasDefaultValue && !CanResolve(arg) ? p.DefaultValue : Resolve(arg, false);
+                return p.HasDefaultValue && !CanResolve(arg) ? p.DefaultValue : Resolve(arg);
             }).ToArray();
             return ctor.Invoke(args);
         }
 
-        static ActivationException Fail(IRequest request, string reason)
+        static ActivationException Fail(Request request, string reason)
         {
             var path = new List<string>();
             for (var r = request; r != null; r = r.ParentRequest) path.Add(r.Service.ToString());
@@ -206,18 +181,15 @@ namespace Ninject
 
     public static class ResolutionExtensions
     {
-        public static T Get<T>(this IKernel kernel, string name = null) => (T)kernel.Resolve(typeof(T), name, false);
-        public static object Get(this IKernel kernel, Type service, string name = null) => kernel.Resolve(service, name, false);
-        public static T TryGet<T>(this IKernel kernel, string name = null) => kernel.Resolve(typeof(T), name, true) is T t ? t : default;
-        public static IEnumerable<T> GetAll<T>(this IKernel kernel, string name = null) => kernel.ResolveAll(typeof(T), name).Cast<T>();
+        public static T Get<T>(this IKernel kernel) => (T)kernel.Resolve(typeof(T));
     }
 
     /// <summary>Stands in for CommonServiceLocator.NinjectAdapter: ServiceLocator over a kernel.</summary>
     public class NinjectServiceLocator : ServiceLocatorImplBase
     {
-        public NinjectServiceLocator(IKernel kernel) { Kernel = kernel; }
-        public IKernel Kernel { get; }
-        protected override object DoGetInstance(Type serviceType, string key) => Kernel.Resolve(serviceType, key, false);
-        protected override IEnumerable<object> DoGetAllInstances(Type serviceType) => Kernel.ResolveAll(serviceType, null);
+        readonly IKernel _kernel;
+        public NinjectServiceLocator(IKernel kernel) { _kernel = kernel; }
+        protected override object DoGetInstance(Type serviceType, string key) => _kernel.Resolve(serviceType);
+        protected override IEnumerable<object> DoGetAllInstances(Type serviceType) => _kernel.ResolveAll(serviceType);
     }
 }

@@ -12,22 +12,15 @@ namespace Ninject.Extensions.Logging
     /// <summary>A message is formatted (current culture) only when arguments are given.</summary>
     public interface ILogger
     {
-        Type Type { get; }
-        string Name { get; }
         void Debug(string format, params object[] args);
-        void Debug(Exception exception, string format, params object[] args);
-        void DebugException(string message, Exception exception);
         void Info(string format, params object[] args);
-        void Info(Exception exception, string format, params object[] args);
         void InfoException(string message, Exception exception);
         void Warn(string format, params object[] args);
-        void Warn(Exception exception, string format, params object[] args);
         void WarnException(string message, Exception exception);
         void Error(string format, params object[] args);
         void Error(Exception exception, string format, params object[] args);
         void ErrorException(string message, Exception exception);
         void Fatal(string format, params object[] args);
-        void Fatal(Exception exception, string format, params object[] args);
         void FatalException(string message, Exception exception);
     }
 
@@ -47,27 +40,18 @@ namespace Ninject.Extensions.Logging.Log4net
 
         public Log4NetLogger(Type type)
         {
-            Type = type;
             _log = LogManager.GetLogger(type).Logger;
         }
 
-        public Type Type { get; }
-        public string Name => _log.Name;
-
         public void Debug(string format, params object[] args) => Write(Level.Debug, null, format, args);
-        public void Debug(Exception exception, string format, params object[] args) => Write(Level.Debug, exception, format, args);
-        public void DebugException(string message, Exception exception) => Write(Level.Debug, exception, message, null);
         public void Info(string format, params object[] args) => Write(Level.Info, null, format, args);
-        public void Info(Exception exception, string format, params object[] args) => Write(Level.Info, exception, format, args);
         public void InfoException(string message, Exception exception) => Write(Level.Info, exception, message, null);
         public void Warn(string format, params object[] args) => Write(Level.Warn, null, format, args);
-        public void Warn(Exception exception, string format, params object[] args) => Write(Level.Warn, exception, format, args);
         public void WarnException(string message, Exception exception) => Write(Level.Warn, exception, message, null);
         public void Error(string format, params object[] args) => Write(Level.Error, null, format, args);
         public void Error(Exception exception, string format, params object[] args) => Write(Level.Error, exception, format, args);
         public void ErrorException(string message, Exception exception) => Write(Level.Error, exception, message, null);
         public void Fatal(string format, params object[] args) => Write(Level.Fatal, null, format, args);
-        public void Fatal(Exception exception, string format, params object[] args) => Write(Level.Fatal, exception, format, args);
         public void FatalException(string message, Exception exception) => Write(Level.Fatal, exception, message, null);
 
         void Write(Level level, Exception exception, string format, object[] args)

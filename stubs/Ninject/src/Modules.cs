@@ -45,7 +45,7 @@ namespace Ninject.Modules
         public IBindingToSyntax<T1, T2, T3, T4> Bind<T1, T2, T3, T4>() =>
             new BindingBuilder<T1, T2, T3, T4>(BindingBuilder.Create<T1>(AddBinding, typeof(T1), typeof(T2), typeof(T3), typeof(T4)).Config);
 
-        public void Unbind<T>() => Kernel.Unbind(typeof(T));
+        public void Unbind<T>() => Kernel.Unbind<T>();
 
         void AddBinding(Binding binding)
         {

@@ -86,14 +86,11 @@ namespace ZALNETRO.DeviceRecovery.View.Popups
     public class EncryptedDeviceNotCompatibleWithIncBackupView : PopupView { public EncryptedDeviceNotCompatibleWithIncBackupView() : base("Incremental backup") { } }
     public class GoBackHomeConfirmationPopupView : PopupView { public GoBackHomeConfirmationPopupView() : base("Home") { } }
     public class DeviceGeneralExceptionHandlingPopupView : PopupView { public DeviceGeneralExceptionHandlingPopupView() : base("Error") { } }
-    public class ExportAndRestorePopupView : PopupView { public ExportAndRestorePopupView() : base("Export and restore") { } }
 }
 
 namespace ZALNETRO.DeviceRecovery.View.ExportRestore
 {
     using ZALNETRO.DeviceRecovery.View.Popups;
 
-    public class ExportPopupView : PopupView { public ExportPopupView() : base("Export") { } }
-    public class PrintToPdfPopupView : PopupView { public PrintToPdfPopupView() : base("Print to PDF") { } }
     public class RestorePopupView : PopupView { public RestorePopupView() : base("Restore") { } }
 }

@@ -55,6 +55,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
         private readonly ISoftwareSettings<EnigmaRecoverySettings> _settings;
         private readonly Dictionary<ScanType, ScanItemsViewModel> _lists = new Dictionary<ScanType, ScanItemsViewModel>();
         private readonly Dictionary<ScanType, ScanItemsViewModel> _attachments = new Dictionary<ScanType, ScanItemsViewModel>();
+        private ScanReportViewModel _report;
         private ScanItemsViewModelBase _currentItem;
         private bool _isScanRunning;
         private bool _isScanHasBeenStopedByUser;
@@ -86,8 +87,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
         public IEnumerable<ScanItemsViewModelBase> AllScannedItems => _lists.Values.Concat(_attachments.Values);
 
         public RecoveryStateViewModel RecoveryState { get; }
-
-        public ScanReportViewModel Report { get; private set; }
 
         public ScanItemsViewModelBase CurrentItem
         {
@@ -206,7 +205,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
         /// <summary>One list per scanned type under the scan report; attachments sit under their messages.</summary>
         private void BuildTree(ScanDescription scan)
         {
-            Report = new ScanReportViewModel(_logger, _licenseInfoViewModel)
+            _report = new ScanReportViewModel(_logger, _licenseInfoViewModel)
             {
                 Header = scan.DeviceName, DeviceName = scan.DeviceName, DeviceModel = scan.DeviceModel, OsVersion = scan.DeviceOsVersion,
                 BackupSource = scan.BackupSource, DeviceType = scan.DeviceType, IsEncrypted = scan.IsEncrypted,
@@ -217,12 +216,12 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
                 var list = CreateList(type);
                 if (list == null) continue;
                 _lists[type] = list;
-                Add(Report, list);
+                Add(_report, list);
             }
             AddAttachments(ScanType.Messages, new ScannedPictureAttachmentsItemsViewModel(_logger, GetLocalizedString("ScanResultsMessagePictureAttachments"), _licenseInfoViewModel, isSubfolder: true));
             AddAttachments(ScanType.WhatsApp, new ScannedWhatsappAttachmentsItemsViewModel(_logger, GetLocalizedString("ScanResultsWhatsappPictureAttachments"), _licenseInfoViewModel, isSubfolder: true));
-            Items.Add(Report);
-            CurrentItem = Report;
+            Items.Add(_report);
+            CurrentItem = _report;
         }
 
         private static void Add(ScanItemsViewModelBase parent, ScanItemsViewModelBase child)
@@ -371,9 +370,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
                 list.IsLoading = false;
                 list.IsScanningForDataTypeCompleted = true;
             }
-            Report.IsScanComplete = true;
-            Report.ExistingItems = AllScannedItems.Sum(x => x.AvailableExistingCount).ToString();
-            Report.DeletedItems = AllScannedItems.Sum(x => x.AvailableDeletedCount).ToString();
+            _report.IsScanComplete = true;
+            _report.ExistingItems = AllScannedItems.Sum(x => x.AvailableExistingCount).ToString();
+            _report.DeletedItems = AllScannedItems.Sum(x => x.AvailableDeletedCount).ToString();
             RaiseCounts();
             MessengerInstance.Send(new ScanCompletedMessage(true, _lists.Values.Any(x => x.ScItems.Count > 0)));
         }
