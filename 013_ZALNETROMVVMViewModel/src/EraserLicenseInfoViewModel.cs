@@ -158,7 +158,7 @@ namespace ZALNETRO.MVVM.ViewModel {
                 var licenseData = await _licensing.CheckLicenseAsync();
                 var expired = await _licensing.IsLicenseExpiredAsync();
                 // share to view; every unlicensed state (None, Trial and after it) counts as Trial
-                Mode = licenseData.Mode >= LicenseMode.Trial || licenseData.Mode == LicenseMode.None ? LicenseMode.Trial : licenseData.Mode;
+                Mode = licenseData.Mode.PaidOrTrial();
                 Expires = licenseData.Expires;
                 IsExpired = expired;
                 RaisePropertyChanged(() => IsTrialMode);

@@ -32,7 +32,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
             get => _mode;
             set
             {
-                Set(() => Mode, ref _mode, ToPaidOrTrial(value));
+                Set(() => Mode, ref _mode, value.PaidOrTrial());
                 RaisePropertyChanged(() => IsTrialMode);
                 RaisePropertyChanged(() => CanUpgrade);
             }
@@ -43,8 +43,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel
         public int? AvailableSlots { get; set; }
 
         public bool CanUpgrade => Mode == LicenseMode.Single || Mode == LicenseMode.Multi;
-
-        private static LicenseMode ToPaidOrTrial(LicenseMode mode) => mode == LicenseMode.None || mode >= LicenseMode.Trial ? LicenseMode.Trial : mode;
 
         public void Init(LicenseMode mode, string productName) => Mode = mode;
 

@@ -25,4 +25,10 @@ namespace ZALNETRO.Infrastructure.Data
         Unknown = 105,
         Failed = 107,
     }
+
+    public static class LicenseModeExt
+    {
+        /// <summary>A paid mode as it is; every unlicensed one (None, Trial and after it) as Trial.</summary>
+        public static LicenseMode PaidOrTrial(this LicenseMode mode) => mode == LicenseMode.None || mode >= LicenseMode.Trial ? LicenseMode.Trial : mode;
+    }
 }

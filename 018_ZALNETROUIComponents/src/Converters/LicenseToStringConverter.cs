@@ -19,7 +19,7 @@ namespace ZALNETRO.UIComponents.Converters
         public virtual object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var mode = value as LicenseMode? ?? LicenseMode.None;
-            return mode == LicenseMode.None || mode >= LicenseMode.Trial ? Trial : mode.ToString();
+            return mode.PaidOrTrial() == LicenseMode.Trial ? Trial : mode.ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -57,7 +57,7 @@ namespace ZALNETRO.Console.ViewModel
         /// <summary>Shows the stored licence until the service answers, and asks for its licence callbacks.</summary>
         public async Task Init(LicenseMode mode, bool isLifetime)
         {
-            Mode = Paid(mode);
+            Mode = mode.PaidOrTrial();
             IsLifetime = !IsTrialMode && isLifetime;
             await _commonService.RegisterForCallbackAsync(CallbackType.LicenseUpdated);
         }
@@ -104,12 +104,10 @@ namespace ZALNETRO.Console.ViewModel
             return _configurationViewModel.StorePurchaseOptions?.FirstOrDefault(o => o.Mode == Mode)?.Variations?.FirstOrDefault(v => v.Id == 1);
         }
 
-        private static LicenseMode Paid(LicenseMode mode) => mode == LicenseMode.None || mode >= LicenseMode.Trial ? LicenseMode.Trial : mode;
-
         private void Update(LicenseData license)
         {
             license = license ?? new LicenseData();
-            license.Mode = Paid(license.Mode);
+            license.Mode = license.Mode.PaidOrTrial();
             license.IsLifetime &= license.Mode != LicenseMode.Trial;
             Mode = license.Mode;
             IsLifetime = license.IsLifetime;
