@@ -1,5 +1,3 @@
-using System;
-
 namespace ZALNETRO.Enums
 {
     /// <summary>
@@ -15,14 +13,20 @@ namespace ZALNETRO.Enums
         /// <param name="deviceType">device type</param>
         public static ApplicationNames GetAppName(this DeviceType deviceType)
         {
-            // Only Iphone maps to an application; Other and any unnamed value throw.
-            if (deviceType == DeviceType.Iphone)
+            switch (deviceType)
             {
-                return ApplicationNames.IosRecovery;
+                case DeviceType.Iphone:
+                case DeviceType.Ipad:
+                case DeviceType.IOSDFU:
+                case DeviceType.IOSRecovery:
+                    return ApplicationNames.IosRecovery;
+                case DeviceType.Android:
+                    return ApplicationNames.AndroidRecovery;
+                case DeviceType.SdCard:
+                    return ApplicationNames.SdCardRecovery;
+                default:
+                    return ApplicationNames.Unknown;
             }
-
-            // No message or parameter name is given, so the exception text is the default one.
-            throw new ArgumentOutOfRangeException();
         }
 
         #endregion

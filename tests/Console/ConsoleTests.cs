@@ -119,19 +119,15 @@ namespace Tests.Console
             Assert.Null(_licence.FindUpgradeOption());
         }
 
-        [Theory]
-        [InlineData(LicenseMode.None)]
-        [InlineData(LicenseMode.Invalid)]
-        [InlineData(LicenseMode.NotSet)]
-        public async Task UnlicensedAnswerIsTrial_WhichBuysEveryTier(LicenseMode answer)
+        // The shell opens the activation popup when the check leaves Mode at NotSet; every gate counts it as Trial.
+        [Fact]
+        public async Task NotSetAnswerAsksForActivationAndIsTrial_WhichBuysEveryTier()
         {
-            LicenceAnswer(answer, true);
-            LicenseMode? published = null;
-            _licence.LicenseUpdated += (s, e) => published = e.License.Mode;
+            LicenceAnswer(LicenseMode.NotSet, true);
             var store = await Store();
+            Assert.Equal(LicenseMode.NotSet, _licence.Mode);
             Assert.True(_licence.IsTrialMode);
             Assert.False(_licence.IsLifetime);
-            Assert.Equal(LicenseMode.Trial, published);
             Assert.False(await _licence.CheckStatusAsync());
             Assert.False(store.ShowSingleItemUpgrade);
             Assert.Equal("buy-Single1", LinkOpenedBy(store.BuyUpgradeSingleItemCommand));

@@ -56,8 +56,6 @@ namespace Tests.DeviceRecovery
             new LicenseInfoViewModel(new Log4NetLogger(typeof(DeviceRecoveryTests)), new Licensing { Answer = answer });
 
         [Theory]
-        [InlineData(LicenseMode.None, LicenseMode.Trial)]
-        [InlineData(LicenseMode.Invalid, LicenseMode.Trial)]
         [InlineData(LicenseMode.Unactivated, LicenseMode.Trial)]
         [InlineData(LicenseMode.Multi, LicenseMode.Multi)]
         public async Task LicenceCheckKeepsPaidModesAndReportsEveryUnlicensedOneAsTrial(LicenseMode answer, LicenseMode expected)

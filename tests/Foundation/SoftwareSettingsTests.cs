@@ -70,12 +70,13 @@ namespace Tests.Foundation
         }
 
         [Fact]
-        public void NoUnlicensedModeSharesTrialsValue()
+        public void OnlyNamedPaidModesStayAndEveryOtherValueCountsAsTrial()
         {
-            var values = Enum.GetValues(typeof(LicenseMode)).Cast<int>().ToList();
-            Assert.Equal(values.Count, values.Distinct().Count());
-            Assert.NotEqual(LicenseMode.Trial, default(LicenseMode));
-            Assert.DoesNotContain(-1, values);
+            Assert.Equal(LicenseMode.Multi, LicenseMode.Multi.PaidOrTrial());
+            Assert.Equal(LicenseMode.Trial, LicenseMode.Trial.PaidOrTrial());
+            Assert.Equal(LicenseMode.Trial, LicenseMode.NotSet.PaidOrTrial());
+            Assert.Equal(LicenseMode.Trial, ((LicenseMode)(-1)).PaidOrTrial());
+            Assert.Equal(LicenseMode.Trial, ((LicenseMode)3).PaidOrTrial());
         }
     }
 }

@@ -28,7 +28,12 @@ namespace ZALNETRO.Infrastructure.Data
 
     public static class LicenseModeExt
     {
-        /// <summary>A paid mode as it is; every unlicensed one (None, Trial and after it) as Trial.</summary>
-        public static LicenseMode PaidOrTrial(this LicenseMode mode) => mode == LicenseMode.None || mode >= LicenseMode.Trial ? LicenseMode.Trial : mode;
+        /// <summary>A named paid mode as it is; every other value (None, Trial and after it, -1, unnamed ones) as Trial.</summary>
+        public static LicenseMode PaidOrTrial(this LicenseMode mode) => mode switch
+        {
+            LicenseMode.Single or LicenseMode.Multi or LicenseMode.Professional or LicenseMode.SingleComputer
+                or LicenseMode.Family or LicenseMode.Activated => mode,
+            _ => LicenseMode.Trial,
+        };
     }
 }

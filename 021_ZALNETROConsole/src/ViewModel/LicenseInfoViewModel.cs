@@ -14,7 +14,7 @@ namespace ZALNETRO.Console.ViewModel
 {
     /// <summary>
     /// The Console's licence, as the service's licensing contract and LicenseUpdated callback report it.
-    /// Every unlicensed answer (None, Invalid, NotSet, ..., no answer) counts as Trial.
+    /// Mode is the service's answer; IsTrialMode counts every unlicensed one (None, Invalid, NotSet, ..., no answer) as Trial.
     /// CheckStatusAsync/TryActivateAsync: true for a paid licence, false otherwise, null without Internet.
     /// </summary>
     public class LicenseInfoViewModel : CommonViewModel
@@ -46,7 +46,7 @@ namespace ZALNETRO.Console.ViewModel
             }
         }
 
-        public bool IsTrialMode => Mode == LicenseMode.Trial;
+        public bool IsTrialMode => Mode.PaidOrTrial() == LicenseMode.Trial;
 
         public bool IsLifetime
         {
@@ -57,7 +57,7 @@ namespace ZALNETRO.Console.ViewModel
         /// <summary>Shows the stored licence until the service answers, and asks for its licence callbacks.</summary>
         public async Task Init(LicenseMode mode, bool isLifetime)
         {
-            Mode = mode.PaidOrTrial();
+            Mode = mode;
             IsLifetime = !IsTrialMode && isLifetime;
             await _commonService.RegisterForCallbackAsync(CallbackType.LicenseUpdated);
         }
@@ -107,8 +107,7 @@ namespace ZALNETRO.Console.ViewModel
         private void Update(LicenseData license)
         {
             license = license ?? new LicenseData();
-            license.Mode = license.Mode.PaidOrTrial();
-            license.IsLifetime &= license.Mode != LicenseMode.Trial;
+            license.IsLifetime &= license.Mode.PaidOrTrial() != LicenseMode.Trial;
             Mode = license.Mode;
             IsLifetime = license.IsLifetime;
             LicenseUpdated?.Invoke(this, new LicenseUpdatedEventArgs(license));
