@@ -97,8 +97,11 @@ namespace ZALNETRO.Updater
 			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 			try
 			{
-				WebResponse resp = await req.GetResponseAsync();
-				var result = new StreamReader(resp.GetResponseStream()).ReadToEnd()?.Trim();
+				string result;
+				// Disposed, so the connection goes back to the host's two-connection pool for the next check.
+				using (WebResponse resp = await req.GetResponseAsync())
+				using (var reader = new StreamReader(resp.GetResponseStream()))
+					result = reader.ReadToEnd()?.Trim();
 				// Empty or whitespace-only content deserializes to null, which callers treat like
 				// no update.
 				return JsonConvert.DeserializeObject<JsonVersionInfo>(result);

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Windows;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
@@ -66,10 +65,8 @@ namespace ZALNETRO.DeviceRecovery
             var itunesConfigurationProvider = ServiceLocator.Current.GetInstance<IItunesConfigurationProvider>();
             itunesConfigurationProvider.Init(userFolder);
             itunesConfigurationProvider.LoadItunesConfigurationAsync().Wait();
-            // The query file shipped with the tool is the copy 020 keeps when the configuration's QueryFileV2 can't be fetched.
-            var queryFile = Path.Combine(userFolder.FullName, "query.xml");
-            if (!File.Exists(queryFile)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "querys.xml"), queryFile);
             var configurationProvider = ServiceLocator.Current.GetInstance<IConfigurationProvider>();
+            // Copies the configuration, signatures and query files shipped with the tool into the user folder when absent.
             configurationProvider.Init(userFolder);
             try
             {

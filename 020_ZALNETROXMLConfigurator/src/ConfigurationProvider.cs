@@ -78,6 +78,11 @@ namespace ZALNETRO.XMLConfigurator
         public void Init(DirectoryInfo userFolder)
         {
             _userFolder = userFolder;
+            // The copies shipped beside the exe (querys.xml is 015's query file) are the cache read while no
+            // configuration server answers; a successful download replaces them.
+            foreach (var (shipped, cached) in new[] { ("config.xml", "config.xml"), ("sigios.xml", "sigios.xml"), ("querys.xml", "query.xml") })
+                if (!File.Exists(Path.Combine(userFolder.FullName, cached)))
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, shipped), Path.Combine(userFolder.FullName, cached));
         }
 
         public void LoadConfiguration(System.Globalization.CultureInfo ci)

@@ -56,7 +56,7 @@ namespace Tests.Config
 
             Assert.Equal(question, (await provider.GetSupportFaqsAsync()).Single().Question);
             Assert.Equal("<sig/>", File.ReadAllText(provider.IosSignatures.FullName));
-            Assert.Null(provider.QueryFile);
+            Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "querys.xml")), File.ReadAllText(provider.QueryFile.FullName));
             var home = (await provider.GetHomeLinksAsync()).Single();
             Assert.Equal((HomeLinkType.Facebook, _server.Base + "fb"), (home.Type, home.Link));
             Assert.Equal(SupportLinkType.LiveChat, (await provider.GetSupportLinksAsync()).Single().Type);

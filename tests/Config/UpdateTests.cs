@@ -36,11 +36,17 @@ namespace Tests.Config
             var served = new Version(current.Major + step, current.Minor, current.Build, current.Revision);
             var service = Service($"{{\"Version\":\"{served}\",\"DownloadLink\":\"{_server.Base}setup.exe\"}}");
             VersionInfo got = null;
-            service.AppUpdateAvailable += (s, e) => { got = e.VersionInfo; e.TCS.SetResult(true); };
+            var checks = 0;
+            service.AppUpdateAvailable += (s, e) => { got = e.VersionInfo; checks++; e.TCS.SetResult(true); };
 
-            await service.CheckForUpdates();
+            // The start's check and two more (the Settings popup's) in one process: each reaches the server.
+            for (var i = 0; i < 3; i++)
+            {
+                var check = service.CheckForUpdates();
+                Assert.Same(check, await Task.WhenAny(check, Task.Delay(10000)));
+            }
 
-            Assert.Equal(raised, got != null);
+            Assert.Equal(raised ? 3 : 0, checks);
             if (raised) Assert.Equal((served, new Uri(_server.Base + "setup.exe")), (got.Version, got.DownloadLink));
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -10,11 +11,13 @@ using System.Threading.Tasks;
 using ED.Shared.Data;
 using Ninject;
 using Ninject.Extensions.Logging.Log4net;
+using Tests.Config;
 using Xunit;
 using ZALNETRO.Apple.Common.Utils;
 using ZALNETRO.AppleDevice.Applications;
 using ZALNETRO.Enums;
 using ZALNETRO.Enums.RecoveryLibWrapper;
+using ZALNETRO.Infrastructure.Exceptions;
 using ZALNETRO.LibImobileDevice.Plist;
 using ZALNETRO.RecoveryLib;
 using ZALNETRO.RecoveryLib.Data;
@@ -27,6 +30,7 @@ using ZALNETRO.XMLConfigurator;
 
 namespace Tests.Recovery
 {
+    [Collection("AppSettings")]
     public class ScanTests : IDisposable
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "scan-" + Guid.NewGuid());
@@ -37,9 +41,9 @@ namespace Tests.Recovery
 
         public ScanTests()
         {
-            var config = new ConfigurationProvider(new Log4NetLogger(typeof(ScanTests)));
-            typeof(ConfigurationProvider).GetProperty("QueryFile").SetValue(config, new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "querys.xml")));
-            typeof(ConfigurationProvider).GetProperty("IosSignatures").SetValue(config, new FileInfo(Path.Combine(_root, "signatures")));
+            // The tool's start: an empty user folder, the placeholder configurl (no configuration server).
+            var config = ConfigurationTests.Provider("https://www.vendor.example/config/ER01/config_{0}.xml", Directory.CreateDirectory(Path.Combine(_root, "user")));
+            Assert.Throws<NoInternetException>(() => config.LoadConfiguration(new CultureInfo("en-US")));
             _kernel = new StandardKernel(new NinjectSettings(), new Log4NetModule(), new RecoveryLibModule(), new ScanningModule());
             _kernel.Bind<IConfigurationProvider>().ToMethod(c => config);
             _kernel.Bind<IMixPanelAnalyticsApi>().ToMethod(c => new MixPanelAnalyticsApi(new Log4NetLogger(typeof(ScanTests))));
