@@ -1,6 +1,7 @@
 // Stands in for the licence server (its edd_action API, not rebuilt): an HttpListener on this machine that refuses every key.
 using System;
 using System.Collections.Concurrent;
+using System.Configuration;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
@@ -20,6 +21,17 @@ namespace LicenseServer
             _listener.Prefixes.Add(prefix);
             _listener.Start();
             Task.Run(ServeAsync);
+        }
+
+        /// <summary>Listens on App.config's LicenseServerUrl (the apps' value) until a key is pressed.</summary>
+        public static void Main()
+        {
+            var url = ConfigurationManager.AppSettings["LicenseServerUrl"];
+            using (new RefusingLicenseServer(url))
+            {
+                Console.WriteLine("Refusing every licence request at " + url + ". Press a key to stop.");
+                Console.ReadKey(true);
+            }
         }
 
         /// <summary>HTTP 200 JSON refusal for each edd_action.</summary>
