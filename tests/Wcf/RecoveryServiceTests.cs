@@ -14,8 +14,14 @@ using ZALNETRO.WcfClient.RecoveryDataServiceReference;
 
 namespace Tests.Wcf
 {
+    // Mono's net.tcp client leaves a TransactionScope open on the thread that opens it, which would enlist later tests' SQLite
+    // connections: this collection runs after the parallel ones, so no other test runs on its threads.
+    [CollectionDefinition(nameof(RecoveryServiceTests), DisableParallelization = true)]
+    public class RecoveryServiceCollection { }
+
     // The Console's services as its Bootstrap binds them, on the client endpoints of the test config, against the backend
     // stand-in hosted here on net.tcp. One class: both tests listen on the same ports.
+    [Collection(nameof(RecoveryServiceTests))]
     public class RecoveryServiceTests
     {
         // Mono finds a configured contract by scanning the types of every loaded assembly, and fails once on each WPF one
@@ -42,6 +48,7 @@ namespace Tests.Wcf
                 await config.LoadConfigurationAsync(new CultureInfo("en-US"));
                 Assert.Empty(await config.GetStorePurchaseOptionsAsync());
                 Assert.NotNull((await config.GetDefinitionsUpdateDateAsync()).Version);
+                Assert.Equal("http://localhost/about", (await config.GetEssentialsLinksAsync()).AboutSoftwareLink);
                 Assert.Empty(await console.Get<IRecoverySourcesService>().ListSavedScansAsync(DeviceType.Iphone, BackupSource.FromApp));
                 await console.Get<ITrackingService>().PublishGUIEvent(ApplicationNames.Console, "Home", "Buy", "clicked");
                 Assert.Equal(LicenseMode.NotSet, (await licensing.CheckLicenseAsync()).Mode);
