@@ -1,5 +1,5 @@
 // Stands in for the backend Windows service (not rebuilt) that the Console (021) reaches over WCF: plain answers that let
-// the Console's screens work. Lists are empty, no update or device is ever reported, the machine was never activated and
+// the Console's screens work. Lists are empty, the About link is config.xml's, no update or device is ever reported, the machine was never activated and
 // every activation code is refused. Endpoints come from App.config.
 using System;
 using System.Collections.Generic;
@@ -57,7 +57,8 @@ namespace RecoveryService
         public StoreLink[] GetStoreLinks() => new StoreLink[0];
         public SettingLink[] GetSettingLinks() => new SettingLink[0];
         public StorePurchaseOption[] GetStorePurchaseOptions() => new StorePurchaseOption[0];
-        public EssentialsLinks GetEssentialLinks() => new EssentialsLinks();
+        // The About link of 020's shipped config.xml (essentials/AboutSoftwareLink): the Console's About popup opens it.
+        public EssentialsLinks GetEssentialLinks() => new EssentialsLinks { AboutSoftwareLink = "http://localhost/about" };
         public CompatibilityDbVersionInfo CheckForCompatibilityDbUpdate() => null;
         public void DownloadCompatibilityDb(Uri compatibilityDbFileUrl) { }
         public RecoverySignaturesVersionInfo GetDefinitionsUpdateDate() => new RecoverySignaturesVersionInfo { Version = "1.0" };
