@@ -1,6 +1,7 @@
 using ED.Shared.Data.Interfaces;
 using ZALNETRO.Enums;
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace ED.Shared.Data
@@ -92,9 +93,12 @@ namespace ED.Shared.Data
             // dd/MM/yyyy hh:mm
 
             DateTime refDate;
-            // Callers pass "dd/MM/yyyy hh:mm" text, but TryParse uses the current culture, so day
-            // and month may swap or fail; failure gives 1970-01-01.
-            if (!string.IsNullOrEmpty(createdAt) && DateTime.TryParse(createdAt, out refDate))
+            // Callers pass "dd/MM/yyyy hh:mm" text, parsed exactly with the invariant culture; other
+            // text falls back to the current culture; failure gives 1970-01-01.
+            if (!string.IsNullOrEmpty(createdAt)
+                && (DateTime.TryParseExact(createdAt, new[] { "dd/MM/yyyy HH:mm", "dd/MM/yyyy hh:mm", "dd/MM/yyyy" },
+                        CultureInfo.InvariantCulture, DateTimeStyles.None, out refDate)
+                    || DateTime.TryParse(createdAt, out refDate)))
             {
                 CreatedAt = refDate;
             }
