@@ -1,6 +1,7 @@
 using ED.Shared.Data.Interfaces;
 using ZALNETRO.Enums;
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace ED.Shared.Data
@@ -90,9 +91,11 @@ namespace ED.Shared.Data
             // dd/MM/yyyy hh:mm
 
             DateTime refDate;
-            // Falls back to 1970-01-01 when the text is empty or does not parse in the current
-            // culture.
-            if (!string.IsNullOrEmpty(createdAt) && DateTime.TryParse(createdAt, out refDate))
+            // Tries the database format first, then the current culture; falls back to
+            // 1970-01-01 when the text is empty or does not parse.
+            if (!string.IsNullOrEmpty(createdAt)
+                && (DateTime.TryParseExact(createdAt, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out refDate)
+                    || DateTime.TryParse(createdAt, out refDate)))
             {
                 CreatedAt = refDate;
             }
