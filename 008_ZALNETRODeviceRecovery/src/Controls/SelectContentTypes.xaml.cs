@@ -274,7 +274,7 @@ namespace ZALNETRO.DeviceRecovery.Controls
                 SetValue(SelectMessagesProperty, value);
 
                 // Reached when SetAllCheckboxes writes false, including for a disabled category
-                // during select-all, which leaves SelectAll false.
+                // during select-all; OnSelectAllChecked then recalculates SelectAll.
                 if (!value)
                 {
                     SelectAll = false;
@@ -525,6 +525,7 @@ namespace ZALNETRO.DeviceRecovery.Controls
             // Runs even on the re-raised event. The values written then are unchanged, so no
             // callbacks fire and the re-entry stops.
             SetAllCheckboxes(true);
+            RecalculateSelectAll(this);
         }
 
         /// <summary>
@@ -574,14 +575,19 @@ namespace ZALNETRO.DeviceRecovery.Controls
 
         private static void RecalculateSelectAll(SelectContentTypes control)
         {
-            // All twelve must be ticked. If any category is disabled, select-all cannot reach this
-            // branch. For example, with Kik disabled, select-all ticks eleven boxes and leaves
-            // SelectKik false, so this test fails and the final branch sets the mixed mark.
-            if (control.SelectMessages && control.SelectCallHistory &&
-                control.SelectContacts && control.SelectNotes && control.SelectCalendar &&
-                control.SelectWhatsAppChat && control.SelectPhotos && control.SelectVideos &&
-                control.SelectInternetHistory && control.SelectKik && control.SelectViber &&
-                control.SelectRestrictionCode)
+            // Every enabled category must be ticked; disabled categories are not required.
+            if ((control.SelectMessages || !control.IsMessageEnabled) &&
+                (control.SelectCallHistory || !control.IsCallEnabled) &&
+                (control.SelectContacts || !control.IsContactEnabled) &&
+                (control.SelectNotes || !control.IsNoteEnabled) &&
+                (control.SelectCalendar || !control.IsCalendarEnabled) &&
+                (control.SelectWhatsAppChat || !control.IsWhatsAppEnabled) &&
+                (control.SelectPhotos || !control.IsPhotoEnabled) &&
+                (control.SelectVideos || !control.IsVideoEnabled) &&
+                (control.SelectInternetHistory || !control.IsInternetEnabled) &&
+                (control.SelectKik || !control.IsKikEnabled) &&
+                (control.SelectViber || !control.IsViberEnabled) &&
+                (control.SelectRestrictionCode || !(control.checkBoxRestrictionCode.IsEnabled && control.IsRestrictionCodeEnabled)))
             {
                 // SelectAll is set before IsChecked. If this raises Checked, OnSelectAllChecked
                 // then sees select-all already on and skips the command.
