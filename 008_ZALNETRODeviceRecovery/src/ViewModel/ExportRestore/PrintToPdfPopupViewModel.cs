@@ -51,6 +51,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         private bool _hasOperationSucceeded;
         private DateTime _exportStartTime;
         private bool _isOperationBusy;
+        private bool _exportAllItems;
 
         /// <summary>
         /// Gets ScanResults.
@@ -343,6 +344,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         private async Task<string> ExportDataToPdf()
         {
             var exportIdToScanType = new Dictionary<Tuple<ScanType, Type>, long[]>();
+            _exportAllItems = ExportDataTypes == ExportRestoreDataTypes.All;
             _totalItemsForExportCount = 0;
 
             switch (ExportDataTypes)
@@ -388,8 +390,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         }
 
         /// <summary>
-        /// Adds one dictionary entry per scan item type, holding only the ids of checked items. An
-        /// item with nothing checked adds no key, so the provider never receives an empty array.
+        /// Adds one dictionary entry per scan item type, holding the ids of checked items, or of
+        /// every item when the All scope is exported. An item with nothing to export adds no key,
+        /// so the provider never receives an empty array.
         /// Each key can be added only once per export. A second scan item that maps to the same key
         /// throws ArgumentException, which PrintToPdf reports as a failed export.
         /// </summary>
@@ -397,7 +400,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         {
             if (scanItems.Type == typeof(Photo))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -410,7 +413,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(Video))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -423,7 +426,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(Contact))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -436,7 +439,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(Event))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -449,7 +452,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(Note))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -462,7 +465,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(BrowserHistoryEntry))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -475,7 +478,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(Call))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -489,8 +492,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(Conversation))
             {
                 // Conversations export their checked child messages, not the conversations
-                // themselves, so the count is the number of checked children.
-                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true)).ToList();
+                // themselves, so the count is the number of exported children.
+                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true)).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -503,7 +506,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(WhatsappConversation))
             {
-                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true)).ToList();
+                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true)).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -516,7 +519,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(KikConversation))
             {
-                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true)).ToList();
+                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true)).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -529,7 +532,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(ViberConversation))
             {
-                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true)).ToList();
+                var results = scanItems.AllScanItems.SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true)).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -542,7 +545,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(SmsAttachment))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -557,7 +560,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(WhatsappAttachment))
             {
-                var results = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var results = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
                 if (!results.Any())
                 {
                     return;
@@ -572,7 +575,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 var vm = (ScanRestrictionCodeReportViewModel)scanItems;
 
-                if (vm.IsChecked.HasValue && vm.IsChecked.Value)
+                if (_exportAllItems || (vm.IsChecked.HasValue && vm.IsChecked.Value))
                 {
                     // The pin code must parse as a long. Otherwise the exception reaches
                     // PrintToPdf's general catch and is shown as a failed export.
