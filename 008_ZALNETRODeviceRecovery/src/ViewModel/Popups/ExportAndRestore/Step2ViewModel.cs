@@ -120,17 +120,14 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.ExportAndRestore
                     {
                         currentProcess.Pause();
                         var result = await this._dialogService.ShowDialogAsync(this, new CancelExportConfirmationPopupViewModel(_logger));
-                        if (result.HasValue)
+                        if (result == true)
                         {
-                            if (result.Value)
-                            {
-                                currentProcess.CancelTask();
-                            }
-                            else
-                            {
-                                currentProcess.Resume();
-                                return;
-                            }
+                            currentProcess.CancelTask();
+                        }
+                        else
+                        {
+                            currentProcess.Resume();
+                            return;
                         }
                     }
 
