@@ -389,6 +389,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 						.SelectMany( vm => vm.AllChildren.Where( child => child.IsChecked == true ) )
 						.Select( vm => vm.Item.Id ) );
 				}
+				else
+				{
+					list.AddRange( instances.SelectMany( vm => vm.AllChildren ).Select( vm => vm.Item.Id ) );
+				}
 			}
 			else if ( typeof(TDataType) == typeof(WhatsappConversation) )
 			{
@@ -398,6 +402,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 					list.AddRange( instances
 						.SelectMany( vm => vm.AllChildren.Where( child => child.IsChecked == true ) )
 						.Select( vm => vm.Item.Id ) );
+				}
+				else
+				{
+					list.AddRange( instances.SelectMany( vm => vm.AllChildren ).Select( vm => vm.Item.Id ) );
 				}
 			}
 			else
@@ -556,6 +564,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 			CurrentStep = RestoreSteps.Undefined;
 
 			// This token only stops the CheckPairing polling loop.
+			_cancellationTokenSource?.Cancel();
 			_cancellationTokenSource = new CancellationTokenSource();
 
 			try
@@ -583,9 +592,11 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 
 		private async Task DoConnectDevice( Device device, CancellationToken token )
 		{
-			// Non-iOS devices are ignored and the current step is left unchanged.
+			// Non-iOS devices are ignored and the popup keeps waiting for a device.
 			if ( device.Type != DeviceType.Ios )
 			{
+				CurrentStep = RestoreSteps.DeviceNotConnected;
+				RegisterDeviceConnected();
 				return;
 			}
 			try
@@ -729,7 +740,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
 			CurrentStep = RestoreSteps.RestoreDataTypeChoice;
 			MessengerInstance.Unregister<CancelOperationMessage>(this);
 			// Cancelling only stops categories that have not started yet.
-			_cancellation.Cancel();
+			_cancellation?.Cancel();
+			_cancellationTokenSource?.Cancel();
 			DialogResult = false;
 		}
 
