@@ -92,6 +92,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                         return;
                     }
                     Progress = 0;
+                    IsError = false;
                     IsDownloading = true;
                     IsBusy = true;
 
