@@ -197,7 +197,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups.iCloudLogin
                         // Empty input returns before the try block, so neither the busy flag nor
                         // the finally block is involved.
                         if (string.IsNullOrEmpty(AppleId) || string.IsNullOrEmpty(password))
+                        {
+                            MessengerInstance.Send(new ShowHideElementMessage(ShowHideElementMessage.ElementType.TabItems, true));
                             return;
+                        }
 
                         IsLoggingIn = true;
 
