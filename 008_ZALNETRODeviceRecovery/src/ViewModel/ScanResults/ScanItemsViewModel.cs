@@ -844,7 +844,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
 
         protected override void Sort(CustomSorter customSorter)
         {
-            var filteredItems = new List<ScanItems.ScanItemWithChildrenViewModelBase<BasicData>>();
+            var filteredItems = this.AllScanItems.ToList();
 
             // Only the last segment of the bound path is used; for example, "Item.DateTime"
             // becomes "DateTime".
