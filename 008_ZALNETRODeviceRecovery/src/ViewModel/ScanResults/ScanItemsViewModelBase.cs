@@ -383,12 +383,16 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ScanResults
             // this node's own filters are unchanged.
             foreach (var scanItems in Items)
                 scanItems.ApplyFilters(textFilter, dateTimeFilter, sizeFilter);
-            // A null _sizeFilter counts as a match for any size argument.
-            if (_textFilter == textFilter && Equals(_dateTimeFilter, dateTimeFilter) && (_sizeFilter == null || _sizeFilter.Equals(sizeFilter)))
+            // A size filter counts as a match only when it equals the size argument.
+            if (_textFilter == textFilter && Equals(_dateTimeFilter, dateTimeFilter) && Equals(_sizeFilter, sizeFilter))
                 return;
+            var onlySizeChanged = _textFilter == textFilter && Equals(_dateTimeFilter, dateTimeFilter);
+            _sizeFilter = sizeFilter;
             // Each setter calls Filter when its value changes, so changing both refreshes twice.
             DateTimeFilter = dateTimeFilter;
             TextFilter = textFilter;
+            if (onlySizeChanged)
+                Filter();
         }
 
         /// <summary>
