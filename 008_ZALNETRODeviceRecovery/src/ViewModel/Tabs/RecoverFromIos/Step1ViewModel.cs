@@ -318,15 +318,22 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
         {
             IsConnected = true;
 
-            var nameResult = await _appleDeviceManager.TryGetRealDeviceNameAsync(deviceEventArgs.Device.DeviceUniqueIdentifier);
-            // The detected name is replaced only when the lookup reports success in Item1.
-            if (nameResult != null && nameResult.Item1)
+            try
             {
-                deviceEventArgs.Device.Name = nameResult.Item2;
+                var nameResult = await _appleDeviceManager.TryGetRealDeviceNameAsync(deviceEventArgs.Device.DeviceUniqueIdentifier);
+                // The detected name is replaced only when the lookup reports success in Item1.
+                if (nameResult != null && nameResult.Item1)
+                {
+                    deviceEventArgs.Device.Name = nameResult.Item2;
+                }
+                // Falls back to CancellationToken.None if the step has already exited and _cts is
+                // null.
+                await DoConnectDevice(deviceEventArgs.Device, _cts?.Token ?? CancellationToken.None);
             }
-            // Falls back to CancellationToken.None if the step has already exited and _cts is
-            // null.
-            await DoConnectDevice(deviceEventArgs.Device, _cts?.Token ?? CancellationToken.None);
+            catch (Exception exception)
+            {
+                _logger.ErrorException(exception.Message, exception);
+            }
         }
 
         private async Task DoConnectDevice(Device device, CancellationToken token)
@@ -358,12 +365,16 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
             {
                 // Polls every 1.5 s until the troubleshoot dialog closes, then waits a further 1.5
                 // s before navigating, so the wizard never moves under an open dialog.
-                while (_troubleshootPopupShown)
+                while (_troubleshootPopupShown && !token.IsCancellationRequested)
                 {
                     await Task.Delay(1500);
                 }
 
                 await Task.Delay(1500);
+                if (token.IsCancellationRequested)
+                {
+                    return;
+                }
                 ParentTab.StepForward(null);
             }
             else
@@ -371,12 +382,16 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 var steps = ServiceLocator.Current.GetInstance<ShellViewModel>().CurrentTab.Steps;
                 if (steps.Any(x => x.StepName == "RecoverFromIosStep3"))
                 {
-                    while (_troubleshootPopupShown)
+                    while (_troubleshootPopupShown && !token.IsCancellationRequested)
                     {
                         await Task.Delay(1500);
                     }
 
                     await Task.Delay(1500);
+                    if (token.IsCancellationRequested)
+                    {
+                        return;
+                    }
                     ParentTab.GoToStepByName("RecoverFromIosStep3");
                 }
             }
