@@ -96,6 +96,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
             _cts?.Cancel();
             _cts = null;
             IsTrustedStepShown = false;
+            _usbDeviceDetector.UsbDevicePluggedOut -= _onDeviceDisconnectedHandler;
+            _onDeviceDisconnectedHandler = null;
         }
 
         public override Task OnStepCancelTask()
