@@ -396,8 +396,12 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
             catch (NoDecryptionKeysException)
             {
                 // A backup with no decryption keys is treated as encrypted. Other exceptions
-                // escape this async void method.
+                // are logged below.
                 IsBackupEncrypted = true;
+            }
+            catch (Exception ex)
+            {
+                _logger.ErrorException(ex.Message, ex);
             }
 
             // When the version is missing or unparsable, the iOS 12/13 flags and tooltip keep the
