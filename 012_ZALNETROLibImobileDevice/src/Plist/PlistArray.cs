@@ -77,14 +77,15 @@ namespace ZALNETRO.LibImobileDevice.Plist
 
         public void Insert(int index, PlistNode item)
         {
-            // These calls hand the item's pointer to the array but leave its IsRootNode flag as
-            // is; a root item must have the flag cleared first, or disposing it would free a node
-            // the array still holds.
+            // These calls hand the item's pointer to the array, so the item's IsRootNode flag is
+            // cleared first; otherwise disposing it would free a node the array still holds.
+            item.IsRootNode = false;
             Interop.plist_array_insert_item(NodePtr, item.NodePtr, index);
         }
 
         public void Append(PlistNode item)
         {
+            item.IsRootNode = false;
             Interop.plist_array_append_item(NodePtr, item.NodePtr);
         }
 
