@@ -111,9 +111,8 @@ namespace ZALNETRO.RecoveryLib.Data
             this.Phone = PHONE;
             this.ProfileImage = finalPictureProfileMediaPathAfterCopy;
 
-            // GetDataSize already adds FirstAttachment.FileSize, and attachmentSize is added again
-            // here, e.g. a 1000-byte file counts 2000.
-            this.DataSize = this.GetDataSize() + (ulong)attachmentSize;
+            // GetDataSize already adds FirstAttachment.FileSize.
+            this.DataSize = this.GetDataSize();
 
         }
 
