@@ -220,7 +220,7 @@ namespace ZALNETRO.RecoveryLib
                     tran.Commit();
                 }
             }
-            return $" INNER JOIN {tmpTableName} AS t ON t.Id = {keyForJoin} ";
+            return $" INNER JOIN {tmpTableName} ON {tmpTableName}.Id = {keyForJoin} ";
         }
 
         private static string MakeJoins(string select, IList<JoinTable> additionalTables, out string splitOn, out string joins)
