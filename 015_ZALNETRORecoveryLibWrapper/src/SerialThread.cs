@@ -13,6 +13,8 @@ namespace ZALNETRO.RecoveryLibWrapper
 
         private volatile Func _func;
 
+        private readonly object _executeLock = new object();
+
         private volatile Exception _exception;
         private Thread _thread;
         private volatile bool _run = true;
@@ -39,15 +41,18 @@ namespace ZALNETRO.RecoveryLibWrapper
 
         /// <summary>
         /// Busy-waits in 1 ms steps until the worker clears _func, then rethrows any exception the
-        /// delegate raised. Concurrent callers can overwrite each other's _func.
+        /// delegate raised. Concurrent callers take turns, one delegate at a time.
         /// </summary>
         public void Execute(Func func)
         {
-            _func = func;
-            while (_func != null)
-                Thread.Sleep(1);  
-            if (_exception != null)
-                throw _exception;
+            lock (_executeLock)
+            {
+                _func = func;
+                while (_func != null)
+                    Thread.Sleep(1);  
+                if (_exception != null)
+                    throw _exception;
+            }
         }
 
         private void ThreadLoop()
