@@ -58,8 +58,9 @@ namespace ZALNETRO.UIComponents.Controls
                 ResourceDictionary dict = new ResourceDictionary();
                 try
                 {
-                    // The parent culture is used, so "de-DE" loads "{prefix}de.xaml".
-                    dict.Source = new Uri($"{LocalizationPrefix}{value.Parent.Name}.xaml", UriKind.Absolute);
+                    // The parent culture is used, so "de-DE" loads "{prefix}de.xaml". A neutral
+                    // culture such as "de" uses its own name.
+                    dict.Source = new Uri($"{LocalizationPrefix}{(value.IsNeutralCulture ? value.Name : value.Parent.Name)}.xaml", UriKind.Absolute);
                 }
                 catch (IOException e)
                 {
