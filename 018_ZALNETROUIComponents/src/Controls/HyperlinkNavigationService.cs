@@ -121,6 +121,7 @@ namespace ZALNETRO.UIComponents.Controls
                 {
                     Child = new TextBlock
                     {
+                        Style = GetStyle(textBlock),
                         Text = boldPart                        
                     }                    
                 };
@@ -235,6 +236,7 @@ namespace ZALNETRO.UIComponents.Controls
                 string linkName = value.Substring(firstOccurenceIndex + mathingText.Length, lastOccurenceIndex - (firstOccurenceIndex + mathingText.Length));
                 var link = new LinkButton
                 {
+                    Style = GetStyle(textBlock),
                     Text = linkName                    
                 };
                 textBlock.Inlines.Add(link);
