@@ -62,6 +62,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         private decimal _currentStepPrevProgressValue;
         private decimal _totalProgressValue;
         private bool _hasOperationSucceeded;
+        private bool _exportAllItems;
         private long[] photoIdsForExport;
         private long[] videoIdsForExport;
         private long[] contactIdsForExport;
@@ -197,6 +198,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             messagesIdsForExport = whatsAppConversationIdsForExport = kikConversationIdsForExport = viberConversationIdsForExport = null;
             messageAttachmentIdsForExport = whatsAppMessageAttachmentIdsForExport = null;
             restrictionPasscodeForExport = null;
+            _exportAllItems = ExportDataTypes == ExportRestoreDataTypes.All;
             _totalItemsForExportCount = 0;
             _totalProgressValue = 0;
             ExportProgressValue = 0;
@@ -370,10 +372,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 case ExportRestoreDataTypes.Selected:
                 case ExportRestoreDataTypes.All:
                 {
-                    // Selected and All take the same path, and in both only items whose IsChecked
-                    // is true are collected. Groups with children are expanded one level. A
-                    // childless group is taken only when it is the restriction code, which is
-                    // itself the item.
+                    // Selected and All take the same path: Selected collects the items whose
+                    // IsChecked is true, All every item. Groups with children are expanded one
+                    // level. A childless group is taken only when it is the restriction code, which
+                    // is itself the item.
                     foreach (var scanItems in ScanResults.Items)
                     {
                         if (scanItems.Items.Count > 0)
@@ -694,7 +696,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         {
             if (scanItems.Type == typeof(Photo))
             {
-                var photos = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var photos = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 // A scan item's Type matches at most one branch, so returning here only skips this
                 // type. The field stays null (Export clears them); DoExportData skips null arrays.
@@ -714,7 +716,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Video))
             {
-                var videos = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var videos = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!videos.Any())
                 {
@@ -726,7 +728,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Contact))
             {
-                var contacts = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var contacts = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!contacts.Any())
                 {
@@ -738,7 +740,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Event))
             {
-                var events = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var events = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!events.Any())
                 {
@@ -750,7 +752,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Note))
             {
-                var notes = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var notes = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!notes.Any())
                 {
@@ -762,7 +764,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(BrowserHistoryEntry))
             {
-                var bhe = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var bhe = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!bhe.Any())
                 {
@@ -774,7 +776,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Call))
             {
-                var calls = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var calls = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!calls.Any())
                 {
@@ -786,7 +788,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(SmsAttachment))
             {
-                var smsAttachments = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var smsAttachments = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!smsAttachments.Any())
                 {
@@ -798,7 +800,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(WhatsappAttachment))
             {
-                var whatsappAttachments = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var whatsappAttachments = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!whatsappAttachments.Any())
                 {
@@ -815,7 +817,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 // ToArray and Count. The results agree as long as check states do not change in
                 // between.
                 var messages = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!messages.Any())
@@ -829,7 +831,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(WhatsappConversation))
             {
                 var WhatsAppMessages = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!WhatsAppMessages.Any())
@@ -843,7 +845,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(KikConversation))
             {
                 var kik = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!kik.Any())
@@ -857,7 +859,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(ViberConversation))
             {
                 var viber = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!viber.Any())
@@ -872,11 +874,11 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 var restriction = (ScanRestrictionCodeReportViewModel)scanItems;
 
-                // IsChecked is a nullable bool. Both null and false leave the passcode out; only
-                // true includes it.
-                if (restriction.IsChecked != null)
+                // IsChecked is a nullable bool. Unless All is exported, both null and false leave
+                // the passcode out; only true includes it.
+                if (_exportAllItems || restriction.IsChecked != null)
                 {
-                    if (restriction.IsChecked.Value)
+                    if (_exportAllItems || restriction.IsChecked.Value)
                     {
                         restrictionPasscodeForExport = restriction.PinCode;
                         _totalItemsForExportCount++;
@@ -943,7 +945,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         {
             if (scanItems.Type == typeof(Photo))
             {
-                var photos = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var photos = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!photos.Any())
                 {
@@ -962,7 +964,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Video))
             {
-                var videos = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var videos = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!videos.Any())
                 {
@@ -975,7 +977,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Contact))
             {
-                var contacts = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var contacts = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!contacts.Any())
                 {
@@ -988,7 +990,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Event))
             {
-                var events = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var events = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!events.Any())
                 {
@@ -1002,7 +1004,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(Note))
             {
-                var notes = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var notes = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!notes.Any())
                 {
@@ -1015,7 +1017,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(BrowserHistoryEntry))
             {
-                var bhe = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var bhe = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!bhe.Any())
                 {
@@ -1028,7 +1030,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(Call))
             {
-                var calls = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var calls = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!calls.Any())
                 {
@@ -1042,7 +1044,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(Conversation))
             {
                 var messages = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!messages.Any())
@@ -1056,7 +1058,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(WhatsappConversation))
             {
                 var WhatsAppMessages = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!WhatsAppMessages.Any())
@@ -1070,7 +1072,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(KikConversation))
             {
                 var kik = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!kik.Any())
@@ -1084,7 +1086,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (scanItems.Type == typeof(ViberConversation))
             {
                 var viber = scanItems.AllScanItems
-                    .SelectMany(vm => vm.AllChildren.Where(child => child.IsChecked == true))
+                    .SelectMany(vm => vm.AllChildren.Where(child => _exportAllItems || child.IsChecked == true))
                     .Select(vm => vm.Item.Id);
 
                 if (!viber.Any())
@@ -1098,7 +1100,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
 
             if (scanItems.Type == typeof(SmsAttachment))
             {
-                var smsAttachments = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var smsAttachments = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!smsAttachments.Any())
                 {
@@ -1113,7 +1115,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             }
             if (scanItems.Type == typeof(WhatsappAttachment))
             {
-                var whatsappAttachments = scanItems.AllScanItems.Where(vm => vm.IsChecked == true).ToList();
+                var whatsappAttachments = scanItems.AllScanItems.Where(vm => _exportAllItems || vm.IsChecked == true).ToList();
 
                 if (!whatsappAttachments.Any())
                 {
@@ -1131,9 +1133,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 var restriction = (ScanRestrictionCodeReportViewModel)scanItems;
 
-                if (restriction.IsChecked != null)
+                if (_exportAllItems || restriction.IsChecked != null)
                 {
-                    if (restriction.IsChecked.Value)
+                    if (_exportAllItems || restriction.IsChecked.Value)
                     {
                         // long.Parse throws FormatException on a code that is not all digits. That
                         // exception ends the export through the generic catch in Export, which
