@@ -2,6 +2,7 @@ using ED.Shared.Data.Interfaces;
 using ZALNETRO.Enums;
 using ZALNETRO.Utils;
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace ED.Shared.Data
@@ -105,7 +106,11 @@ namespace ED.Shared.Data
 
             // Failure leaves DateStamp at DateTime.MinValue while the attachment still gets
             // 1970-01-01.
-            if (!string.IsNullOrEmpty(MESSAGE_DATE) && DateTime.TryParse(MESSAGE_DATE, out refDate))
+            // The database format is parsed exactly with the invariant culture first, then the
+            // current culture.
+            if (!string.IsNullOrEmpty(MESSAGE_DATE)
+                && (DateTime.TryParseExact(MESSAGE_DATE, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out refDate)
+                    || DateTime.TryParse(MESSAGE_DATE, out refDate)))
             {
                 DateStamp = refDate;
             }
