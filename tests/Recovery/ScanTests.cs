@@ -249,5 +249,23 @@ namespace Tests.Recovery
             var whatsApp = new WhatsappMessage(1, 0, 1, "2024-01-01", "hi", 1, file, null, null);
             Assert.Equal(1000UL, whatsApp.DataSize - new WhatsappMessage(1, 0, 1, "2024-01-01", "hi", 1, null, null, null).DataSize);
         }
+
+        [Fact]
+        public void DatabaseDatesAreDayFirstOnAMonthFirstMachine()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+            try
+            {
+                var date = new DateTime(2024, 12, 13, 9, 30, 0);
+                Assert.Equal(date, new Photo(1, false, "p", "13/12/2024 09:30", false, null, null, 0, null, ContentType.Images).CreatedAt);
+                Assert.Equal(date, new Video(1, false, "v", "13/12/2024 09:30", false, null, null, 0, null, ContentType.Videos).CreatedAt);
+                Assert.Equal(date, new WhatsappMessage(1, 0, 1, "13/12/2024 09:30", "hi", 1, null, null, null).DateStamp);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }
