@@ -189,6 +189,20 @@ namespace Tests.Recovery
         }
 
         [Fact]
+        public void SameFileNameInTwoCameraFoldersIsCopiedForBoth()
+        {
+            Add("CameraRollDomain", "Media/DCIM/101APPLE/IMG_0001.JPG", new byte[] { 5, 4 });
+            BuildBackup(false);
+            Sql(Path.Combine(Backup, 16.ResolveIOSBackupFolderStructure(Sha1Utils.SHA1HashStringForUTF8String("CameraRollDomain-Media/PhotoData/Photos.sqlite"))),
+                "INSERT INTO ZASSET VALUES (2, 'IMG_0001.JPG', 'DCIM/101APPLE', 700000100, 0, 0);");
+            Scan(_kernel.Get<IScanning>());
+
+            var photos = Found<Photo>(ScanType.Photo);
+            Assert.Equal(2, photos.Count);
+            Assert.All(photos, p => Assert.True(File.Exists(p.Path)));
+        }
+
+        [Fact]
         public void BackupMissingOneDatabaseScansTheOthers()
         {
             BuildBackup(false);

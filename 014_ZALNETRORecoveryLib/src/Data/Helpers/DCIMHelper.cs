@@ -319,12 +319,12 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
                 }
 
                 // The target folder is not created here; CreatePhotoVideoFolder has to run first
-                // or File.Copy throws. Without overwrite, an existing file with the same name also
-                // throws, and no try block here catches it.
+                // or File.Copy throws. A file with the same name (the same file name in another
+                // camera folder) is overwritten.
                 var sha1HashFileExtract = Path.Combine(dcimMediaFolderPath, mediaDescriptor.Filename);
 
                 // Copyt he file besides the previously created folder three
-                File.Copy(mediaFullPath, sha1HashFileExtract);
+                File.Copy(mediaFullPath, sha1HashFileExtract, true);
 
                 // Without a thumbnail in the backup one is generated from the copy, so the copy
                 // must exist before this step.
@@ -334,7 +334,7 @@ namespace ZALNETRO.RecoveryLib.Data.Helpers
                 }
                 else
                 {
-                    File.Copy(Path.Combine(backupPath, parsedIosVersion.Major.ResolveIOSBackupFolderStructure(mediaDescriptor.ThumbnailSHA1FromFilename)), Path.Combine(dcimMediaFolderPath, mediaDescriptor.Filename + "_thumbnail.jpg"));
+                    File.Copy(Path.Combine(backupPath, parsedIosVersion.Major.ResolveIOSBackupFolderStructure(mediaDescriptor.ThumbnailSHA1FromFilename)), Path.Combine(dcimMediaFolderPath, mediaDescriptor.Filename + "_thumbnail.jpg"), true);
                 }
 
                 FinalMediaPathAfterCopy = sha1HashFileExtract;
