@@ -1816,7 +1816,9 @@ namespace ZALNETRO.RecoveryLibWrapper
                               Thread.Sleep(500);
                           }
                           // The first query result for a type is stored and raised unchanged.
-                          // Repeat queries for the same type take the merge branch below.
+                          // Repeat queries for the same type take the merge branch below. The
+                          // threads of several types store their results one at a time.
+                          lock (lstAllRetrievedDataByScanType)
                           if (!lstAllRetrievedDataByScanType.Any(x => x.Item1 == type))
                           {
                               lstAllRetrievedDataByScanType.Add(
@@ -1907,7 +1909,7 @@ namespace ZALNETRO.RecoveryLibWrapper
                                   lstQueryData.ForEach(x => { x.Id = ++newId; });
                               }
 
-                              var existinglist = lstAllRetrievedDataByScanType.Where(x => x.Item1 != type).ToList();
+                              var existinglist = lstAllRetrievedDataByScanType.Where(x => x.Item1 == type).ToList();
                               foreach (var scantypelist in existinglist)
                               {
                                   tlist.AddRange(scantypelist.Item2);
