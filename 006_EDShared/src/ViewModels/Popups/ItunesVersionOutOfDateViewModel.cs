@@ -109,17 +109,16 @@ namespace ED.Shared.ViewModels.Popups
 
                                                                                    await analyticsApi
                                                                                        .PublishAppleDriversOutdatedUserAction(false);
-
-                                                                                   // Set only after publishing succeeds. On an
-                                                                                   // exception the error is logged and DialogResult is
-                                                                                   // left unchanged.
-                                                                                   DialogResult = false;
                                                                                }
                                                                                catch (Exception x)
                                                                                {
                                                                                    _logger.ErrorException(
                                                                                        $"Error occured when trying to resolve iTunes downloads link for {SysUtil.ProgramBits} arch", x);
                                                                                }
+
+                                                                               // Outside the try, so Ignore closes the popup even
+                                                                               // when publishing fails.
+                                                                               DialogResult = false;
                                                                            }));
 
         public ItunesVersionOutOfDateViewModel(ILogger logger) : base(logger)
