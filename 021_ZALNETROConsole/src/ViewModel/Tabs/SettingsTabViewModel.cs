@@ -141,14 +141,22 @@ namespace ZALNETRO.Console.ViewModel.Tabs
                     {
                         // The parameter comes from the checkbox state. Checking it asks the
                         // service for the AppUpdate callback, and unchecking it unsubscribes
-                        // from app updates.
-                        if (boolValue == true)   // Auto install updates checked
+                        // from app updates. A failed call (e.g. the service is unreachable) is
+                        // logged, as it cannot leave this async void handler.
+                        try
                         {
-                            await _commonService.RegisterForCallbackAsync(CallbackType.AppUpdate);
+                            if (boolValue == true)   // Auto install updates checked
+                            {
+                                await _commonService.RegisterForCallbackAsync(CallbackType.AppUpdate);
+                            }
+                            else                    // Unchecked
+                            {
+                                await _commonService.UnregisterForAppUpdatesAsync();
+                            }
                         }
-                        else                    // Unchecked
+                        catch (Exception e)
                         {
-                            await _commonService.UnregisterForAppUpdatesAsync();
+                            _logger.ErrorException("Auto install updates setting failed", e);
                         }
                     }));
 
