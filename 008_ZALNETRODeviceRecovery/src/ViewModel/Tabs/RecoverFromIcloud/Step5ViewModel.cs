@@ -277,7 +277,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIcloud
                             destinationFolder = new DirectoryInfo(scanDescription.BackupLocation);
                         }
                     }
-                    else
+                    // No earlier folder to add to (a partial download without a manifest too):
+                    // a full download.
+                    if (destinationFolder == null)
                     {
                         scanTypes = GetScanTypeForiCloud().ToList();
                         // A fresh download gets its own random temp folder. Later, a subfolder
