@@ -484,7 +484,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                                     break;
                                 }
 
-                                // Asks again and shows the decryption error.
+                                // Asks again and shows the decryption error. The old passcode is
+                                // cleared first: the popup delivers the new one before it closes.
+                                _passcode = null;
                                 viewModel = new UnlockContentPopupViewModel(_logger)
                                 {
                                     ShowBackupDecryptionError = true,
@@ -494,10 +496,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                                 if (!unlockResult.HasValue)
                                 {
                                     MessengerInstance.Send(new DecryptBackupMessage(string.Empty));
-                                }
-                                else
-                                {
-                                    _passcode = null;
                                 }
                             }
                             catch (OperationCanceledException)
@@ -935,7 +933,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
                 }
             }
 
-            return true;
+            return !backupFailed;
         }
 
         public Step4ViewModel(ILogger logger, ILicensing licensing, RecoveryStateViewModel recoveryState, IAppleDeviceManager appleDeviceManager,
@@ -1067,8 +1065,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIos
             }
 
             // Only unplugging the device being backed up cancels, with the UDID compared
-            // case-insensitively.
-            if (e.Device.DeviceUniqueIdentifier.Equals(_recoveryState.Device.DeviceUniqueIdentifier, StringComparison.InvariantCultureIgnoreCase))
+            // case-insensitively, and only while the backup runs: CancelBackupTask waits for a
+            // running fetch to confirm, as the shell's unplug handler cancels a busy step only.
+            if (IsBusy && e.Device.DeviceUniqueIdentifier.Equals(_recoveryState.Device.DeviceUniqueIdentifier, StringComparison.InvariantCultureIgnoreCase))
             {
                 try
                 {

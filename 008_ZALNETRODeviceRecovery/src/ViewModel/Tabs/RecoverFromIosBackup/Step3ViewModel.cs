@@ -312,7 +312,9 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                         }
 
                         // A wrong password shows a fresh popup flagged with the decryption error,
-                        // and the loop repeats.
+                        // and the loop repeats. The old password is cleared first: the popup
+                        // delivers the new one before it closes.
+                        _passcode = null;
                         decryptPasswordPopupViewModel = new UnlockContentPopupViewModel(_logger);
                         decryptPasswordPopupViewModel.ShowBackupDecryptionError = true;
                         dialogResult =
@@ -325,8 +327,6 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Tabs.RecoverFromIosBackup
                             MessengerInstance.Send(new DecryptBackupMessage(string.Empty));
                             continue;
                         }
-
-                        _passcode = null;
                     }
                     catch (OperationCanceledException)
                     {
