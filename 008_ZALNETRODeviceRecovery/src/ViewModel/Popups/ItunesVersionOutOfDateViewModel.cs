@@ -72,13 +72,13 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.Popups
                     {
                         var mixPanelApi = ServiceLocator.Current.GetInstance<IMixPanelAnalyticsApi>();
                         await mixPanelApi.PublishAppleDriversOutdatedUserAction(false);
-                        DialogResult = false;
                     }
                     catch (Exception e)
                     {
                         _logger.ErrorException($"Error occured when trying to resolve iTunes downloads link for {SysUtil.ProgramBits} arch", e);
                     }
-
+                    // After the catch, so Ignore closes the popup even when publishing fails.
+                    DialogResult = false;
                 }));
             }
         }
