@@ -98,8 +98,10 @@ namespace ZALNETRO.ExportLib
             foreach (var pair in dataIds)
             {
                 Step(cancellationToken);
+                // The print screens send the four-digit passcode as a number, which drops its
+                // leading zeros: D4 writes them back, so 123 prints as 0123.
                 tables.Add(pair.Key.Item1 == ScanType.RestrictionCode
-                    ? RestrictionCodeTable(pair.Value[0].ToString(CultureInfo.InvariantCulture))
+                    ? RestrictionCodeTable(pair.Value[0].ToString("D4", CultureInfo.InvariantCulture))
                     : await Table(scanDescription, pair.Key.Item1, pair.Key.Item2, pair.Value));
                 Report(done += pair.Value.Length);
             }

@@ -110,6 +110,17 @@ namespace Tests.Export
         }
 
         [Fact]
+        public async Task PdfRestrictionPasscodeKeepsItsLeadingZero()
+        {
+            // The print screens send the passcode through long.Parse.
+            var path = await _export.ExportDataToPdf(_scan, new Dictionary<Tuple<ScanType, Type>, long[]>
+            {
+                { Tuple.Create(ScanType.RestrictionCode, (Type)null), new[] { long.Parse("0123") } },
+            }, _out, CancellationToken.None);
+            Assert.Contains("Passcode: 0123", PdfText(path));
+        }
+
+        [Fact]
         public async Task CancelledExportStops()
         {
             var cancel = new CancellationTokenSource();
