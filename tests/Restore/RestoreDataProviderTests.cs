@@ -54,6 +54,7 @@ namespace Tests.Restore
             await restore.ExecuteRestore();
             Assert.False(restore.IsOperationBusy);
             Assert.Equal(RestoreSteps.Completion, restore.CurrentStep);
+            Assert.False(restore.HasOperationSucceeded);
             Assert.Empty(provider.Calls);
         }
     }

@@ -227,13 +227,14 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                         + (callIdsToRestore.Any() ? 1 : 0)
                         + (eventIdsToRestore.Any() ? 1 : 0);
 
-            // This return comes before any provider call. The Completion step still sets
-            // HasOperationSucceeded through the CurrentStep setter.
+            // This return comes before any provider call. The Completion step is shown, but with
+            // nothing restored the operation has not succeeded.
             if (count == 0)
             {
                 _logger.Warn("Restore: nothing to restore.");
                 IsOperationBusy = false;
                 CurrentStep = RestoreSteps.Completion;
+                HasOperationSucceeded = false;
                 return;
             }
 
@@ -249,6 +250,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             };
 
             var startTime = DateTime.Now;
+            var allRestored = true;
 
             // A provider exception ends the run but still clears the busy flag.
             try
@@ -256,9 +258,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             if (!_cancellation.IsCancellationRequested && conversationIdsToRestore.Any())
             {
                 _logger.Info("Restore: start restore conversations.");
-                // A false result is only logged. Progress still advances and the next category
-                // still runs.
+                // A false result is logged and marks the run as failed. Progress still advances and
+                // the next category still runs.
                 var success = await _restoreDataProvider.RestoreConversationsAsync(scanDescription, conversationIdsToRestore);
+                allRestored &= success;
                 _logger.Info(success ? "Restore: end restore conversations." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
@@ -266,6 +269,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 _logger.Info("Restore: start restore whatsapp.");
                 var success = await _restoreDataProvider.RestoreWhatsappConversationsAsync(scanDescription, whatsappMessageIdsToRestore);
+                allRestored &= success;
                 _logger.Info(success ? "Restore: end restore whatsapp." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
@@ -273,6 +277,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 _logger.Info("Restore: start restore contacts.");
                 var success = await _restoreDataProvider.RestoreContactsAsync(scanDescription, contactIdsToRestore);
+                allRestored &= success;
                 _logger.Info(success ? "Restore: end restore contacts." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
@@ -280,6 +285,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 _logger.Info("Restore: start restore notes.");
                 var success = await _restoreDataProvider.RestoreNotesAsync(scanDescription, noteIdsToRestore);
+                allRestored &= success;
                 _logger.Info(success ? "Restore: end restore notes." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
@@ -287,6 +293,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 _logger.Info("Restore: start restore calls.");
                 var success = await _restoreDataProvider.RestoreCallsAsync(scanDescription, callIdsToRestore);
+                allRestored &= success;
                 _logger.Info(success ? "Restore: end restore calls." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
@@ -294,6 +301,7 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
             {
                 _logger.Info("Restore: start restore calendar.");
                 var success = await _restoreDataProvider.RestoreEventsAsync(scanDescription, eventIdsToRestore);
+                allRestored &= success;
                 _logger.Info(success ? "Restore: end restore calendars." : "Restore: failed.");
                 UpdateProgress(count, ++counter, startTime);
             }
@@ -303,8 +311,10 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
                 IsOperationBusy = false;
             }
             // Completion is reached whether the loop ran to the end, was cancelled, or had
-            // categories return false.
+            // categories return false. Only a run in which every category ran and returned true
+            // has succeeded.
             CurrentStep = RestoreSteps.Completion;
+            HasOperationSucceeded = allRestored && counter == count;
 
             // The size shown on completion is the one computed for the chosen mode when the dialog
             // loaded. It is not measured from what was actually written.
@@ -420,8 +430,8 @@ namespace ZALNETRO.DeviceRecovery.ViewModel.ExportRestore
         }
 
         /// <summary>
-        /// Reaching Completion sets HasOperationSucceeded to true. Only ExecuteOnLoad resets it to
-        /// false.
+        /// Reaching Completion sets HasOperationSucceeded to true, and ExecuteRestore then sets the
+        /// run's own result. ExecuteOnLoad resets it to false.
         /// </summary>
         public RestoreSteps CurrentStep
         {
